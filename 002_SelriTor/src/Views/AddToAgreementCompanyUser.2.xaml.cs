@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelriTor.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AddToAgreementCompanyUser : ContentPage
+    {
+        /// <summary>
+        /// Compiled XAML; the constructor only loads the page's markup-defined layout.
+        /// </summary>
+        public AddToAgreementCompanyUser()
+        {
+            InitializeComponent();
+        }
+    }
+}

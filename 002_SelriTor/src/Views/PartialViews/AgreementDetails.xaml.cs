@@ -1,0 +1,19 @@
+using System.Net.Http;
+using SelriTor.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using static SelriTor.IoC.Constants;
+
+namespace SelriTor.Views.PartialViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AgreementDetails : ContentView
+    {
+        public AgreementDetails()
+        {
+            // Builds the layout from the XAML; named elements exist only after this.
+            InitializeComponent();
+        }
+    }
+}
