@@ -3,7 +3,6 @@ using Plugin.LocalNotification;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Plugin.FirebasePushNotification;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SelriTor.Resources;

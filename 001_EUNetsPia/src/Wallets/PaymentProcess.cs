@@ -1,11 +1,7 @@
 using Android.Runtime;
 using Java.Lang;
-using Java.Util;
 using Kotlin.Jvm.Internal;
-using Java.Nio;
 using Java.IO;
-using Kotlin.Coroutines;
-using Kotlin.Reflect;
 using Java.Interop;
 using System;
 

@@ -1,8 +1,5 @@
 using System;
-using SelriTor.Enums;
 using SelriTor.Helpers;
-using SelriTor.Services;
-using SelriTor.Views.Rents;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SelriTor.Enums;
-using SelriTor.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

@@ -7,6 +7,7 @@ using SelriTor.Utility;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Views;
 using SelriTor.Resources;
+using Constants = SelriTor.Utility.Constants;
 
 namespace SelriTor.ViewModels
 {
@@ -218,7 +219,7 @@ namespace SelriTor.ViewModels
                     {
                         IsBusy = true;
                         // Opens the instruction page with the arguments 3 and 4.
-                        await App.MasterDetailPage.Detail.Navigation.PushAsync(new Instruction(3, 4));
+                        await App.MasterDetailPage.Detail.Navigation.PushAsync(new Views.Instruction(3, 4));
                         IsBusy = false;
                     }
                     catch (Exception ex)

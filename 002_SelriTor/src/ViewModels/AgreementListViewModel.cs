@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using System.Collections.Generic;

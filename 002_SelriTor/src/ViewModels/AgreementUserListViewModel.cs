@@ -9,6 +9,7 @@ using SelriTor.Models;
 using SelriTor.Resources;
 using SelriTor.Utility;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 namespace SelriTor.ViewModels
 {

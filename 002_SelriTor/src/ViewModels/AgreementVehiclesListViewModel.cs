@@ -1,12 +1,9 @@
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Models;
-using SelriTor.PageModels;
 using SelriTor.Resources;
-using SelriTor.StatusPopup;
 using SelriTor.Utility;
 using SelriTor.Views;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using System;

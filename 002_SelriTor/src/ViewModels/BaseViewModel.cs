@@ -4,11 +4,9 @@ using Xamarin.Forms;
 using SelriTor.Views;
 using SelriTor.Utility;
 using System.Threading.Tasks;
-using SelriTor.StatusPopup;
 using SelriTor.Resources;
 using Xamarin.Essentials;
 using SelriTor.APIServices;
-using Xamarin.CommunityToolkit.UI.Views.Options;
 using System.Globalization;
 
 namespace SelriTor.ViewModels

@@ -504,7 +504,7 @@ namespace SelriTor.ViewModels
                     Title = SelriTorResource.NOKprkWh,
                     TitleColor = OxyColor.FromRgb(36, 206, 163),
                     Background = OxyColors.Transparent,
-                    LegendBorderThickness = 0,
+                    Legends = { new OxyPlot.Legends.Legend { LegendBorderThickness = 0 } },
                     PlotAreaBorderColor = OxyColors.Transparent
                 };
                 myModel.IsLegendVisible = false;

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using SelriTor.Models;
 using SelriTor.Resources;
-using SelriTor.Services;
 using SelriTor.Utility;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using SelriTor.Models;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Resources;
-using SelriTor.Services;
 using SelriTor.Utility;
 using SelriTor.Views;
 using Xamarin.Forms;

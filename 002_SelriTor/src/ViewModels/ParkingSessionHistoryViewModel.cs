@@ -544,9 +544,9 @@ namespace SelriTor.ViewModels
                             await Browser.OpenAsync
                                 (
                                     String.Format(
-                                        vm.IsBooking ? "https://api.receipts.example/api/Booking/GetReceipt?Id={0}&Hash={1}" :
-                                        vm.IsParking ? "https://api.receipts.example/api/HomeAPI/GetParkingReceipt?Id={0}&Hash={1}" :
-                                        "https://api.receipts.example/api/Charging/GetReceipt?Id={0}&Hash={1}",
+                                        vm.IsBooking ? SelriTorService.BaseAddress + "api/Booking/GetReceipt?Id={0}&Hash={1}" :
+                                        vm.IsParking ? SelriTorService.BaseAddress + "api/HomeAPI/GetParkingReceipt?Id={0}&Hash={1}" :
+                                        SelriTorService.BaseAddress + "api/Charging/GetReceipt?Id={0}&Hash={1}",
                                         id,
                                         hash)
                                 );

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddToAgreementCompanyUser : ContentPage
     {
         /// <summary>

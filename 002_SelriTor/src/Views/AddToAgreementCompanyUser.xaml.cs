@@ -1,5 +1,4 @@
 using System;
-using SelriTor.Buisness;
 using SelriTor.Controls;
 using SelriTor.Models;
 using SelriTor.ViewModels;

@@ -1,6 +1,5 @@
 using System;
 using SelriTor.Models;
-using SelriTor.Services;
 using SelriTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

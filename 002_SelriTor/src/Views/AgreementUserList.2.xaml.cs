@@ -1,6 +1,5 @@
 using System;
 using SelriTor.Controls;
-using SelriTor.Services;
 using SelriTor.Views.PartialViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,7 +9,6 @@ using System.Linq;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AgreementUserList : ContentPage
     {
         private ViewModels.AgreementUserListViewModel MyAgreements;
@@ -242,26 +240,6 @@ namespace SelriTor.Views
 
             Content = rootGrid;
         }
-
-        private void SearchAgreementList(object sender, TextChangedEventArgs e)
-        {
-            var model = this.BindingContext as ViewModels.AgreementUserListViewModel;
-            if (string.IsNullOrEmpty(SearchList.Text))
-            {
-                // An empty box reloads the full user list for the session.
-                model.AgreementUserList = model.GetUsers(Session.Id, model.InstallmentId);
-
-            }
-            else
-            {
-                // Filters the list already shown, so each keystroke narrows the previous result.
-                // Deleting characters brings no rows back until the box is empty. The match is
-                // case-sensitive.
-                model.AgreementUserList = model.AgreementUserList.Where(i => i.FullName.Contains(SearchList.Text)).ToList();
-
-            }
-        }
-
 
         void acceptUser(object sender, TappedEventArgs e)
         {

@@ -8,15 +8,8 @@ namespace SelriTor.Views
 {
     // Learn more about making custom code visible in the Xamarin.Forms previewer
     // by visiting https://aka.ms/xamarinforms-previewer
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AgreementUserList : ContentPage
     {
-        public AgreementUserList()
-        {
-            InitializeComponent();
-            
-        }
-
         /// <summary>
         /// Handler for the container's SizeChanged event; each time it fires, the scroll list's
         /// height is reset from the page height so the list keeps following the page.

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SelriTor.ViewModels;
-using SelriTor.Library;
 using SelriTor.Models;
 using System.Timers;
 

@@ -1,8 +1,6 @@
 using System;
 using SelriTor.Models;
 using SelriTor.ViewModels;
-using Xamarin.CommunityToolkit.UI.Views;
-using SelriTor.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
@@ -10,7 +8,6 @@ using Xamarin.Essentials;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CardSelectionPage : ContentPage
     {
         /// <summary>

@@ -1,14 +1,12 @@
 namespace SelriTor.Views
 {
     using SelriTor.Models;
-    using SelriTor.ViewModels.Pages;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
     /// <summary>
     /// Define a clase <see cref="CardSelectionPage"/>.
     /// </summary>
-    [XamlCompilationAttribute(XamlCompilationOptions.Compile)]
     public partial class CardSelectionPage : ContentPage
     {
         /// <summary>

@@ -7,6 +7,8 @@ namespace SelriTor.Views
     {
         private sealed partial class ad
         {
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one card tile for each bound item, with the logo, number and check mark in a
             /// horizontal row.

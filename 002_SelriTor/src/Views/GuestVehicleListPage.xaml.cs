@@ -1,33 +1,22 @@
 using System.ComponentModel;
 using SelriTor.Controls;
 using SelriTor.Resources;
-using SelriTor.Services;
 using SelriTor.ViewModels;
 using SelriTor.Views.PartialViews;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace SelriTor.Views
 {
     [DesignTimeVisible(false)]
     public partial class GuestVehivleListPage : ContentPage
     {
-        public GuestVehivleListPage()
-        {
-            // Creates Gvm, so it must run before line 24 reads it.
-            InitializeComponent();
-            On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
-            NavigationPage.SetHasNavigationBar(this, false);
-            this.BindingContext = Gvm;
-        }
-
         private void InitializeComponent()
         {
             thispage = this;
             StyleId = "thispage";
             Gvm = new GuestVehicleViewModal();
 
-            On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
+            Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(On<Xamarin.Forms.PlatformConfiguration.iOS>(), true);
             NavigationPage.SetHasNavigationBar(this, false);
             BindingContext = Gvm;
 
@@ -208,12 +197,6 @@ namespace SelriTor.Views
             Grid.SetRow(popup, 0);
             popup.SetBinding(VisualElement.IsVisibleProperty, visibilityPath);
             return popup;
-        }
-
-        private void SearchVehicleList(object sender, TextChangedEventArgs e)
-        {
-            // Reloads the list on every keystroke, including when the text is cleared.
-            Gvm.LoadItemCommand.Execute(null);
         }
     }
 }

@@ -1,49 +1,13 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SelriTor.Interfaces;
 using SelriTor.ViewModels;
 using SelriTor.Resources;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GuestVehivleListPage : ContentPage
     {
-        /// <summary>
-        /// The view model must be set as BindingContext by InitializeComponent; the casts below
-        /// throw if it is missing or of another type.
-        /// </summary>
-        public GuestVehivleListPage()
-        {
-            InitializeComponent();
-            // The search list starts hidden and the list scrolls; these two flags are always
-            // switched in opposite directions.
-            SearchList.IsVisible = false;
-            guestVehiclesScroll.IsEnabled = true;
-            ((GuestVehicleViewModal)BindingContext).PropertyChanged += CommentVM_PropertyChanged;
-            ((GuestVehicleViewModal)BindingContext).TransactionInitiatedEvent += Used_TransactionInitiatedEvent;
-        }
-
-        private void CommentVM_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
-        {
-            // Only the popup flag matters here, and the search list is hidden whether the popup
-            // opens or closes. Scrolling is locked while the popup is shown.
-            if (e.PropertyName == "GuestPopupShow")
-            {
-                if (((GuestVehicleViewModal)BindingContext).GuestPopupShow)
-                {
-                    SearchList.IsVisible = false;
-                    guestVehiclesScroll.IsEnabled = false;
-                }
-                else
-                {
-                    SearchList.IsVisible = false;
-                    guestVehiclesScroll.IsEnabled = true;
-                }
-            }
-        }
-
         /// <summary>
         /// Collapses the search list and re-enables scrolling of the guest vehicle list, but only
         /// when the list is showing; otherwise it leaves the scroll state as it is. Sender and args

@@ -5,18 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class GuestVehivleListPage : ContentPage
     {
-        #region GuestVehivleListPage
-        public GuestVehivleListPage()
-        {
-            InitializeComponent();
-            // Each page instance gets its own view model.
-            BindingContext = new GuestVehivlListVM();
-        }
-        #endregion
-
         private DataTemplate CreateGuestVehicleTemplate()
         {
             return new DataTemplate(() =>

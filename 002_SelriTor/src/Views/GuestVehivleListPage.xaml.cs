@@ -1,6 +1,5 @@
 using System;
 using SelriTor.Models;
-using Plugin.LocalNotification;
 using SelriTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -20,8 +19,9 @@ namespace SelriTor.Views
 
         public GuestVehivleListPage()
         {
+            // Creates Gvm, so it must run before model reads it.
             InitializeComponent();
-            model = new GuestVehicleViewModal();
+            model = Gvm;
             this.BindingContext = model;
 
             // Instantiate the timer

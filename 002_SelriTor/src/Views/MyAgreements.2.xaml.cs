@@ -1,7 +1,5 @@
-using SelriTor.Components;
 using SelriTor.Controls;
 using SelriTor.Converts;
-using SelriTor.DataServices;
 using SelriTor.Models;
 using SelriTor.Resources;
 using SelriTor.ViewModels;
@@ -11,16 +9,10 @@ using Xamarin.Forms;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyAgreements : ContentPage
     {
         private MyAgreementsViewModal MyVehicle;
         private BorderlessEntry SearchList;
-
-        public MyAgreements()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Builds the whole page in code. Overlays are added after the page content so that,

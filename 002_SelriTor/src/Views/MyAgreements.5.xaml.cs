@@ -4,10 +4,8 @@ using SelriTor.Resources;
 using SelriTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Plugin.FirebasePushNotification;
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyAgreements : ContentPage
     {
         private DataTemplate CreateAgreementItemTemplate()

@@ -19,7 +19,7 @@ namespace SelriTor.Views
             try
             {
                 InitializeComponent();
-                model = new MyAgreementsViewModal();
+                model = MyVehicle;
                 BindingContext = model;
 
                 // Initialize the timer for search input debounce

@@ -2,17 +2,14 @@ using Plugin.NFC;
 using SelriTor.Controls;
 using SelriTor.Converts;
 using SelriTor.Resources;
-using SelriTor.Service;
 using SelriTor.ViewModels;
 using SelriTor.Views.PartialViews;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ParkingSessionHistory : ContentPage
     {
         /// <summary>
@@ -21,11 +18,6 @@ namespace SelriTor.Views
         /// </summary>
         private ParkingSessionHistoryViewModel vm;
         private CollectionView ParkingHistoryCollectionView;
-
-        public ParkingSessionHistory()
-        {
-            InitializeComponent();
-        }
 
         /// <summary>
         /// Overlays share row 0 and are added after the content, so later children draw on top; the

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using SelriTor.Enums;
 using SelriTor.Helpers;
 using SelriTor.Models;
-using SelriTor.Services;
 using SelriTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,11 +1,9 @@
 using SelriTor.ViewModels.RentSpace;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SelriTor.Resources;
 using SelriTor.ViewModels;
 using System;
-using SelriTor.Views.RentSpacePopup;
 using System.Timers;
 using System.Threading;
 

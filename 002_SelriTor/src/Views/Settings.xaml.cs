@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 namespace SelriTor.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views\\Settings.xaml")]
     public partial class Settings : ContentPage
     {
         public Settings()

@@ -11,7 +11,7 @@ namespace SelriTor.APIServices.APIModels
         [JsonProperty("cardId")]
         public int CardId { get; set; }
         [JsonProperty("successId")]
-        public HandicapAddCardResponse SuccessId { get; set; }
+        public SelriTor.Dependency.AppEnum.HandicapAddCardResponse SuccessId { get; set; }
 
     }
     public class UpdateLicenseResponse

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using SelriTor.Constant;
 
 namespace SelriTor.APIServices.APIModels
 {

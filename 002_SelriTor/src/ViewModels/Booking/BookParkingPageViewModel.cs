@@ -5,15 +5,12 @@ using System.Windows.Input;
 using MvvmHelpers.Commands;
 using SelriTor.APIServices;
 using SelriTor.Models.Booking;
-using SelriTor.Pages;
-using SelriTor.Pages.Booking;
-using SelriTor.Pages.Profile;
 using SelriTor.Resources;
-using SelriTor.Services;
 using SelriTor.Utility;
 using SelriTor.Views;
 using SelriTor.Views.Booking;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 namespace SelriTor.ViewModels.Booking
 {

@@ -7,6 +7,7 @@ namespace SelriTor.ViewModels.Charging
     using System.Threading.Tasks;
     using Xamarin.Essentials;
     using Xamarin.Forms;
+    using Command = Xamarin.Forms.Command;
     using SelriTor.APIServices;
     using SelriTor.APIServices.APIModels;
     using SelriTor.Models.Charging;

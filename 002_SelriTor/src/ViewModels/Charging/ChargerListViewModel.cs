@@ -12,12 +12,11 @@ using SelriTor.APIServices.APIModels.Charging;
 using SelriTor.Models;
 using SelriTor.Models.Charging;
 using SelriTor.Resources;
-using SelriTor.Services;
 using SelriTor.Utility;
 using SelriTor.Views;
 using SelriTor.Views.Charging;
-using SelriTor.Views.Workplace;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 namespace SelriTor.ViewModels.Charging
 {

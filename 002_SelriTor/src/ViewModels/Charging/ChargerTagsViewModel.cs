@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using MvvmHelpers;
 using Xamarin.Forms;
 using SelriTor.ViewModels;
-using SelriTor.ViewModels.Base;
 using SelriTor.Resources;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Utility;

@@ -136,7 +136,7 @@ namespace SelriTor.ViewModels.Charging
                 string HashValue = vm.Hash; int OrderIdInDb = vm.Id;
                 // The receipt is addressed by session Id plus its Hash and opened in the external
                 // browser.
-                await Browser.OpenAsync($"https://api.parking-operator.example/api/Charging/GetReceipt?Id={OrderIdInDb}&Hash={HashValue}");
+                await Browser.OpenAsync($"{SelriTorService.BaseAddress}api/Charging/GetReceipt?Id={OrderIdInDb}&Hash={HashValue}");
             }
             catch (Exception e)
             {

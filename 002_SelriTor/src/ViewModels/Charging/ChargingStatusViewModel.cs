@@ -235,10 +235,9 @@ namespace SelriTor.ViewModels.Charging
                     Title = Resources.SelriTorResource.NOKprkWh,
                     TitleColor = OxyColor.FromRgb(36, 206, 163),
                     Background = OxyColors.Transparent,
-                    LegendBorderThickness = 0,
+                    Legends = { new OxyPlot.Legends.Legend { LegendBorderThickness = 0, LegendMargin = 0 } },
                     PlotAreaBorderColor = OxyColors.Transparent,
-                    IsLegendVisible = false,
-                    LegendMargin = 0
+                    IsLegendVisible = false
                 };
                 // Points are sorted by FromTime. The axis steps below are taken from the gaps
                 // between the first entries, so they rely on this order.
@@ -274,7 +273,7 @@ namespace SelriTor.ViewModels.Charging
                     Position = AxisPosition.Left,
                     MinimumPadding = 0.1,
                     MaximumPadding = 0.1,
-                    AxislineStyle = LineStyle.Hidden,
+                    AxislineStyle = LineStyle.None,
                     FontWeight = FontWeights.Bold,
                     TextColor = OxyColor.FromRgb(36, 206, 163),
                     MinimumMajorStep = 1,
@@ -568,7 +567,7 @@ namespace SelriTor.ViewModels.Charging
                           // The session id and hash from the last loaded status fill the two
                           // placeholders. Without a loaded status, SessionStatus is null and the
                           // exception is caught below.
-                          string url = "https://api.parking.example/api/Charging/GetReceipt?Id={0}&Hash={1}";
+                          string url = SelriTorService.BaseAddress + "api/Charging/GetReceipt?Id={0}&Hash={1}";
                           if (Helper.IsNetworkAvailablity())
                           {
                               try

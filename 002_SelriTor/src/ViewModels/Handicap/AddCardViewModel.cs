@@ -10,6 +10,7 @@ using SelriTor.Utility;
 using SelriTor.Views.Handicap;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 namespace SelriTor.ViewModels.Handicap
 {
@@ -266,7 +267,7 @@ namespace SelriTor.ViewModels.Handicap
 
                         ApiResponse model = new ApiResponse();
 
-                        string Url = "https://api.parkingservice.example/api/HandicapCard/AddCard";
+                        string Url = SelriTorService.BaseAddress + "api/HandicapCard/AddCard";
 
                         LocalIsBusy = true;
                         IsBusy = true;

@@ -4,7 +4,6 @@ using System.Linq;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Models;
-using SelriTor.Models.Charger;
 using SelriTor.Utility;
 using SelriTor.ViewModels.PaidGuestParking;
 using SelriTor.Views;
@@ -188,7 +187,7 @@ namespace SelriTor.ViewModels.PaidGuestParking
                 // of downloading in the app.
                 return printAllReceipt ?? (printAllReceipt = new Command(async () =>
                 {
-                    string _paidGuestParkingAllPdfUrl = "https://api.parking.example/api/GuestParkingAPI/GetAllReceipts?ParkingIds={0}";
+                    string _paidGuestParkingAllPdfUrl = SelriTorService.BaseAddress + "api/GuestParkingAPI/GetAllReceipts?ParkingIds={0}";
 
                     if (Helper.IsNetworkAvailablity())
                     {

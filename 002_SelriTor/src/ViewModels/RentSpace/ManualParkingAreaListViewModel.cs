@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Models;
-using SelriTor.Models.Charger;
 using SelriTor.Utility;
 using SelriTor.ViewModels.PaidGuestParking;
 using SelriTor.Views;

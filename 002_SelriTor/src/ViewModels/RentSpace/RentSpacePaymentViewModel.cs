@@ -12,6 +12,7 @@ using SelriTor.Views;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 using System.Windows.Input;
 using MvvmHelpers.Commands;

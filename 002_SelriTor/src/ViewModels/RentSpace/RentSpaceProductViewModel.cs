@@ -10,6 +10,7 @@ using SelriTor.Models;
 using SelriTor.Utility;
 using SelriTor.Views;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 using SelriTor.Views.RentSpace;
 using Device = Xamarin.Forms.Device;
 using SelriTor.Resources;
@@ -208,7 +209,7 @@ namespace SelriTor.ViewModels.RentSpace
                                 ZoneGroupName = product.ZoneGroupName,
                                 ZoneId = product.ZoneId,
                                 ZoneName = product.ZoneName,
-                                ZoneAreas = product.ZoneAreas.Split(":").ToList(),
+                                ZoneAreas = product.ZoneAreas.Split(':').ToList(),
                                 Price = product.Price,
                                 VAT = product.VAT,
                                 PriceWithVat = Math.Round(product.Price + ((product.VAT / 100) * product.Price), 2),

@@ -12,6 +12,7 @@ using SelriTor.Utility;
 using SelriTor.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 namespace SelriTor.ViewModels.RentSpace
 {

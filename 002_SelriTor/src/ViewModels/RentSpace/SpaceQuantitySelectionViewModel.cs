@@ -10,6 +10,7 @@ using SelriTor.Resources;
 using SelriTor.Utility;
 using SelriTor.Views.RentSpace;
 using Xamarin.Forms;
+using Command = Xamarin.Forms.Command;
 
 namespace SelriTor.ViewModels.RentSpace
 {

@@ -1,6 +1,5 @@
 using System;
 using SelriTor.ViewModels.Charging;
-using SelriTor.ViewModels.Home;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using System.Timers;

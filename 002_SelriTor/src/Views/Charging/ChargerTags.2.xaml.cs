@@ -1,24 +1,13 @@
 using SelriTor.Resources;
 using SelriTor.ViewModels.Charging;
-using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views.Charging
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChargerTags : ContentPage
     {
-        public ChargerTags()
-        {
-            InitializeComponent();
-
-            // Assigned after InitializeComponent so XAML-declared bindings resolve against this
-            // view model.
-            this.BindingContext = new ChargerTagsViewModel();
-        }
-
         /// <summary>
         /// Builds one card per tag; the factory runs for every realized item, so each card gets its
         /// own views and bindings.

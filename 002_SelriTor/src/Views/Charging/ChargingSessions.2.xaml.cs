@@ -1,6 +1,5 @@
 using SelriTor.ViewModels.Charging;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;
 using SelriTor.Controls;
@@ -10,7 +9,6 @@ using SelriTor.Views.PartialViews;
 
 namespace SelriTor.Views.Charging
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChargingSessions : ContentPage
     {
         ChargingSessionsViewModel ChargingSessionsViewModel;
@@ -26,18 +24,6 @@ namespace SelriTor.Views.Charging
 
         CollectionView ParkingHistoryCollectionView;
 
-        #region Cunstructor
-
-        /// <summary>
-        /// Initializes a new instance of the SelriTor.Views.Charging.ChargingSessions class.
-        /// </summary>
-        public ChargingSessions()
-        {
-            InitializeComponent();
-        }
-
-        #endregion
-
         /// <summary>
         /// Builds the whole page in code. The view model is created and set as BindingContext
         /// before any control binds, so every binding path here resolves against
@@ -51,7 +37,7 @@ namespace SelriTor.Views.Charging
             Color secondaryColor = (Color)Application.Current.Resources["SecondaryColor"];
 
             NavigationPage.SetHasNavigationBar(this, false);
-            On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
+            Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page.SetUseSafeArea(On<Xamarin.Forms.PlatformConfiguration.iOS>(), true);
             BindingContext = ChargingSessionsViewModel;
 
             var pageGrid = new Grid { BackgroundColor = Color.White };

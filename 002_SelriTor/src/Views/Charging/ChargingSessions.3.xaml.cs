@@ -1,7 +1,5 @@
 using SelriTor.Resources;
-using SelriTor.ViewModels.Activities.Subtypes;
 using SelriTor.ViewModels.Charging;
-using SelriTor.Views.Compliance.Activities.Subtypes;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using Xamarin.Forms.Xaml;

@@ -18,7 +18,7 @@ namespace SelriTor.Views.Charging
         public ChargingSessions()
         {
             InitializeComponent();
-            model = new ChargingSessionsViewModel();
+            model = ChargingSessionsViewModel;
             BindingContext = model;
             searchTimer = new Timer(DebounceDelay);
             // Fire once per pause instead of repeating every interval.

@@ -8,6 +8,13 @@ using DropShadow = Xamarin.Forms.PancakeView.DropShadow;
 
 namespace SelriTor.Views.Handicap {
     public partial class AddCard : ContentPage {
+        private SelriTor.ViewModels.Handicap.AddCardViewModel AddCardViewModel;
+        private Image Image1;
+        private Image Image2;
+        private BorderlessEntry CardIdentity;
+        private BorderlessDatePicker TDate;
+        private BorderlessEntry LicensePlate;
+
         /// <summary>
         /// Named elements are registered and assigned to fields before BindingContext is set, so
         /// bindings resolve against the view model.

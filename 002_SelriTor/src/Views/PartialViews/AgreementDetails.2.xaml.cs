@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views.PartialViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AgreementDetails : ContentView
     {
-        public AgreementDetails()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the whole view in code. The overlay is added before the frame so the frame draws
         /// over the half-transparent black layer in the same grid cell.

@@ -3,8 +3,6 @@ using SelriTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using static SelriTor.IoC.Constants;
-
 namespace SelriTor.Views.PartialViews
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

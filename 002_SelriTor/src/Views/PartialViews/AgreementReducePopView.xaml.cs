@@ -1,6 +1,5 @@
 using System;
 using SelriTor.Resources;
-using SelriTor.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

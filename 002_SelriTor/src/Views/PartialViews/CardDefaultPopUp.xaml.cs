@@ -1,4 +1,3 @@
-using SelriTor.ViewModels.POSSection;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,3 @@
-using SelriTor.Models.APIResponseModel;
-using SelriTor.Services.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

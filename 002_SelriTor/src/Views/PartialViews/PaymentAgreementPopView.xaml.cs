@@ -42,7 +42,7 @@ namespace SelriTor.Views.PartialViews
             else
             {
                 //Alert message
-                MyCardViewModal.myCardViewModal.AlertMessage = Resources.SelriTorResource.NoInternetAvailable;
+                MyCardViewModal.myCardViewModal.AlertMessage = SelriTor.Resources.SelriTorResource.NoInternetAvailable;
                 MyCardViewModal.myCardViewModal.IsErrorPopupView = true;
             }
 

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views.PartialViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RentSpaceProductDetailPopView : ContentView
     {
         /// <summary>

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTor.Views.RentSpace
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RentSpacePayment : ContentPage
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using SelriTor.APIServices.APIModels;
-using SelriTor.Logics;
 using SelriTor.ViewModels.RentSpace;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

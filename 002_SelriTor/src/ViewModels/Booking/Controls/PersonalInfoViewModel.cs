@@ -9,11 +9,8 @@ using SelriTor.Models.Booking;
 using SelriTor.Utility;
 using Xamarin.Forms;
 using Command = MvvmHelpers.Commands.Command;
-using Constants = SelriTor.Resources.Constants;
 using SelriTor.Resources;
 using SelriTor.Views.Booking;
-using SelriTor.Pages.Booking;
-using SelriTor.Pages;
 using SelriTor.APIServices;
 using SelriTor.Utility.Constants;
 

@@ -1,0 +1,23 @@
+using SelriTor.ViewModels.RentSpace;
+using Xamarin.Forms;
+
+namespace SelriTor.Views.RentSpace
+{
+    /// <summary>
+    /// The named elements and the card template loader that InitializeComponent (RentSpacePayment.2) uses;
+    /// the card row itself is LoadDataTemplate of RentSpacePayment.4.
+    /// </summary>
+    public partial class RentSpacePayment : ContentPage
+    {
+        private RentSpacePaymentViewModel RentSpacePaymentViewModel;
+        private ScrollView CardScroll;
+
+        private sealed class CardTemplateLoader
+        {
+            internal object[] parentValues;
+            internal RentSpacePayment root;
+
+            internal object LoadDataTemplate() => root.LoadDataTemplate();
+        }
+    }
+}
