@@ -208,7 +208,7 @@ namespace SelriTor.Server
             for (var t = session.Started.Value; t < end; t = t.AddMinutes(1))
             {
                 decimal kw = t < full ? group.KWCapacity : 0;
-                decimal energy = kw / 60;
+                decimal energy = kw / 60 * (decimal)Math.Min(1, (end - t).TotalMinutes);
                 kwh += energy;
                 var market = prices.FirstOrDefault(p => p.FromTime <= t && p.ToTime > t);
                 price += energy * (group.IsPriceAsMarket && market != null ? market.PriceNOK + (group.Surcharge ?? 0) : group.Price);

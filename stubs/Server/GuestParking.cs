@@ -313,7 +313,7 @@ namespace SelriTor.Server
             var month = new DateTime(now.Year, now.Month, 1);
             double used = s.GuestVehicles.Where(v => v.AgreementDetailId == a.Id).SelectMany(v => v.Parkings)
                 .Sum(p => Math.Max(0, ((p.End == null || p.End > now ? now : p.End.Value) - (p.Start < month ? month : p.Start)).TotalMinutes));
-            return (int)Math.Floor(a.GuestTimebankHours.Value * 60 - used);
+            return a.GuestTimebankHours.Value * 60 - (int)Math.Floor(used);
         }
 
         /// <summary>"Unlimited", or the hours left and when the time bank renews.</summary>

@@ -36,6 +36,7 @@ namespace SelriTor.Server
                 var vehicle = new Vehicle { Id = c.S.NextId(), UserRoleId = roleId, PlateNumber = Store.Plate(r.PlateNumber), Comment = r.Comment, CreatedDate = DateTime.Now };
                 c.S.Vehicles.Add(vehicle);
                 r.Id = vehicle.Id;
+                r.PlateNumber = vehicle.PlateNumber;
                 r.Message = Constants.vehicleAddedSucessfully;
                 return r;
             });
@@ -51,6 +52,7 @@ namespace SelriTor.Server
                 }
                 vehicle.PlateNumber = Store.Plate(r.PlateNumber);
                 vehicle.Comment = r.Comment;
+                r.PlateNumber = vehicle.PlateNumber;
                 r.Message = Constants.vehicleUpdatedSucessfully;
                 return r;
             });

@@ -105,8 +105,8 @@ namespace SelriTor.Utility
         }
 
         /// <summary>
-        /// A password has at least 8 characters, with an upper-case letter, a lower-case letter,
-        /// a digit and a special character.
+        /// A password has at least 8 characters, with an upper-case letter, a lower-case letter
+        /// and a digit.
         /// </summary>
         public static bool IsValidPassword(string password)
         {
@@ -117,8 +117,7 @@ namespace SelriTor.Utility
             return password.Length >= 8
                 && Regex.IsMatch(password, "[A-Z]")
                 && Regex.IsMatch(password, "[a-z]")
-                && Regex.IsMatch(password, "[0-9]")
-                && Regex.IsMatch(password, "[^A-Za-z0-9]");
+                && Regex.IsMatch(password, "[0-9]");
         }
 
         public static string GetAgreementName(int agreementId)
