@@ -20,6 +20,7 @@ namespace SelriTor.Views.Charging
         public ChargerTags()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(TagList, CreateTagItemTemplate());
             // The view model gets the named header, label and description elements from the XAML,
             // so InitializeComponent must run first or these fields are still null.
             model = new ChargerTagsViewModel(true, SerialHeader, SerialHeaderLabel, ScanHeader, ScanHeaderLabel, SerialNumber, SerialDescription, ScanSerialNumber, ScanDescription);
@@ -29,6 +30,7 @@ namespace SelriTor.Views.Charging
         public ChargerTags(bool checkTags)
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(TagList, CreateTagItemTemplate());
             model = new ChargerTagsViewModel(checkTags, SerialHeader, SerialHeaderLabel, ScanHeader, ScanHeaderLabel, SerialNumber, SerialDescription, ScanSerialNumber, ScanDescription);
             BindingContext = model;
         }

@@ -6,6 +6,8 @@ namespace SelriTor.Views.PartialViews {
         public RentSpaceProductDetailPopView() {
             // Loads the XAML layout; named elements stay null until this runs.
             InitializeComponent();
+            BindableLayout.SetEmptyViewTemplate(ZoneAreasList, ZoneTemplate);
+            BindableLayout.SetItemTemplate(ZoneAreasList, ProductDetailTemplate);
         }
     }
 }
