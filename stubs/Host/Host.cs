@@ -34,6 +34,9 @@ namespace SelriTor.Headless
         // accept button (or its only button), an action sheet with its first button (or cancel).
         public static Queue<string> Answers { get; } = new Queue<string>();
 
+        // The card form (the Android head's IPayment), registered with DependencyService.
+        public static HostPayment Payment { get; } = new HostPayment();
+
         // Sets the platform up before any Forms object is made (call it before new App()). Calling it again keeps the
         // platform and starts over: empty main-thread queue, no timers, clock at zero, no alerts or answers.
         public static void Init()
@@ -44,6 +47,7 @@ namespace SelriTor.Headless
                 Device.PlatformServices = _services;
                 DependencyService.RegisterSingleton<ISystemResourcesProvider>(new HostSystemResources());
                 Device.SetIdiom(TargetIdiom.Phone);
+                DependencyService.RegisterSingleton<SelriTor.Dependency.IPayment>(Payment);
                 MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, OnAlert);
                 MessagingCenter.Subscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName, OnActionSheet);
             }
@@ -54,6 +58,8 @@ namespace SelriTor.Headless
                 Alerts.Clear();
                 Answers.Clear();
             }
+            lock (Payment.Opened)
+                Payment.Opened.Clear();
         }
 
         // Shows the current application's pages and runs the main-thread work and the timers due now.
@@ -128,7 +134,7 @@ namespace SelriTor.Headless
                     AddLine(text, "Picker", picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : null, picker.Title);
                     break;
             }
-            foreach (var child in ((IElementController)element).LogicalChildren)
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 AddTexts(child, text);
         }
 
@@ -261,7 +267,7 @@ namespace SelriTor.Headless
                 return;
             if (element is VisualElement visual && !visual.IsPlatformEnabled)
                 visual.IsPlatformEnabled = true;
-            foreach (var child in ((IElementController)element).LogicalChildren)
+            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 Enable(child);
         }
 

@@ -27,6 +27,28 @@ namespace SelriTor.Headless
 
         public TimeSpan Now { get; private set; }
 
+        // As on a phone's UI thread, an await begun on the main thread resumes there (through the queue).
+        readonly SynchronizationContext _context;
+
+        public HostPlatformServices()
+        {
+            _context = new MainThreadContext(this);
+        }
+
+        class MainThreadContext : SynchronizationContext
+        {
+            readonly HostPlatformServices _services;
+
+            public MainThreadContext(HostPlatformServices services)
+            {
+                _services = services;
+            }
+
+            public override void Post(SendOrPostCallback d, object state) => _services.BeginInvokeOnMainThread(() => d(state));
+
+            public override SynchronizationContext CreateCopy() => this;
+        }
+
         public void Reset()
         {
             lock (_lock)
@@ -36,12 +58,14 @@ namespace SelriTor.Headless
                 Now = TimeSpan.Zero;
             }
             _mainThreadId = Environment.CurrentManagedThreadId;
+            SynchronizationContext.SetSynchronizationContext(_context);
         }
 
         // Runs the queued work and the timers due now, in order, at most MaxStepsPerDrain steps. Returns how many ran.
         public int RunPending()
         {
             _mainThreadId = Environment.CurrentManagedThreadId;
+            SynchronizationContext.SetSynchronizationContext(_context);
             int steps = 0;
             while (steps < MaxStepsPerDrain)
             {

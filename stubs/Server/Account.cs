@@ -44,8 +44,8 @@ namespace SelriTor.Server
                 {
                     return new RefreshTokenResponse { Success = false, Message = "InvalidToken" };
                 }
+                // The refresh token is spent; the old access token stays valid, as calls sent beside the refresh still carry it.
                 c.S.RefreshTokens.Remove(r.RefreshToken);
-                c.S.AccessTokens.Remove(access);
                 var (newAccess, newRefresh) = c.S.IssueTokens(c.S.Users.First(u => u.Id == userId));
                 return new RefreshTokenResponse { Success = true, AccessToken = newAccess, RefreshToken = newRefresh, AccessTokenExpirationTime = (int)Store.TokenLife.TotalSeconds, ExpirationTime = DateTime.UtcNow + Store.TokenLife };
             }, anonymous: true);
@@ -72,11 +72,9 @@ namespace SelriTor.Server
                 {
                     return new CommonResponse { success = false, message = "Activated" };
                 }
-                if (user.ActivationCode != null)
-                {
-                    return new CommonResponse { success = false, message = "AlreadySent" };
-                }
-                user.ActivationCode = Store.Random(8);
+                // The app answers success with "your e-mail address has been activated".
+                user.Activated = true;
+                user.ActivationCode = null;
                 return new CommonResponse { success = true };
             }, anonymous: true);
 
@@ -141,7 +139,7 @@ namespace SelriTor.Server
                 }
                 if (c.S.UserOfEmail(r.Email) != null)
                 {
-                    return new SignUpResponse { success = false, message = "This e-mail is already registered." };
+                    return new SignUpResponse { success = false, message = "EmailExists" };
                 }
                 var template = c.S.SignUpRole;
                 c.S.Users.Add(new User

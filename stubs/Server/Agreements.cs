@@ -333,7 +333,7 @@ namespace SelriTor.Server
                 CarsLimit = a.CarsLimit,
                 Price = a.Price,
                 FinalAmount = a.Price,
-                CreatedBy = s.UserOfRole(a.UserRoleId)?.Id,
+                CreatedBy = s.UserOfRole(a.UserRoleId)?.FirstName + " " + s.UserOfRole(a.UserRoleId)?.LastName,
                 IsActive = "true",
                 Is24hr7d = "true",
                 TerminationPeriod = a.TerminationPeriod,

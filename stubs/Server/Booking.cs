@@ -87,7 +87,8 @@ namespace SelriTor.Server
                     FirstName = q.FirstName,
                     LastName = q.LastName,
                     Email = q.Email,
-                    PhoneNumber = (q.CountryCode ?? string.Empty) + q.PhoneNumber
+                    PhoneNumber = q.PhoneNumber,
+                    CountryCode = q.CountryCode
                 };
                 c.S.Sessions.Add(booking);
                 return new BookingReserveResponse { Success = true, StatusCode = 1, BookingId = booking.Id };

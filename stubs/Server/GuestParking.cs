@@ -332,10 +332,12 @@ namespace SelriTor.Server
         {
             var now = DateTime.Now;
             var guests = s.GuestVehicles.Where(v => v.AgreementDetailId == agreementDetailId && OngoingParking(v, now) != null)
-                .Select(v => new ActiveParkingForAgreementModel { LicensePlate = v.PlateNumber, Comment = v.Comment, EntryTime = OngoingParking(v, now).Start });
+                .Select(v => new ActiveParkingForAgreementModel { LicensePlate = v.PlateNumber, Name = NameOf(s.UserOfRole(v.UserRoleId)), CreatedBy = NameOf(s.UserOfRole(v.UserRoleId)), Comment = v.Comment, EntryTime = OngoingParking(v, now).Start });
             var paid = s.Sessions.Where(x => x.AgreementDetailId == agreementDetailId && x.Paid && !x.Cancelled && x.Entry <= now && x.Exit > now)
-                .Select(x => new ActiveParkingForAgreementModel { LicensePlate = x.LicensePlate, Comment = x.Comment, EntryTime = x.Entry });
+                .Select(x => new ActiveParkingForAgreementModel { LicensePlate = x.LicensePlate, Name = x.FirstName + " " + x.LastName, CreatedBy = x.FirstName + " " + x.LastName, Comment = x.Comment, EntryTime = x.Entry });
             return guests.Concat(paid);
         }
+
+        static string NameOf(User user) => user == null ? null : user.FirstName + " " + user.LastName;
     }
 }

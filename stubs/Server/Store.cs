@@ -339,6 +339,8 @@ namespace SelriTor.Server
         public string LastName;
         public string Email;
         public string PhoneNumber;
+        /// <summary>The licence plate's country (a booking's), e.g. "N".</summary>
+        public string CountryCode;
     }
 
     public class Card

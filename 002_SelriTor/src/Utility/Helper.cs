@@ -36,11 +36,12 @@ namespace SelriTor.Utility
 
         /// <summary>
         /// Returns the stored value of the key ("UserData" holds the login response as JSON,
-        /// "LangSelection" the culture name), or null when nothing is stored.
+        /// "LangSelection" the culture name), or an empty string when nothing is stored (callers
+        /// deserialize it unchecked at first start, which then gives null).
         /// </summary>
         public static string GetUserData(string key)
         {
-            return Preferences.Get(key, null);
+            return Preferences.Get(key, string.Empty);
         }
 
         /// <summary>

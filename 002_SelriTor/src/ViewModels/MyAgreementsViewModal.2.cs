@@ -89,6 +89,7 @@ namespace SelriTor.ViewModels
                 {
                     IsBusy = true;
                     await FillAgreements();
+                    GetAgreeMentt();
                     IsBusy = false;
                 }
                 catch (Exception ex)
@@ -1644,6 +1645,7 @@ namespace SelriTor.ViewModels
                         {
                             IsHideTerminateButton = !(res.AgreementId == 6),
                             AgrrementId = Convert.ToString(res.AgreementId),
+                            Agreement = res.AgreementName,
                             Description = res.Description == res.AgreementName ? string.Empty : res.Description ?? string.Empty,
                             AgreementDetailId = res.AgreementDetailId,
                             AgreementStatusId = res.AgreementStatusId,

@@ -279,9 +279,8 @@ namespace SelriTor.ViewModels
             items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.RentSpaces, Icon = "ic_location_48", TargetType = typeof(SelfRental) });
             items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.Instruction, Icon = "ic_info_48", TargetType = typeof(InstructionCategory) });
             items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.NotificationSettings, Icon = "alert", TargetType = typeof(NotificationSettings) });
-            // No resource key exists for these two titles.
-            items.Add(new SelriTorMasterDetailPageMenuItem { Title = "Settings", Icon = "user", TargetType = typeof(Settings) });
-            items.Add(new SelriTorMasterDetailPageMenuItem { Title = "Log out", Icon = "ic_arrow_back_48", TargetType = typeof(LogOut) });
+            items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.Settings, Icon = "user", TargetType = typeof(Settings) });
+            items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.LogOut, Icon = "ic_arrow_back_48", TargetType = typeof(LogOut) });
             return items;
         }
         #endregion

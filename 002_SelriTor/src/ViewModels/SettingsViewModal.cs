@@ -260,6 +260,7 @@ namespace SelriTor.ViewModels
                         loginResponse.data.firstName = response.FirstName;
                         loginResponse.data.lastName = response.LastName;
                         loginResponse.data.email = response.Email;
+                        loginResponse.data.userName = response.UserName;
                         loginResponse.data.phoneNumber = response.PhoneNumber;
                         loginResponse.data.address = response.Address;
                         loginResponse.data.gender = response.Gender;

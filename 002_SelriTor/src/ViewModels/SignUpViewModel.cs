@@ -270,7 +270,7 @@ namespace SelriTor.ViewModels
                     }
                     else
                     {
-                        AlertMessage = !string.IsNullOrWhiteSpace(result?.message) ? result.message : SelriTorResource.UnknownError;
+                        AlertMessage = result?.message == "EmailExists" ? SelriTorResource.EmailExists : SelriTorResource.UnknownError;
                         IsErrorPopupView = true;
                     }
                 }

@@ -11,9 +11,9 @@ namespace SelriTor.Views
     public partial class MyAgreements : ContentPage
     {
         /// <summary>
-        /// One MyAgreementModal: name and zone with the view-more toggle, the agreement rows, its active
-        /// parkings and shares, and the action buttons, each running its command with the agreement as
-        /// parameter.
+        /// One MyAgreementModal: name and zone with the view-more toggle, the agreement rows (the status through
+        /// the page's AgreementStatus converter), its active parkings and shares, and the action buttons, each
+        /// running its command with the agreement as parameter.
         /// </summary>
         private object LoadAgreementTemplate()
         {
@@ -46,11 +46,15 @@ namespace SelriTor.Views
             details.Children.Add(CreateAgreementRow(SelriTorResource.FromTime, "FromTime", "ShowValidDays", labelColor));
             details.Children.Add(CreateAgreementRow(SelriTorResource.ToTime, "ToTime", "ShowValidDays", labelColor));
             details.Children.Add(CreateAgreementRow(SelriTorResource.Days, "ValidDays", "ShowValidDays", labelColor));
+            var statusRow = CreateAgreementRow(SelriTorResource.Status, "AgreementStatusId", null, labelColor);
+            ((Label)statusRow.Children[1]).SetBinding(Label.TextProperty, "AgreementStatusId", converter: (IValueConverter)Resources["AgreementStatus"]);
+            details.Children.Add(statusRow);
             details.Children.Add(CreateAgreementRow(SelriTorResource.CarLimit, "CarLimit", null, labelColor));
             details.Children.Add(CreateAgreementRow(null, "AvailableParking", "ShowAvailableParking", labelColor));
             details.Children.Add(CreateAgreementRow(null, "AvailableParkingParent", "ShowAvailableParkingParent", labelColor));
             details.Children.Add(CreateAgreementRow(SelriTorResource.ParkingPeriod, "CurrentPeriod", null, labelColor));
             details.Children.Add(CreateAgreementRow(SelriTorResource.TotalPrice, "TotalPrice", null, labelColor));
+            details.Children.Add(CreateAgreementRow(SelriTorResource.AutomaticRenewal, "AutomaticRenewalYesNo", "ShowDefaultCardEdit", labelColor));
             details.Children.Add(CreateAgreementRow(SelriTorResource.CreatedBy, "CreatedBy", null, labelColor));
             details.Children.Add(CreateAgreementRow(null, "SharedBy", "IsShared", labelColor));
 

@@ -5,10 +5,14 @@ namespace SelriTor.Models.Charging
 {
     /// <summary>
     /// One finished charging session in the session list. ChargerCode comes from the history's
-    /// licence-plate field; dates are already formatted for display.
+    /// licence-plate field; dates are already formatted for display. A tap on its card runs
+    /// ExpandSessionDetail, which switches IsExpanded, so that raises PropertyChanged.
     /// </summary>
     public class ChargerSessionViewModel : BindableObject
     {
+        private bool isExpanded;
+        private ICommand expandSessionDetail;
+
         public int Id { get; set; }
         public int ZoneId { get; set; }
         public string ZoneName { get; set; }
@@ -22,7 +26,16 @@ namespace SelriTor.Models.Charging
         public decimal ChargedkWH { get; set; }
         public string Price { get; set; }
         public string Hash { get; set; }
-        public bool IsExpanded { get; set; }
+        public bool IsExpanded
+        {
+            get { return isExpanded; }
+            set
+            {
+                isExpanded = value;
+                OnPropertyChanged("IsExpanded");
+            }
+        }
+        public ICommand ExpandSessionDetail => expandSessionDetail ??= new Command(() => IsExpanded = !IsExpanded);
         public string IdTag { get; set; }
         public string IdTagDescription { get; set; }
         public ICommand PrintReceipt { get; set; }

@@ -1,0 +1,67 @@
+using System.Linq;
+using System.Windows.Input;
+using SelriTor.Headless;
+using SelriTor.Resources;
+using SelriTor.Utility;
+using SelriTor.ViewModels;
+using SelriTor.Views;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+
+namespace SelriTor.Tests
+{
+    public class DashboardTests : AppTest
+    {
+        /// <summary>Logs in through the login page, then taps the menu entry that opens a T.</summary>
+        T OpenFromMenu<T>(string email, string password) where T : Page
+        {
+            Helper.AddPreferencesData("LangSelection", "en-US");
+            Start();
+            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
+            login.UserName = email;
+            login.LoginPassword = password;
+            ((ICommand)login.LoginCommand).Execute(null);
+            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
+            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
+            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
+            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
+            return Shown<T>();
+        }
+
+        static void Run(ICommand command, object parameter = null)
+        {
+            command.Execute(parameter);
+            Host.RunPending();
+        }
+
+        [Fact]
+        public void InstructionsShowTheUsersGuides_TermsLinksOpen_AndTheTermsAreAccepted()
+        {
+            var ola = Store.UserOfEmail("ola.nordmann@example.com");
+            ola.TermsAccepted = false;
+            var page = OpenFromMenu<InstructionCategory>(ola.Email, ola.Password);
+            var vm = (InstructionCategoryViewModel)page.BindingContext;
+            Wait(() => vm.IsVisableTermsCondition && vm.GuestVisible && vm.AgreementVisible);
+            Assert.Contains(SelriTorResource.AgreementInstructionButtonText, Host.Describe());
+
+            Run(vm.CommandURL1);
+            Run(vm.CommandURL2);
+            Assert.Equal(2, Browser.Opened.Count);
+
+            Run(vm.CommandAccept);
+            Assert.True(vm.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.AccpetTermConditionValidationMsg, vm.AlertMessage);
+            Run(vm.CloseErrorPopupCmd);
+            vm.ChktermsCondition = vm.ChkPrivacyState = true;
+            Run(vm.CommandAccept);
+            Wait(() => !vm.IsVisableTermsCondition);
+            Assert.True(ola.TermsAccepted);
+
+            Run(vm.InstrcutionCommand, "3");
+            var guide = Shown<Instruction>();
+            Assert.Equal(SelriTorResource.InstructionCategoryThird, guide.Title);
+            Assert.Equal(7, guide.FindByName<CarouselView>("Carousel").ItemsSource.Cast<object>().Count());
+        }
+    }
+}

@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using SelriTor.Converts;
+using SelriTor.Converts.BoolToColorPair;
+using SelriTor.Utility;
+using Xamarin.Forms;
+using Xunit;
+
+namespace SelriTor.Tests
+{
+    /// <summary>
+    /// The input rules, converters and helpers that the jobs rest on.
+    /// </summary>
+    public class RuleTests
+    {
+        static DateTime At(string text) => DateTime.ParseExact(text, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+
+        // Log in, sign up, settings, company users (the callers trim first).
+        [Theory]
+        [InlineData("ola@example.no", true)]
+        [InlineData("ola.nordmann+p@firma.example.com", true)]
+        [InlineData("ola@example", false)]
+        [InlineData("@example.no", false)]
+        [InlineData("ola@@example.no", false)]
+        [InlineData("ola nordmann@example.no", false)]
+        [InlineData("", false)]
+        [InlineData(null, false)]
+        public void Email(string email, bool valid) => Assert.Equal(valid, Helper.IsValidEmail(email));
+
+        // Sign up and settings: the entry types dashes after 3 and 7 characters.
+        [Theory]
+        [InlineData("123-456-7890", true)]
+        [InlineData("123-456-78", true)]
+        [InlineData("+47-123-45678", true)]
+        [InlineData("12345678", true)]
+        [InlineData("123456789012345", true)]
+        [InlineData("1234567", false)]
+        [InlineData("1234567890123456", false)]
+        [InlineData("123--456-7890", false)]
+        [InlineData("123-456-7890-", false)]
+        [InlineData("123 456 7890", false)]
+        [InlineData("", false)]
+        [InlineData(null, false)]
+        public void Phone(string phone, bool valid) => Assert.Equal(valid, Helper.IsPhoneValue(phone));
+
+        // Sign up, settings, reset password.
+        [Theory]
+        [InlineData("Passord1", true)]
+        [InlineData("Pasord1", false)]
+        [InlineData("passord1", false)]
+        [InlineData("PASSORD1", false)]
+        [InlineData("Passordx", false)]
+        [InlineData("", false)]
+        [InlineData(null, false)]
+        public void Password(string password, bool valid) => Assert.Equal(valid, Helper.IsValidPassword(password));
+
+        // Booking, vehicles, charging tags: a text shows when it is not empty; the agreement's
+        // other label shows when it is.
+        [Theory]
+        [InlineData("Level 2", true)]
+        [InlineData(" ", true)]
+        [InlineData("", false)]
+        [InlineData(null, false)]
+        public void StringToBool_AndItsInverse(string value, bool shown)
+        {
+            Assert.Equal(shown, new StringToBoolConverter().Convert(value, typeof(bool), null, CultureInfo.InvariantCulture));
+            Assert.Equal(!shown, new InvertedStringToBoolConverter().Convert(value, typeof(bool), null, CultureInfo.InvariantCulture));
+        }
+
+        // Rent a space, self rental: a missing address or distance is not "empty".
+        [Theory]
+        [InlineData("", true)]
+        [InlineData("Storgata 1", false)]
+        [InlineData(null, false)]
+        public void StringIsNullOrEmpty(string value, bool empty) =>
+            Assert.Equal(empty, new StringIsNullOrEmptyConverter().Convert(value, typeof(bool), null, CultureInfo.InvariantCulture));
+
+        // Booking: the free places show only when there are some.
+        [Theory]
+        [InlineData(3, true)]
+        [InlineData(0, false)]
+        [InlineData(-1, false)]
+        [InlineData(2L, true)]
+        [InlineData(0.5, true)]
+        [InlineData(0.0, false)]
+        [InlineData((short)5, false)]
+        [InlineData(null, false)]
+        public void NumberToBool(object value, bool shown) =>
+            Assert.Equal(shown, new NumberToBoolConverter().Convert(value, typeof(bool), null, CultureInfo.InvariantCulture));
+
+        // Booking calendar and time picker, charging: the selected item takes the first color.
+        [Theory]
+        [InlineData(true, true)]
+        [InlineData(false, false)]
+        [InlineData(null, false)]
+        public void BoolToColorPair(object selected, bool first) =>
+            Assert.Equal(first ? Color.Red : Color.Gray, new BoolToColorPairConverter().Convert(new[] { selected, Color.Red, Color.Gray }, typeof(Color), null, CultureInfo.InvariantCulture));
+
+        // Booking: banned times round down, the first free time rounds up.
+        [Theory]
+        [InlineData("2024-03-05 10:20:00", 15, "2024-03-05 10:15:00", "2024-03-05 10:30:00")]
+        [InlineData("2024-03-05 10:20:00", 60, "2024-03-05 10:00:00", "2024-03-05 11:00:00")]
+        [InlineData("2024-03-05 10:30:00", 15, "2024-03-05 10:30:00", "2024-03-05 10:30:00")]
+        [InlineData("2024-03-05 10:30:20", 15, "2024-03-05 10:30:00", "2024-03-05 10:45:00")]
+        [InlineData("2024-03-05 23:50:00", 15, "2024-03-05 23:45:00", "2024-03-06 00:00:00")]
+        public void RoundToMinutes(string time, int minutes, string down, string up)
+        {
+            Assert.Equal(At(down), At(time).RoundDownToMinutes(minutes));
+            Assert.Equal(At(up), At(time).RoundUpToMinutes(minutes));
+        }
+
+        // Booking: the offered times include both ends when they fall on a step.
+        [Theory]
+        [InlineData("2024-03-05 11:00:00", 5, "2024-03-05 11:00:00")]
+        [InlineData("2024-03-05 10:50:00", 4, "2024-03-05 10:45:00")]
+        [InlineData("2024-03-05 10:00:00", 1, "2024-03-05 10:00:00")]
+        [InlineData("2024-03-05 09:45:00", 0, null)]
+        public void TimesBetween(string to, int count, string last)
+        {
+            var times = DateTimeHelper.TimesBetween(At("2024-03-05 10:00:00"), At(to), 15).ToList();
+            Assert.Equal(count, times.Count);
+            Assert.Equal(last == null ? (DateTime?)null : At(last), times.Select(t => (DateTime?)t).LastOrDefault());
+        }
+
+        // Booking calendar: every day of the month, from the 1st, at midnight.
+        [Theory]
+        [InlineData("2024-02-17 13:30:00", 29)]
+        [InlineData("2023-02-03 00:00:00", 28)]
+        [InlineData("2024-12-31 23:59:00", 31)]
+        public void AllDaysInMonth(string date, int days)
+        {
+            var month = DateTimeHelper.GetAllDaysInMonth(At(date)).ToList();
+            Assert.Equal(Enumerable.Range(1, days), month.Select(d => d.Day));
+            Assert.All(month, d => Assert.Equal((At(date).Month, TimeSpan.Zero), (d.Month, d.TimeOfDay)));
+        }
+
+        // Booking personal info: the picker starts on the default plate country and sends its code.
+        [Theory]
+        [InlineData("N - Norway", "N")]
+        [InlineData("FIN - Finland", "FIN")]
+        [InlineData("GB", "GB")]
+        [InlineData(null, "N")]
+        public void CountryCode(string codeWithName, string code)
+        {
+            var countries = LicensePlateHelper.GetAllCountriesCodes();
+            codeWithName ??= countries[countries.IndexOf(LicensePlateHelper.GetDefaultCountryPlate())];
+            Assert.Equal(code, LicensePlateHelper.GetCountryCodeFromCodeWithName(codeWithName));
+        }
+
+        // Notices: a push message's title and body.
+        [Fact]
+        public void PushMessageText()
+        {
+            var notice = App.GetTextFromData(new Dictionary<string, string> { ["from"] = "x", ["body_loc_args"] = "Your parking ends soon", ["title_loc_args"] = "Parking" });
+            Assert.Equal(("Parking", "Your parking ends soon"), (notice.Title, notice.Message));
+        }
+
+        // A message without one of the keys throws; App.ShowAlert and SendLocalNotification catch
+        // only TargetInvocationException, so it reaches their caller.
+        [Theory]
+        [InlineData("title_loc_args")]
+        [InlineData("body_loc_args")]
+        public void PushMessageWithoutAKey(string missing)
+        {
+            var data = new Dictionary<string, string> { ["title_loc_args"] = "Parking", ["body_loc_args"] = "Ends soon" };
+            data.Remove(missing);
+            Assert.Throws<InvalidOperationException>(() => App.GetTextFromData(data));
+        }
+    }
+}
