@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Input;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting.Server;
 using Microsoft.AspNetCore.Hosting.Server.Features;
@@ -9,6 +10,8 @@ using SelriTor.APIServices;
 using SelriTor.Headless;
 using SelriTor.Server;
 using SelriTor.Utility;
+using SelriTor.ViewModels;
+using SelriTor.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
@@ -45,6 +48,23 @@ namespace SelriTor.Tests
             return app;
         }
 
+        /// <summary>Logs in through the login page (in English) and taps the menu entry that shows a T.</summary>
+        protected T OpenFromMenu<T>(string email = "ola.nordmann@example.com", string password = "Parking123!") where T : Page
+        {
+            Helper.AddPreferencesData("LangSelection", "en-US");
+            Start();
+            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
+            login.UserName = email;
+            login.LoginPassword = password;
+            ((ICommand)login.LoginCommand).Execute(null);
+            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
+            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
+            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
+            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(T)));
+            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
+            return Shown<T>();
+        }
+
         /// <summary>Drains the main thread until the shown page is a T.</summary>
         protected T Shown<T>() where T : Page
         {
@@ -59,6 +79,8 @@ namespace SelriTor.Tests
 
         public void Dispose()
         {
+            // The host's main-thread context is drained only by the host, so nothing may block on it here.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             Server.StopAsync().Wait();
             File.Delete(preferences);
         }

@@ -48,9 +48,9 @@ namespace SelriTor.Tests
             var calendar = Find<CalendarView>(page);
             var clock = Find<TimePickerView>(page);
             PickDay(vm, calendar, BookingStage.FromDateSelecting);
-            PickHour(vm, clock, BookingStage.FromTimeSelecting, 10);
+            PickTime(vm, clock, BookingStage.FromTimeSelecting, 10);
             PickDay(vm, calendar, BookingStage.TillDateSelecting);
-            PickHour(vm, clock, BookingStage.TillTimeSelecting, 12);
+            PickTime(vm, clock, BookingStage.TillTimeSelecting, 12);
             Wait(() => vm.CurrentStage == BookingStage.BookingInfoFilling && !vm.IsBusy);
             return vm;
         }
@@ -66,11 +66,12 @@ namespace SelriTor.Tests
                 calendar.DateSelectCommand.Execute(day);
         }
 
-        static void PickHour(BookingDetailPageViewModel vm, TimePickerView clock, BookingStage stage, int hour)
+        static void PickTime(BookingDetailPageViewModel vm, TimePickerView clock, BookingStage stage, int hour)
         {
             Wait(() => vm.CurrentStage == stage && !vm.IsBusy && clock.IsVisible);
-            throw new Exception($"step {clock.MinutesStep} gran {vm.GranularityInMinutes} dict {string.Join(";", vm.HoursMinutesDict.Select(p => p.Key + ":" + string.Join(",", p.Value)))} ctx {clock.BindingContext?.GetType().Name}");
             clock.OnCellTappedCommand.Execute(clock.ItemsCollection.Single(c => c.Value == hour && !c.IsInactive));
+            // Then the minute: an hourly agreement offers only :00.
+            clock.OnCellTappedCommand.Execute(clock.ItemsCollection.Single(c => !c.IsInactive));
         }
 
         static T Find<T>(Element element) where T : Element
@@ -105,7 +106,7 @@ namespace SelriTor.Tests
             form.ForwardButtonPressed.Execute(null);
 
             var pay = Shown<CardSelectionPage>();
-            Assert.Contains("Pay now   43.00 NOK", Headless.Host.Describe(pay));
+            Wait(() => Headless.Host.Describe(pay).Contains("Pay now   43.00 NOK"));
             var booking = Store.Sessions.Single(s => s.IsBooking);
             Assert.Equal(("AB12345", "N", 1), (booking.LicensePlate, booking.CountryCode, booking.ParkingSpace));
             Assert.Equal((day.AddHours(10), day.AddHours(12)), (booking.Entry, booking.Exit));
@@ -126,10 +127,9 @@ namespace SelriTor.Tests
             var form = vm.PersonalInfoVm;
             for (int i = 0; i < 4; i++)
                 form.ForwardButtonPressed.Execute(null);
-            Wait(() => vm.IsErrorPopupView);
+            Wait(() => Headless.Host.Describe().Contains(SelriTorResource.BookParkingSomethinWentWrong));
 
-            Assert.Equal(SelriTorResource.BookParkingSomethinWentWrong, vm.AlertMessage);
-            Assert.Contains(SelriTorResource.BookParkingSomethinWentWrong, Headless.Host.Describe());
+            Assert.True(vm.IsErrorPopupView);
             Assert.Equal(2, Store.Sessions.Count(s => s.IsBooking));
 
             vm.CloseErrorPopupCmd.Execute(null);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Input;
 using SelriTor.Headless;
 using SelriTor.Models;
@@ -8,76 +9,81 @@ using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace SelriTor.Tests
 {
-    public class GuestParkingTests : AppTest
+    /// <summary>A logged-in start for the guest parking, paid guest parking and history tests.</summary>
+    public abstract class LoggedInTest : AppTest
     {
-        readonly ITestOutputHelper output;
-        public GuestParkingTests(ITestOutputHelper output) { this.output = output; System.Diagnostics.Trace.Listeners.Add(new L(output)); }
-        class L : System.Diagnostics.TraceListener { ITestOutputHelper o; public L(ITestOutputHelper o) { this.o = o; } public override void Write(string m) { try { o.WriteLine("TRACE " + m); } catch { } } public override void WriteLine(string m) => Write(m); }
-
-        protected T OpenFromMenu<T>(string email, string password) where T : Page
+        /// <summary>The guest vehicle card the list shows for the plate (the list rebuilds its cards on each load).</summary>
+        protected static GuestParkingModel Card(GuestVehicleViewModal vm, string plate)
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = email;
-            login.LoginPassword = password;
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(T)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
-            return Shown<T>();
+            Wait(() => vm.ParkingDetails != null && vm.ParkingDetails.SelectMany(z => z.Parkings).Any(p => p.PlateNumber == plate));
+            return vm.ParkingDetails.SelectMany(z => z.Parkings).First(p => p.PlateNumber == plate);
+        }
+    }
+
+    public class GuestParkingTests : LoggedInTest
+    {
+        GuestParkingViewModel NewVehicleForm()
+        {
+            var vm = (GuestVehicleViewModal)OpenFromMenu<GuestVehivleListPage>().BindingContext;
+            Card(vm, "GU11111");
+            ((ICommand)vm.CommandGuestParkingNavi).Execute(null);
+            var form = (GuestParkingViewModel)Shown<GuestParkingPage>().BindingContext;
+            Wait(() => form.GuestParkingModels != null && form.IsNotEmptyData);
+            return form;
+        }
+
+        static void Add(GuestParkingViewModel form, string plate, string comment)
+        {
+            var row = form.GuestParkingModels.Single();
+            row.PlateNumber = plate;
+            row.Comment = comment;
+            ((ICommand)row.EditGuestParkingCmd).Execute(row);
         }
 
         [Fact]
-        public void Explore()
+        public void AddAGuestVehicle_StartStopPlanAndDelete_EachStoredByTheBackend()
         {
-            var page = OpenFromMenu<GuestVehivleListPage>("ola.nordmann@example.com", "Parking123!");
-            var vm = (GuestVehicleViewModal)page.BindingContext;
-            Host.RunUntil(() => Host.Describe().Contains("GU11111"), TimeSpan.FromSeconds(3));
-            output.WriteLine(Host.Describe());
-            ((ICommand)vm.CommandGuestParkingNavi).Execute(null);
-            var add = Shown<GuestParkingPage>();
-            var avm = (GuestParkingViewModel)add.BindingContext;
-            Host.RunUntil(() => avm.GuestParkingModels != null, TimeSpan.FromSeconds(3));
-            var row = avm.GuestParkingModels.Single();
-            output.WriteLine($"row {row.Zone} {row.Agreement} {row.AgreementDetailId} {row.CarLimit} notempty {avm.IsNotEmptyData}");
-            row.PlateNumber = " ";
-            ((ICommand)row.EditGuestParkingCmd).Execute(row);
-            Host.RunUntil(() => avm.IsErrorPopupView, TimeSpan.FromSeconds(3));
-            output.WriteLine($"err {avm.IsErrorPopupView} {avm.AlertMessage}");
-            avm.CloseErrorPopupCmd.Execute(null);
-            row.PlateNumber = "EL12345"; row.Comment = "Uncle";
-            ((ICommand)row.EditGuestParkingCmd).Execute(row);
-            var list = Shown<GuestVehivleListPage>();
-            vm = (GuestVehicleViewModal)list.BindingContext;
-            Host.RunUntil(() => Host.Describe().Contains("EL12345"), TimeSpan.FromSeconds(3));
-            output.WriteLine(Host.Describe());
-            var car = vm.ParkingDetails.SelectMany(z => z.Parkings).First(p => p.PlateNumber == "EL12345");
+            var form = NewVehicleForm();
+            Add(form, " ", "Uncle");
+            Wait(() => form.IsErrorPopupView);
+            Assert.Equal("Please enter a plate number.", form.AlertMessage);
+            Assert.Single(Store.GuestVehicles);
+
+            form.CloseErrorPopupCmd.Execute(null);
+            Add(form, "EL12345", "Uncle");
+            var vm = (GuestVehicleViewModal)Shown<GuestVehivleListPage>().BindingContext;
+            var car = Card(vm, "EL12345");
+            var stored = Store.GuestVehicles.Single(v => v.PlateNumber == "EL12345");
+            Assert.Equal(101, stored.AgreementDetailId);
+            Assert.Equal("Uncle", stored.Comment);
+
+            // Start now, from the start popup.
             ((ICommand)car.StartCommand).Execute(car);
-            Host.RunPending();
-            output.WriteLine($"startpop {vm.IsVisableStartGuestParkingPopUp}");
+            Assert.True(vm.IsVisableStartGuestParkingPopUp);
             vm.GuestParkingStartPopStartButton.Execute(null);
-            Host.RunUntil(() => vm.IsSuccessPopupView || vm.IsErrorPopupView || vm.IsLimitErrorPopupView, TimeSpan.FromSeconds(3));
-            output.WriteLine($"start {vm.IsSuccessPopupView} {vm.AlertMessage} parkings {Store.GuestVehicles.First(v => v.PlateNumber == "EL12345").Parkings.Count}");
+            Wait(() => vm.IsSuccessPopupView);
+            Assert.Equal("The guest parking has been started.", vm.AlertMessage);
+            Assert.Null(stored.Parkings.Single().End);
             vm.RemovePopupCmd.Execute(null);
-            Host.RunUntil(() => car.IsVisiableStopParking, TimeSpan.FromSeconds(3));
-            output.WriteLine(Host.Describe());
+            Wait(() => Card(vm, "EL12345").IsVisiableStopParking);
+            Assert.Contains("Ongoing", Host.Describe());
+
+            // Stop now, from the stop popup.
+            car = Card(vm, "EL12345");
             ((ICommand)car.StopCommand).Execute(car);
-            Host.RunPending();
             vm.GuestParkingStopPopButton.Execute(null);
-            Host.RunUntil(() => vm.IsSuccessPopupView || vm.IsErrorPopupView, TimeSpan.FromSeconds(3));
-            output.WriteLine($"stop {vm.IsSuccessPopupView} {vm.IsErrorPopupView} {vm.AlertMessage} end {Store.GuestVehicles.First(v => v.PlateNumber == "EL12345").Parkings[0].End}");
+            Wait(() => vm.IsSuccessPopupView);
+            Assert.Equal("The guest parking has been stopped.", vm.AlertMessage);
+            Assert.True(stored.Parkings.Single().End <= DateTime.Now);
             vm.RemovePopupCmd.Execute(null);
-            Host.RunUntil(() => car.IsVisiableStartParking, TimeSpan.FromSeconds(3));
-            // planned
+
+            // Plan tomorrow 09:00-11:00, then delete the plan.
+            car = Card(vm, "EL12345");
+            Wait(() => car.IsVisiableStartParking);
             ((ICommand)car.StartCommand).Execute(car);
-            Host.RunPending();
             vm.IsPlanGuestStartVisible = true;
             vm.StartGuestParkingDate = DateTime.Today.AddDays(1);
             vm.StartGuestParkingTime = new TimeSpan(9, 0, 0);
@@ -85,24 +91,47 @@ namespace SelriTor.Tests
             vm.EndGuestParkingDate = DateTime.Today.AddDays(1);
             vm.EndGuestParkingTime = new TimeSpan(11, 0, 0);
             vm.GuestParkingStartPopStartButton.Execute(null);
-            Host.RunUntil(() => vm.IsSuccessPopupView || vm.IsErrorPopupView || vm.IsLimitErrorPopupView, TimeSpan.FromSeconds(3));
-            output.WriteLine($"plan {vm.IsSuccessPopupView} {vm.AlertMessage} parkings {Store.GuestVehicles.First(v => v.PlateNumber == "EL12345").Parkings.Count}");
+            Wait(() => vm.IsSuccessPopupView);
+            Assert.Equal("The guest parking has been planned.", vm.AlertMessage);
+            var plan = stored.Parkings.Last();
+            Assert.Equal(DateTime.Today.AddDays(1).AddHours(9), plan.Start);
+            Assert.Equal(DateTime.Today.AddDays(1).AddHours(11), plan.End);
             vm.RemovePopupCmd.Execute(null);
-            Host.RunUntil(() => car.PlannedParkings != null && car.PlannedParkings.Count > 0, TimeSpan.FromSeconds(3));
-            output.WriteLine(Host.Describe());
-            var planned = car.PlannedParkings[0];
+            Wait(() => Card(vm, "EL12345").PlannedParkings != null);
+            Assert.Contains("Planned parkings", Host.Describe());
+
+            var planned = Card(vm, "EL12345").PlannedParkings.Single();
             ((ICommand)planned.DeletePlannedParking).Execute(planned);
-            Host.RunPending();
-            output.WriteLine($"decision {vm.IsVisiableDecisionBox} {vm.AlertMessage}");
+            Assert.True(vm.IsVisiableDecisionBox);
             vm.CmdDecisionYes.Execute(null);
-            Host.RunUntil(() => car.PlannedParkings == null, TimeSpan.FromSeconds(3));
-            output.WriteLine($"planned left {car.PlannedParkings?.Count} store {Store.GuestVehicles.First(v => v.PlateNumber == "EL12345").Parkings.Count}");
+            Wait(() => !Host.Describe().Contains("Planned parkings"));
+            Assert.DoesNotContain(plan, stored.Parkings);
+
+            // Delete the vehicle.
+            car = Card(vm, "EL12345");
             ((ICommand)car.DeleteVehicleCommand).Execute(car);
-            Host.RunPending();
             vm.CmdDecisionYes.Execute(null);
-            Host.RunUntil(() => !Host.Describe().Contains("EL12345"), TimeSpan.FromSeconds(3));
-            output.WriteLine($"deleted {Store.GuestVehicles.Count} popup {vm.IsRemovePopup}");
-            output.WriteLine(Host.Describe());
+            Wait(() => !Host.Describe().Contains("EL12345"));
+            Assert.DoesNotContain(stored, Store.GuestVehicles);
+        }
+
+        [Fact]
+        public void AddingPastTheAgreementsGuestVehicles_ShowsTheMaximumMessage_AndStoresNothing()
+        {
+            var form = NewVehicleForm();
+            Add(form, "EL22222", "");
+            Shown<GuestVehivleListPage>();
+            App.MasterDetailPage.Detail.Navigation.PopAsync();
+            Add(form, "EL33333", "");
+            Shown<GuestVehivleListPage>();
+            App.MasterDetailPage.Detail.Navigation.PopAsync();
+            Assert.Equal(3, Store.GuestVehicles.Count);
+
+            Add(form, "EL44444", "");
+            Wait(() => form.IsSuccessPopupView);
+            Assert.Equal("The maximum number of vehicles has been reached.", form.AlertMessage);
+            Assert.IsType<GuestParkingPage>(Host.CurrentPage);
+            Assert.Equal(3, Store.GuestVehicles.Count);
         }
     }
 }
