@@ -1,6 +1,4 @@
-using System;
 using System.Linq;
-using System.Windows.Input;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Headless;
@@ -15,36 +13,21 @@ namespace SelriTor.Tests
 {
     public class CardTests : AppTest
     {
-        /// <summary>Logs in through the login page and opens the menu entry that shows a T.</summary>
-        T OpenFromMenu<T>(string email, string password) where T : Page
-        {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = email;
-            login.LoginPassword = password;
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)((SelriTorMasterDetailPage)Application.Current.MainPage).Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(m => m.TargetType == typeof(T)));
-            master.ListView.SelectedItem = menu.MenuItems.First(m => m.TargetType == typeof(T));
-            return Shown<T>();
-        }
-
         const string Ola = "0b6f3a52-8c1d-4e7a-9f20-3d4c5b6a7e81";
 
         /// <summary>Plays the Android head's part of the card form: it asks the backend for the transaction.</summary>
         static string CardTransaction()
         {
             var request = new LoginRequestModal { LoginUserId = Helper.LoginUserId, LoginUserRoleId = Helper.LoginUserRoleId };
-            return SelriTorService.AsyncGetTransactionId(request).Result.TransactionId;
+            var response = SelriTorService.AsyncGetTransactionId(request);
+            Wait(() => response.IsCompleted);
+            return response.Result.TransactionId;
         }
 
         [Fact]
         public void MyCards_ListAddSetDefaultDelete()
         {
-            var vm = (MyCardViewModal)OpenFromMenu<MyCards>("ola.nordmann@example.com", "Parking123!").BindingContext;
+            var vm = (MyCardViewModal)OpenFromMenu<MyCards>().BindingContext;
             Wait(() => vm.Cards != null);
             Assert.Equal("**** **** **** 4242", Assert.Single(vm.Cards).CardNumber);
 

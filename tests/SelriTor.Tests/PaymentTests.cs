@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Windows.Input;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Headless;
@@ -23,21 +22,9 @@ namespace SelriTor.Tests
         /// </summary>
         CardSelectionPageViewModel OpenPayment()
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
             App.IsAppLaunchedFromVipps = false;
             Launcher.Opened.Clear();
-            app = Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)((SelriTorMasterDetailPage)Application.Current.MainPage).Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(m => m.TargetType == typeof(GuestVehivleListPage)));
-            master.ListView.SelectedItem = menu.MenuItems.First(m => m.TargetType == typeof(GuestVehivleListPage));
-
-            var guests = (GuestVehicleViewModal)Shown<GuestVehivleListPage>().BindingContext;
+            var guests = (GuestVehicleViewModal)OpenFromMenu<GuestVehivleListPage>().BindingContext;
             Wait(() => guests.ParkingDetails?.SelectMany(z => z.Parkings).Any(p => p.PlateNumber == "GU11111") == true);
             guests.StartExtraPaidGuestParking.Execute(guests.ParkingDetails.SelectMany(z => z.Parkings).Single(p => p.PlateNumber == "GU11111"));
             var period = (ParkingPeriodViewModel)Shown<ParkingPeriod>().BindingContext;
@@ -53,8 +40,6 @@ namespace SelriTor.Tests
             return vm;
         }
 
-        App app;
-
         void Choose(CardSelectionPageViewModel vm, string cardId)
         {
             vm.CheckCommand.Execute(vm.Cards.Single(c => c.CardID == cardId));
@@ -63,7 +48,9 @@ namespace SelriTor.Tests
         /// <summary>Plays the Android head's part of the card form: it asks the backend for the payment's transaction.</summary>
         static string PaymentTransaction(PaymentRequestModel payment)
         {
-            return SelriTorService.AsyncGetPaymentTransactionId(payment).Result.TransactionId;
+            var response = SelriTorService.AsyncGetPaymentTransactionId(payment);
+            Wait(() => response.IsCompleted);
+            return response.Result.TransactionId;
         }
 
         void PayNow(CardSelectionPageViewModel vm)
@@ -108,7 +95,7 @@ namespace SelriTor.Tests
             var order = Store.Transactions.Last(t => t.Kind == "Vipps");
             Assert.EndsWith(order.Id, Launcher.Opened[0].ToString());
             Assert.True(App.IsAppLaunchedFromVipps);
-            app.SendResume();
+            Application.Current.SendResume();
             Wait(() => vm.IsErrorPopupView);
             Assert.Equal(SelriTorResource.TransactionFailed, vm.AlertMessage);
             Assert.False(App.IsAppLaunchedFromVipps);
@@ -118,7 +105,7 @@ namespace SelriTor.Tests
             Wait(() => Launcher.Opened.Count == 2);
             order = Store.Transactions.Last(t => t.Kind == "Vipps");
             Store.MarkPaid(order.Id);
-            app.SendResume();
+            Application.Current.SendResume();
             Wait(() => vm.PaymentSuccess);
             Assert.Equal(SelriTorResource.PaymentSucessFull, vm.AlertMessage);
             Assert.True(guest.Paid);

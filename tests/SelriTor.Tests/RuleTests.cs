@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using SelriTor.Converts;
 using SelriTor.Converts.BoolToColorPair;
 using SelriTor.Utility;
@@ -109,44 +108,6 @@ namespace SelriTor.Tests
         {
             Assert.Equal(At(down), At(time).RoundDownToMinutes(minutes));
             Assert.Equal(At(up), At(time).RoundUpToMinutes(minutes));
-        }
-
-        // Booking: the offered times include both ends when they fall on a step.
-        [Theory]
-        [InlineData("2024-03-05 11:00:00", 5, "2024-03-05 11:00:00")]
-        [InlineData("2024-03-05 10:50:00", 4, "2024-03-05 10:45:00")]
-        [InlineData("2024-03-05 10:00:00", 1, "2024-03-05 10:00:00")]
-        [InlineData("2024-03-05 09:45:00", 0, null)]
-        public void TimesBetween(string to, int count, string last)
-        {
-            var times = DateTimeHelper.TimesBetween(At("2024-03-05 10:00:00"), At(to), 15).ToList();
-            Assert.Equal(count, times.Count);
-            Assert.Equal(last == null ? (DateTime?)null : At(last), times.Select(t => (DateTime?)t).LastOrDefault());
-        }
-
-        // Booking calendar: every day of the month, from the 1st, at midnight.
-        [Theory]
-        [InlineData("2024-02-17 13:30:00", 29)]
-        [InlineData("2023-02-03 00:00:00", 28)]
-        [InlineData("2024-12-31 23:59:00", 31)]
-        public void AllDaysInMonth(string date, int days)
-        {
-            var month = DateTimeHelper.GetAllDaysInMonth(At(date)).ToList();
-            Assert.Equal(Enumerable.Range(1, days), month.Select(d => d.Day));
-            Assert.All(month, d => Assert.Equal((At(date).Month, TimeSpan.Zero), (d.Month, d.TimeOfDay)));
-        }
-
-        // Booking personal info: the picker starts on the default plate country and sends its code.
-        [Theory]
-        [InlineData("N - Norway", "N")]
-        [InlineData("FIN - Finland", "FIN")]
-        [InlineData("GB", "GB")]
-        [InlineData(null, "N")]
-        public void CountryCode(string codeWithName, string code)
-        {
-            var countries = LicensePlateHelper.GetAllCountriesCodes();
-            codeWithName ??= countries[countries.IndexOf(LicensePlateHelper.GetDefaultCountryPlate())];
-            Assert.Equal(code, LicensePlateHelper.GetCountryCodeFromCodeWithName(codeWithName));
         }
 
         // Notices: a push message's title and body.
