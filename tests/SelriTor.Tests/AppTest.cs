@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Input;
@@ -8,6 +9,7 @@ using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.Extensions.DependencyInjection;
 using SelriTor.APIServices;
 using SelriTor.Headless;
+using SelriTor.Models;
 using SelriTor.Server;
 using SelriTor.Utility;
 using SelriTor.ViewModels;
@@ -48,20 +50,31 @@ namespace SelriTor.Tests
             return app;
         }
 
-        /// <summary>Logs in through the login page (in English) and taps the menu entry that shows a T.</summary>
-        protected T OpenFromMenu<T>(string email = "ola.nordmann@example.com", string password = "Parking123!") where T : Page
+        /// <summary>Starts with the language chosen (English unless told) and returns the login page's view model.</summary>
+        protected LoginViewModel OpenLogin(string language = "en-US")
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
+            Helper.AddPreferencesData("LangSelection", language);
             Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
+            return (LoginViewModel)Shown<LoginPage>().BindingContext;
+        }
+
+        /// <summary>Logs in through the login page and returns the side menu's view model once the main page shows.</summary>
+        protected SelriTorMasterDetailPageMasterViewModel LogIn(string email, string password, string language = "en-US")
+        {
+            var login = OpenLogin(language);
             login.UserName = email;
             login.LoginPassword = password;
             ((ICommand)login.LoginCommand).Execute(null);
             Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
+            return (SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext;
+        }
+
+        /// <summary>Logs in through the login page (in English unless told) and taps the menu entry that shows a T.</summary>
+        protected T OpenFromMenu<T>(string email = "ola.nordmann@example.com", string password = "Parking123!", string language = "en-US") where T : Page
+        {
+            var menu = LogIn(email, password, language);
             Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(T)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
+            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
             return Shown<T>();
         }
 
@@ -75,6 +88,31 @@ namespace SelriTor.Tests
         protected static void Wait(Func<bool> condition)
         {
             Assert.True(Host.RunUntil(condition, TimeSpan.FromSeconds(10)), "timed out");
+        }
+
+        /// <summary>Executes a bound command and drains the main thread.</summary>
+        protected static void Run(ICommand command, object parameter = null)
+        {
+            command.Execute(parameter);
+            Host.RunPending();
+        }
+
+        /// <summary>The elements below element in the logical tree, depth first.</summary>
+        protected static IEnumerable<Element> Descendants(Element element)
+        {
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                yield return child;
+                foreach (var below in Descendants(child))
+                    yield return below;
+            }
+        }
+
+        /// <summary>The guest vehicle card the list shows for the plate (the list rebuilds its cards on each load).</summary>
+        protected static GuestParkingModel Card(GuestVehicleViewModal vm, string plate)
+        {
+            Wait(() => vm.ParkingDetails != null && vm.ParkingDetails.SelectMany(z => z.Parkings).Any(p => p.PlateNumber == plate));
+            return vm.ParkingDetails.SelectMany(z => z.Parkings).First(p => p.PlateNumber == plate);
         }
 
         public void Dispose()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using System.Windows.Input;
 using DataPoint = OxyPlot.DataPoint;
 using IPlotModel = OxyPlot.IPlotModel;
 using OxyPlot.Axes;
@@ -11,7 +10,6 @@ using SelriTor.Headless;
 using SelriTor.Models.Charging;
 using SelriTor.Resources;
 using SelriTor.Server;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.ViewModels.Charging;
 using SelriTor.Views;
@@ -24,21 +22,10 @@ namespace SelriTor.Tests
 {
     public class ChargingTests : AppTest
     {
-        /// <summary>Logs Ola in and opens the charging entry of the side menu: the zones and their charger groups.</summary>
+        /// <summary>Logs in (Ola unless told) and opens the charging entry of the side menu: the zones and their charger groups.</summary>
         ChargerGroupListViewModel OpenCharging(string email = "ola.nordmann@example.com", string password = "Parking123!")
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = email;
-            login.LoginPassword = password;
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)((SelriTorMasterDetailPage)Application.Current.MainPage).Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(m => m.TargetType == typeof(ChargerGroupList)));
-            master.ListView.SelectedItem = menu.MenuItems.First(m => m.TargetType == typeof(ChargerGroupList));
-            var groups = (ChargerGroupListViewModel)Shown<ChargerGroupList>().BindingContext;
+            var groups = (ChargerGroupListViewModel)OpenFromMenu<ChargerGroupList>(email, password).BindingContext;
             Wait(() => groups.ChargerView != null && !groups.IsBusy);
             return groups;
         }
@@ -126,13 +113,14 @@ namespace SelriTor.Tests
             Assert.Contains("LP-B1", receipt);
             Assert.Contains(status.TotalPrice.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " NOK", receipt);
 
-            // The charging sessions list: the session's card opens on a tap.
+            // The charging sessions list (no menu entry or command opens it; shown as the app shows its pages):
+            // the session's card opens on a tap.
             App.MasterDetailPage.Detail = new NavigationPage(new ChargingSessions());
             var sessions = (ChargingSessionsViewModel)Shown<ChargingSessions>().BindingContext;
             Wait(() => sessions.ChargeSession != null);
             var item = Assert.Single(sessions.ChargeSession);
             Assert.Equal("LP-B1", item.ChargerCode);
-            var list = (CollectionView)Descendants(Host.CurrentPage).OfType<CollectionView>().Last();
+            var list = Descendants(Host.CurrentPage).OfType<CollectionView>().Last();
             var card = (View)list.ItemTemplate.CreateContent();
             card.BindingContext = list.ItemsSource.Cast<ChargerSessionViewModel>().Single();
             Assert.DoesNotContain(item.StartDateString, Describe(card));

@@ -100,7 +100,6 @@ namespace SelriTor.Tests
             var view = Shown<ViewCard>();
             var card = (ViewCardViewModel)view.BindingContext;
             Wait(() => card.ShowCard && card.DMVInfo == "Toyota Corolla, grey, 2018");
-            Host.RunPending();
             var shown = Host.Describe(view);
             Assert.Contains("HC-2026-0007", shown);
             Assert.Contains(SelriTorResource.HandicapCardStatusAwaitingApproval, shown);
@@ -120,9 +119,10 @@ namespace SelriTor.Tests
             Run(card.CmdDecisionYes);
             Wait(() => Host.CurrentPage is ViewCard again && again != view);
             Assert.Equal(4, stored.Status);
-            var after = (ViewCardViewModel)Host.CurrentPage.BindingContext;
-            Wait(() => !after.LocalIsBusy);
-            Assert.False(after.ShowCard);
+            // The new page loads the card again and finds none.
+            Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
+            Assert.False(((ViewCardViewModel)Host.CurrentPage.BindingContext).ShowCard);
+            Assert.Contains(SelriTorResource.AddHandicapCard, Host.Describe());
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Plugin.LocalNotification;
 using SelriTor.Headless;
 using SelriTor.Utility;

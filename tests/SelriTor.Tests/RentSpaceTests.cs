@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using System.Windows.Input;
+using SelriTor.APIServices;
+using SelriTor.APIServices.APIModels;
 using SelriTor.Headless;
-using SelriTor.Models;
+using SelriTor.Resources;
 using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.ViewModels.RentSpace;
@@ -10,124 +12,144 @@ using SelriTor.Views;
 using SelriTor.Views.RentSpace;
 using Xamarin.Forms;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace SelriTor.Tests
 {
     public class RentSpaceTests : AppTest
     {
-        readonly ITestOutputHelper output;
-        public RentSpaceTests(ITestOutputHelper output) { this.output = output; }
+        const string Ola = "0b6f3a52-8c1d-4e7a-9f20-3d4c5b6a7e81";
 
-        T OpenFromMenu<T>(string email, string password) where T : Page
+        /// <summary>Logs Ola in, opens Rent a space from the menu and selects the Sentrum group: its product page.</summary>
+        RentSpaceProductViewModel OpenSentrumProducts(Action<string> onRentSpaces = null)
         {
             Helper.AddPreferencesData("LangSelection", "en-US");
             Start();
             var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = email;
-            login.LoginPassword = password;
+            login.UserName = "ola.nordmann@example.com";
+            login.LoginPassword = "Parking123!";
             ((ICommand)login.LoginCommand).Execute(null);
             Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
             var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
             var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(T)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
-            return Shown<T>();
+            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(SelfRental)));
+            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(SelfRental));
+
+            var groups = (SelfRentalViewModal)Shown<SelfRental>().BindingContext;
+            Wait(() => groups.ZoneGroupView != null && groups.ZoneGroupView.Count == 1);
+            onRentSpaces?.Invoke(Host.Describe());
+            var sentrum = groups.ZoneGroupView.Single();
+            sentrum.GoToProductListPage.Execute(sentrum);
+
+            var products = (RentSpaceProductViewModel)Shown<RentSpaceProduct>().BindingContext;
+            // The loading overlay covers the page until every load has finished.
+            Wait(() => products.RentSpaceProdcuts != null && products.RentSpaceProdcuts.Count == 2 && !products.IsBusy);
+            return products;
         }
 
         [Fact]
-        public void Explore()
+        public void RentTwoSpaces_TheAgreementIsCreatedUnpaid_AndPaidOnceThePaymentGoesThrough()
         {
-            var page = OpenFromMenu<SelfRental>("ola.nordmann@example.com", "Parking123!");
-            var vm = (SelfRentalViewModal)page.BindingContext;
-            Host.RunUntil(() => vm.ZoneGroupView != null, TimeSpan.FromSeconds(5));
-            output.WriteLine(Host.Describe());
-            var g = vm.ZoneGroupView.Single();
-            output.WriteLine($"{g.Name} left {g.RentSpaceLeft} total {g.TotalRentSpace} has {g.HasActiveRentSpaceLeft}");
-            g.GoToProductListPage.Execute(g);
-            var pp = Shown<RentSpaceProduct>();
-            var p = (RentSpaceProductViewModel)pp.BindingContext;
-            Host.RunUntil(() => p.RentSpaceProdcuts != null && p.RentSpaceProdcuts.Count > 0, TimeSpan.FromSeconds(5));
-            output.WriteLine(Host.Describe());
-            var prod = p.RentSpaceProdcuts.First();
-            prod.ViewMoreCommand.Execute(prod);
-            Host.RunPending();
-            output.WriteLine("OPEN " + p.IsProductOpen + " " + Host.Describe());
-            prod.ProceedToPayment.Execute(null);
-            var qp = Shown<SpaceQuantitySelection>();
-            var q = qp.model;
-            Host.RunUntil(() => q.MaxRentSpace > 0, TimeSpan.FromSeconds(5));
-            output.WriteLine($"max {q.MaxRentSpace} count {q.RentSpaceCount} total {q.TotalAmount}");
-            for (int i = 0; i < 7; i++) q.IncrementRentSpaceCountCommand.Execute(null);
-            output.WriteLine($"max {q.MaxRentSpace} count {q.RentSpaceCount} total {q.TotalAmount}");
-            q.DecrementRentSpaceCountCommand.Execute(null);
-            q.DecrementRentSpaceCountCommand.Execute(null);
-            q.DecrementRentSpaceCountCommand.Execute(null);
-            output.WriteLine($"max {q.MaxRentSpace} count {q.RentSpaceCount} total {q.TotalAmount}");
-            q.GoToPaymentPage.Execute(null);
-            var pay = Shown<RentSpacePayment>();
-            var pv = (RentSpacePaymentViewModel)pay.BindingContext;
-            Host.RunUntil(() => pv.Cards != null, TimeSpan.FromSeconds(5));
-            output.WriteLine(Host.Describe());
-            foreach (var a in Store.Agreements.Where(a => a.ProductId != null)) output.WriteLine($"AG {a.Id} {a.CarsLimit} {a.Price} {a.Paid} {a.AutomaticRenewal}");
-            ((ICommand)pv.PayNowCommand).Execute(null);
-            Host.RunUntil(() => pv.IsErrorPopupView, TimeSpan.FromSeconds(5));
-            output.WriteLine($"err {pv.IsErrorPopupView} {pv.AlertMessage}");
-            pv.IsErrorPopupView = false;
-            pv.TogglePrivacy.Execute(null);
-            ((ICommand)pv.PayNowCommand).Execute(null);
-            Host.RunUntil(() => pv.IsErrorPopupView || pv.PaymentSuccess, TimeSpan.FromSeconds(5));
-            output.WriteLine($"err {pv.IsErrorPopupView} {pv.AlertMessage} {pv.PaymentSuccess}");
-            foreach (var t in Store.Transactions) output.WriteLine($"T {t.Kind} {string.Join(",", t.Ids)} {t.Amount} {t.IsProduct} {t.Paid}");
-            pv.IsErrorPopupView = false;
-            Store.MarkPaid(Store.Transactions.Last().Id);
-            ((ICommand)pv.PayNowCommand).Execute(null);
-            Host.RunUntil(() => pv.IsErrorPopupView || pv.PaymentSuccess, TimeSpan.FromSeconds(5));
-            output.WriteLine($"err {pv.IsErrorPopupView} {pv.AlertMessage} {pv.PaymentSuccess}");
-            output.WriteLine(Host.Describe());
-            pv.AddCard.Execute(null);
-            Host.RunPending();
-            foreach (var f in Host.Payment.Opened) output.WriteLine($"FORM {f.TransactionId} {f.ClassName}");
-            var tx = SelriTor.APIServices.SelriTorService.AsyncGetTransactionId(new SelriTor.APIServices.APIModels.LoginRequestModal { LoginUserId = Helper.LoginUserId, LoginUserRoleId = Helper.LoginUserRoleId }).Result.TransactionId;
-            RentSpacePaymentViewModel.Instance.PaymentSucessHandler(tx);
-            Host.RunUntil(() => pv.IsErrorPopupView, TimeSpan.FromSeconds(5));
-            output.WriteLine($"err {pv.IsErrorPopupView} {pv.AlertMessage} cards {pv.Cards.Count} same {RentSpacePaymentViewModel.Instance == pv}");
-            Store.MarkPaid(tx);
-            RentSpacePaymentViewModel.Instance.PaymentSucessHandler(tx);
-            Host.RunUntil(() => pv.Cards.Count == 2, TimeSpan.FromSeconds(5));
-            output.WriteLine($"cards {pv.Cards.Count} " + Host.Describe());
-            ((ICommand)pv.RemovePaymentPopupCmd).Execute(null);
-            Host.RunUntil(() => Host.CurrentPage is MyAgreements, TimeSpan.FromSeconds(5));
-            Host.RunUntil(() => false, TimeSpan.FromSeconds(2));
-            output.WriteLine(Host.Describe());
-            foreach (var a in Host.Alerts) output.WriteLine("ALERT " + a.Title + " " + a.Message);
+            var products = OpenSentrumProducts(shown => Assert.Contains("10 / 10", shown));
+
+            var monthly = products.RentSpaceProdcuts.Single(p => p.Name == "Monthly space");
+            monthly.ViewMoreCommand.Execute(monthly);
+            Assert.True(products.IsProductOpen);
+            string popup = Host.Describe();
+            Assert.Contains("Price incl. VAT: 1,250.00 NOK (25.0 %)", popup);
+            Assert.Contains("Available: 5", popup);
+            // The product renews by default; the user turns that off.
+            Assert.True(products.AllowAutomaticRenewal);
+            products.ToggleAllowAutomatic.Execute(null);
+            monthly.ProceedToPayment.Execute(null);
+
+            var quantity = Shown<SpaceQuantitySelection>().model;
+            Wait(() => quantity.MaxRentSpace == 5);
+            // Asking for more spaces than are free stops at what is free.
+            for (int i = 0; i < 6; i++)
+            {
+                quantity.IncrementRentSpaceCountCommand.Execute(null);
+            }
+            Assert.Equal(5, quantity.RentSpaceCount);
+            quantity.DecrementRentSpaceCountCommand.Execute(null);
+            quantity.DecrementRentSpaceCountCommand.Execute(null);
+            quantity.DecrementRentSpaceCountCommand.Execute(null);
+            Assert.Equal(2500m, quantity.TotalAmount);
+            quantity.GoToPaymentPage.Execute(null);
+
+            var pay = (RentSpacePaymentViewModel)Shown<RentSpacePayment>().BindingContext;
+            var agreement = Store.Agreements.Single(a => a.ProductId == 301);
+            Assert.Equal((Ola, 14, 2, 2500d, false, false), (agreement.UserRoleId, agreement.AgreementId, agreement.CarsLimit, agreement.Price, agreement.AutomaticRenewal, agreement.Paid));
+            Assert.Equal(agreement.Id, pay.ProductSelected.AgreementDetailId);
+            Wait(() => pay.Cards != null && pay.Cards.Count == 1);
+            Assert.Contains("2 Rent spaces", Host.Describe());
+
+            // Buying before accepting the terms is refused.
+            ((ICommand)pay.PayNowCommand).Execute(null);
+            Wait(() => pay.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.AccpetTermConditionValidationMsg, pay.AlertMessage);
+            Assert.Empty(Store.Transactions);
+            pay.CloseErrorPopupCmd.Execute(null);
+
+            // The saved default card is charged; until the provider confirms, the rental stays unpaid.
+            pay.TogglePrivacy.Execute(null);
+            ((ICommand)pay.PayNowCommand).Execute(null);
+            Wait(() => pay.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.TransactionFailed, pay.AlertMessage);
+            Assert.False(agreement.Paid);
+            var payment = Store.Transactions.Single(t => t.IsProduct && t.Ids.SequenceEqual(new[] { agreement.Id }));
+            Assert.Equal(2500m, payment.Amount);
+            pay.CloseErrorPopupCmd.Execute(null);
+
+            Store.MarkPaid(payment.Id);
+            ((ICommand)pay.PayNowCommand).Execute(null);
+            Wait(() => pay.PaymentSuccess);
+            Assert.True(agreement.Paid);
+
+            ((ICommand)pay.RemovePaymentPopupCmd).Execute(null);
+            Shown<MyAgreements>();
+            Wait(() => Host.Describe().Contains("Monthly space"));
         }
 
         [Fact]
-        public void Explore2()
+        public void NewCard_OpensTheCardFormForThisPayment_AndIsListedOnceTheProviderConfirmsIt()
         {
-            lock (Store) Store.Agreements.Add(new SelriTor.Server.Agreement { Id = 9001, UserRoleId = "1c7a4b63-9d2e-4f8b-a031-4e5d6c7b8f92", AgreementId = 14, CarsLimit = 5, ProductId = 301, FromDate = DateTime.Today, StatusId = 2 });
-            var page = OpenFromMenu<SelfRental>("ola.nordmann@example.com", "Parking123!");
-            var vm = (SelfRentalViewModal)page.BindingContext;
-            Host.RunUntil(() => vm.ZoneGroupView != null, TimeSpan.FromSeconds(5));
-            output.WriteLine(Host.Describe());
-            var g = vm.ZoneGroupView.Single();
-            g.GoToProductListPage.Execute(g);
-            var pp = Shown<RentSpaceProduct>();
-            var p = (RentSpaceProductViewModel)pp.BindingContext;
-            Host.RunUntil(() => p.RentSpaceProdcuts != null && p.RentSpaceProdcuts.Count > 0, TimeSpan.FromSeconds(5));
-            output.WriteLine(Host.Describe());
-            foreach (var x in p.RentSpaceProdcuts) output.WriteLine($"{x.Name} {x.IsEnabled} {x.AvailableSpaces}");
-            var w = p.RentSpaceProdcuts.Last();
-            w.ViewMoreCommand.Execute(w);
-            w.ProceedToPayment.Execute(null);
-            var q = Shown<SpaceQuantitySelection>().model;
-            Host.RunUntil(() => q.MaxRentSpace > 0, TimeSpan.FromSeconds(5));
-            output.WriteLine($"max {q.MaxRentSpace}");
-            lock (Store) Store.Agreements.Add(new SelriTor.Server.Agreement { Id = 9002, UserRoleId = "1c7a4b63-9d2e-4f8b-a031-4e5d6c7b8f92", AgreementId = 14, CarsLimit = 5, ProductId = 302, FromDate = DateTime.Today, StatusId = 2 });
-            q.GoToPaymentPage.Execute(null);
+            var products = OpenSentrumProducts();
+            var weekly = products.RentSpaceProdcuts.Single(p => p.Name == "Weekly space");
+            weekly.ViewMoreCommand.Execute(weekly);
+            weekly.ProceedToPayment.Execute(null);
+            var quantity = Shown<SpaceQuantitySelection>().model;
+            quantity.GoToPaymentPage.Execute(null);
+            var pay = (RentSpacePaymentViewModel)Shown<RentSpacePayment>().BindingContext;
+            Wait(() => pay.Cards != null && pay.Cards.Count == 1);
+
+            pay.AddCard.Execute(null);
+            Assert.Equal("RentSpacePaymentViewModel", Assert.Single(Host.Payment.Opened).ClassName);
+
+            // The Android head asks the backend for the card transaction and hands the form's result back.
+            string transaction = SelriTorService.AsyncGetTransactionId(new LoginRequestModal { LoginUserId = Helper.LoginUserId, LoginUserRoleId = Helper.LoginUserRoleId }).Result.TransactionId;
+            RentSpacePaymentViewModel.Instance.PaymentSucessHandler(transaction);
+            Wait(() => pay.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.UnabletoVerifyCard, pay.AlertMessage);
+            Assert.Single(Store.Cards, c => c.UserRoleId == Ola && c.IsActive);
+
+            Store.MarkPaid(transaction);
+            RentSpacePaymentViewModel.Instance.PaymentSucessHandler(transaction);
+            Wait(() => pay.Cards.Count == 2);
+            Assert.Equal(2, Store.Cards.Count(c => c.UserRoleId == Ola && c.IsActive));
+        }
+
+        [Fact]
+        public void TmpHang()
+        {
+            var products = OpenSentrumProducts();
+            var weekly = products.RentSpaceProdcuts.Single(p => p.Name == "Weekly space");
+            weekly.ViewMoreCommand.Execute(weekly);
+            weekly.ProceedToPayment.Execute(null);
+            var quantity = Shown<SpaceQuantitySelection>().model;
+            Wait(() => quantity.MaxRentSpace > 0);
+            lock (Store) Store.Agreements.Add(new SelriTor.Server.Agreement { Id = 9002, UserRoleId = Ola, AgreementId = 14, CarsLimit = 10, ProductId = 302, FromDate = DateTime.Today, StatusId = 2 });
+            quantity.GoToPaymentPage.Execute(null);
             Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
-            output.WriteLine(Host.Describe() + q.IsErrorPopupView);
         }
     }
 }
