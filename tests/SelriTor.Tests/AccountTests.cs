@@ -14,23 +14,9 @@ namespace SelriTor.Tests
 {
     public class AccountTests : AppTest
     {
-        /// <summary>Starts in Norwegian on the login page and returns its view model.</summary>
-        LoginViewModel OpenLogin()
-        {
-            Helper.AddPreferencesData("LangSelection", "nb-NO");
-            Start();
-            return (LoginViewModel)Shown<LoginPage>().BindingContext;
-        }
-
-        static void Run(ICommand command)
-        {
-            command.Execute(null);
-            Host.RunPending();
-        }
-
         SignUpViewModel OpenSignUp()
         {
-            Run(OpenLogin().SignUpCmd);
+            Run(OpenLogin("nb-NO").SignUpCmd);
             var vm = (SignUpViewModel)Shown<SignUpPage>().BindingContext;
             Assert.Contains("Fornavn", Host.Describe());
             vm.FirstName = "Per";
@@ -83,16 +69,7 @@ namespace SelriTor.Tests
         [Fact]
         public void Settings_ShowsTheProfile_AMistakeIsShown_AndAChangeIsStored()
         {
-            var login = OpenLogin();
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            Run(login.LoginCommand);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)((SelriTorMasterDetailPage)Application.Current.MainPage).Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(Settings)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(Settings));
-            var vm = (SettingsViewModal)Shown<Settings>().BindingContext;
+            var vm = (SettingsViewModal)OpenFromMenu<Settings>("ola.nordmann@example.com", "Parking123!", "nb-NO").BindingContext;
             var shown = Host.Describe();
             Assert.Contains("Innstillinger", shown);
             Assert.Contains("Entry: Nordmann", shown);

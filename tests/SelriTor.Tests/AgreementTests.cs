@@ -14,38 +14,6 @@ namespace SelriTor.Tests
 {
     public class AgreementTests : AppTest
     {
-        /// <summary>Logs in from the start and opens the menu entry that shows a T.</summary>
-        T OpenFromMenu<T>(string email, string password) where T : Page
-        {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = email;
-            login.LoginPassword = password;
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)((SelriTorMasterDetailPage)Application.Current.MainPage).Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems != null && menu.MenuItems.Any(i => i.TargetType == typeof(T)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
-            return Shown<T>();
-        }
-
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            foreach (Element child in ((IElementController)element).LogicalChildren)
-            {
-                yield return child;
-                foreach (var d in Descendants(child)) yield return d;
-            }
-        }
-
-        static void Run(ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            Host.RunPending();
-        }
-
         [Fact]
         public void MyAgreements_PendingAgreementIsAccepted_ThenShared()
         {

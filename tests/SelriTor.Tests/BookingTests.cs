@@ -26,18 +26,7 @@ namespace SelriTor.Tests
         /// </summary>
         BookingDetailPageViewModel ChooseTomorrowTenToTwelve()
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(BookParkingPage)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(BookParkingPage));
-            var areas = (BookParkingPageViewModel)Shown<BookParkingPage>().BindingContext;
+            var areas = (BookParkingPageViewModel)OpenFromMenu<BookParkingPage>().BindingContext;
             Wait(() => areas.ParkingList.Count > 0);
             var area = areas.ParkingList.Single();
             Assert.Equal("Stasjonen", area.Name);

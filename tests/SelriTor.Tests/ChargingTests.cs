@@ -50,16 +50,6 @@ namespace SelriTor.Tests
             vm.PayNowCommand.Execute(null);
         }
 
-        static IEnumerable<Element> Descendants(Element element)
-        {
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                yield return child;
-                foreach (var below in Descendants(child))
-                    yield return below;
-            }
-        }
-
         [Fact]
         public void StartOnAMarketPricedCharger_FollowTheStatusAndChart_StopAndSeeTheSessionAndReceipt()
         {

@@ -17,18 +17,7 @@ namespace SelriTor.Tests
         /// <summary>Logs in as the company user from the start and opens the agreements entry of the menu.</summary>
         AgreementListViewModel OpenCompanyAgreements()
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "kari.admin@company.example";
-            login.LoginPassword = "Company123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)((SelriTorMasterDetailPage)Application.Current.MainPage).Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems != null && menu.MenuItems.Any(i => i.TargetType == typeof(AgreementList)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(AgreementList));
-            var vm = (AgreementListViewModel)Shown<AgreementList>().BindingContext;
+            var vm = (AgreementListViewModel)OpenFromMenu<AgreementList>("kari.admin@company.example", "Company123!").BindingContext;
             Wait(() => vm.CompanyUsersAgreement != null && !vm.IsBusy);
             return vm;
         }

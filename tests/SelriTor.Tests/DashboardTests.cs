@@ -13,28 +13,6 @@ namespace SelriTor.Tests
 {
     public class DashboardTests : AppTest
     {
-        /// <summary>Logs in through the login page, then taps the menu entry that opens a T.</summary>
-        T OpenFromMenu<T>(string email, string password) where T : Page
-        {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = email;
-            login.LoginPassword = password;
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
-            return Shown<T>();
-        }
-
-        static void Run(ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            Host.RunPending();
-        }
-
         [Fact]
         public void InstructionsShowTheUsersGuides_TermsLinksOpen_AndTheTermsAreAccepted()
         {

@@ -17,18 +17,7 @@ namespace SelriTor.Tests
         /// <summary>Logs in through the login page and opens the gates from the menu, once they are listed.</summary>
         OpenGateViewModel OpenGates()
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(OpenGate)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(OpenGate));
-            var vm = (OpenGateViewModel)Shown<OpenGate>().BindingContext;
+            var vm = (OpenGateViewModel)OpenFromMenu<OpenGate>().BindingContext;
             Wait(() => vm.Gates != null);
             return vm;
         }

@@ -12,18 +12,7 @@ using Xunit;
 
 namespace SelriTor.Tests
 {
-    /// <summary>A logged-in start for the guest parking, paid guest parking and history tests.</summary>
-    public abstract class LoggedInTest : AppTest
-    {
-        /// <summary>The guest vehicle card the list shows for the plate (the list rebuilds its cards on each load).</summary>
-        protected static GuestParkingModel Card(GuestVehicleViewModal vm, string plate)
-        {
-            Wait(() => vm.ParkingDetails != null && vm.ParkingDetails.SelectMany(z => z.Parkings).Any(p => p.PlateNumber == plate));
-            return vm.ParkingDetails.SelectMany(z => z.Parkings).First(p => p.PlateNumber == plate);
-        }
-    }
-
-    public class GuestParkingTests : LoggedInTest
+    public class GuestParkingTests : AppTest
     {
         GuestParkingViewModel NewVehicleForm()
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SelriTor.Tests
 {
-    public class HistoryTests : LoggedInTest
+    public class HistoryTests : AppTest
     {
         const string Ola = "0b6f3a52-8c1d-4e7a-9f20-3d4c5b6a7e81";
 

@@ -13,20 +13,6 @@ namespace SelriTor.Tests
 {
     public class LoginTests : AppTest
     {
-        /// <summary>Starts with English chosen and returns the login page's view model.</summary>
-        LoginViewModel OpenLogin()
-        {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            return (LoginViewModel)Shown<LoginPage>().BindingContext;
-        }
-
-        static void Run(ICommand command)
-        {
-            command.Execute(null);
-            Host.RunPending();
-        }
-
         static void LogIn(LoginViewModel vm, string email, string password)
         {
             vm.UserName = email;

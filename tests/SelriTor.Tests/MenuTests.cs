@@ -14,19 +14,7 @@ namespace SelriTor.Tests
 {
     public class MenuTests : AppTest
     {
-        /// <summary>Logs in through the login page and returns the menu once the server's options are in it.</summary>
-        SelriTorMasterDetailPageMasterViewModel LogIn(string email, string password)
-        {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var vm = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            vm.UserName = email;
-            vm.LoginPassword = password;
-            ((ICommand)vm.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            return MenuLoaded();
-        }
-
+        /// <summary>The menu once the server's options are in it.</summary>
         static SelriTorMasterDetailPageMasterViewModel MenuLoaded()
         {
             var menu = (SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext;
@@ -44,7 +32,8 @@ namespace SelriTor.Tests
         [InlineData("kari.admin@company.example", "Company123!", "Company", typeof(AgreementList), false)]
         public void MenuShowsTheRolesEntries_AndTappingOneOpensItsPage(string email, string password, string role, Type agreementsPage, bool guestAndBooking)
         {
-            var menu = LogIn(email, password);
+            LogIn(email, password);
+            var menu = MenuLoaded();
 
             Assert.Equal(role, menu.SelectedRoles.RoleName);
             Assert.Equal(agreementsPage, Entry(menu, SelriTorResource.MyAgreements).TargetType);
@@ -65,7 +54,8 @@ namespace SelriTor.Tests
         [Fact]
         public void SwitchingRole_ActsAsTheOtherRole_AndKeepsItAfterRestart()
         {
-            var menu = LogIn("kari.admin@company.example", "Company123!");
+            LogIn("kari.admin@company.example", "Company123!");
+            var menu = MenuLoaded();
             Wait(() => menu.MultipleRolesExist);
             Assert.Null(Entry(menu, SelriTorResource.GuestParking));
 

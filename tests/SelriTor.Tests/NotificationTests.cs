@@ -15,17 +15,7 @@ namespace SelriTor.Tests
         {
             var ola = Store.UserOfEmail("ola.nordmann@example.com");
             ola.AllowEmail = false;
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = ola.Email;
-            login.LoginPassword = ola.Password;
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(NotificationSettings));
-            var page = Shown<NotificationSettings>();
+            var page = OpenFromMenu<NotificationSettings>(ola.Email, ola.Password);
             var vm = (NotificationSettingsViewModal)page.BindingContext;
             Wait(() => vm.AllowNotification && vm.HasMobileNotification);
             Assert.False(page.FindByName<CheckBox>("EmailNotify").IsChecked);

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SelriTor.Tests
 {
-    public class PaidGuestParkingTests : LoggedInTest
+    public class PaidGuestParkingTests : AppTest
     {
         /// <summary>From the guest vehicles' "Add guest" of the zone: two vehicles, two hours, then the plates page.</summary>
         LicensePlateListViewModel TwoVehiclesForTwoHours()

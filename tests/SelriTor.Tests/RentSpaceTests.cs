@@ -137,19 +137,5 @@ namespace SelriTor.Tests
             Wait(() => pay.Cards.Count == 2);
             Assert.Equal(2, Store.Cards.Count(c => c.UserRoleId == Ola && c.IsActive));
         }
-
-        [Fact]
-        public void TmpHang()
-        {
-            var products = OpenSentrumProducts();
-            var weekly = products.RentSpaceProdcuts.Single(p => p.Name == "Weekly space");
-            weekly.ViewMoreCommand.Execute(weekly);
-            weekly.ProceedToPayment.Execute(null);
-            var quantity = Shown<SpaceQuantitySelection>().model;
-            Wait(() => quantity.MaxRentSpace > 0);
-            lock (Store) Store.Agreements.Add(new SelriTor.Server.Agreement { Id = 9002, UserRoleId = Ola, AgreementId = 14, CarsLimit = 10, ProductId = 302, FromDate = DateTime.Today, StatusId = 2 });
-            quantity.GoToPaymentPage.Execute(null);
-            Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
-        }
     }
 }

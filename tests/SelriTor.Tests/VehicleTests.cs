@@ -17,25 +17,9 @@ namespace SelriTor.Tests
         /// <summary>Logs in as Ola and opens My vehicles from the menu, once its list has loaded.</summary>
         MyVehicleViewModal OpenMyVehicles()
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(MyVehicles));
-            var vm = (MyVehicleViewModal)Shown<MyVehicles>().BindingContext;
+            var vm = (MyVehicleViewModal)OpenFromMenu<MyVehicles>().BindingContext;
             Wait(() => vm.VehicleList != null);
             return vm;
-        }
-
-        static void Run(ICommand command, object parameter = null)
-        {
-            command.Execute(parameter);
-            Host.RunPending();
         }
 
         /// <summary>Saves the add/edit page and waits for the popup it answers with.</summary>
