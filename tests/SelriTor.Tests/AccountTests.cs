@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Windows.Input;
 using Newtonsoft.Json;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Headless;
@@ -7,7 +5,6 @@ using SelriTor.Resources;
 using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
-using Xamarin.Forms;
 using Xunit;
 
 namespace SelriTor.Tests

@@ -1,9 +1,6 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Input;
 using SelriTor.Headless;
 using SelriTor.Resources;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using SelriTor.Views.PartialViews;

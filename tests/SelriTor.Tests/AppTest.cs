@@ -45,6 +45,10 @@ namespace SelriTor.Tests
 
         protected App Start()
         {
+            // Puts the host's main thread in place first: app work started under the test
+            // runner's own context would be waited for by the runner after the test, on a queue
+            // that nobody drains any more.
+            Host.RunPending();
             var app = new App();
             Host.RunPending();
             return app;

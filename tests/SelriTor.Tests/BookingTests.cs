@@ -4,8 +4,6 @@ using System.Windows.Input;
 using SelriTor.Models.Booking;
 using SelriTor.Resources;
 using SelriTor.Server;
-using SelriTor.Utility;
-using SelriTor.ViewModels;
 using SelriTor.ViewModels.Booking;
 using SelriTor.ViewModels.Booking.Controls;
 using SelriTor.Views;

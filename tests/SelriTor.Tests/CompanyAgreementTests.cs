@@ -4,7 +4,6 @@ using System.Windows.Input;
 using SelriTor.Headless;
 using SelriTor.Resources;
 using SelriTor.Server;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;

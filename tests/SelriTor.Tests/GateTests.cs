@@ -1,11 +1,8 @@
 using System.Linq;
-using System.Windows.Input;
 using SelriTor.Resources;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Essentials;
-using Xamarin.Forms;
 using Xunit;
 
 namespace SelriTor.Tests

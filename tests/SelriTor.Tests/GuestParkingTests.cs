@@ -1,13 +1,9 @@
 using System;
 using System.Linq;
-using System.Threading;
 using System.Windows.Input;
 using SelriTor.Headless;
-using SelriTor.Models;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
-using Xamarin.Forms;
 using Xunit;
 
 namespace SelriTor.Tests

@@ -20,28 +20,6 @@ namespace SelriTor.Tests
     {
         const string OlaRole = "0b6f3a52-8c1d-4e7a-9f20-3d4c5b6a7e81";
 
-        /// <summary>Logs in as Ola and opens the handicap card entry from the menu.</summary>
-        HandicapInfo OpenHandicapInfo()
-        {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(HandicapInfo));
-            return Shown<HandicapInfo>();
-        }
-
-        static void Run(ICommand command)
-        {
-            command.Execute(null);
-            Host.RunPending();
-        }
-
         /// <summary>The user picks a photo from the gallery: a small image file of the given name.</summary>
         static void PickPhoto(AddCardViewModel vm, string name)
         {
@@ -64,7 +42,7 @@ namespace SelriTor.Tests
         [Fact]
         public void AddViewChangePlateAndDeleteAHandicapCard()
         {
-            var info = (HandicapInfoViewModel)OpenHandicapInfo().BindingContext;
+            var info = (HandicapInfoViewModel)OpenFromMenu<HandicapInfo>().BindingContext;
             Run(info.GoToAddCard);
             var page = Shown<AddCard>();
             var add = (AddCardViewModel)page.BindingContext;

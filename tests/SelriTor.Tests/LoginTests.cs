@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Windows.Input;
 using SelriTor.APIServices;
 using SelriTor.Headless;
 using SelriTor.Resources;

@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using System.Windows.Input;
 using Newtonsoft.Json;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Resources;
 using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
-using Xamarin.Forms;
 using Xunit;
 
 namespace SelriTor.Tests

@@ -1,6 +1,3 @@
-using System.Linq;
-using System.Windows.Input;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;

@@ -4,7 +4,6 @@ using SelriTor.ViewModels;
 using SelriTor.ViewModels.PaidGuestParking;
 using SelriTor.Views;
 using SelriTor.Views.PaidGuestParking;
-using Xamarin.Forms;
 using Xunit;
 
 namespace SelriTor.Tests

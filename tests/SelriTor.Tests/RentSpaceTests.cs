@@ -22,19 +22,7 @@ namespace SelriTor.Tests
         /// <summary>Logs Ola in, opens Rent a space from the menu and selects the Sentrum group: its product page.</summary>
         RentSpaceProductViewModel OpenSentrumProducts(Action<string> onRentSpaces = null)
         {
-            Helper.AddPreferencesData("LangSelection", "en-US");
-            Start();
-            var login = (LoginViewModel)Shown<LoginPage>().BindingContext;
-            login.UserName = "ola.nordmann@example.com";
-            login.LoginPassword = "Parking123!";
-            ((ICommand)login.LoginCommand).Execute(null);
-            Wait(() => Application.Current.MainPage is SelriTorMasterDetailPage);
-            var master = (SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout;
-            var menu = (SelriTorMasterDetailPageMasterViewModel)master.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(SelfRental)));
-            master.ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(SelfRental));
-
-            var groups = (SelfRentalViewModal)Shown<SelfRental>().BindingContext;
+            var groups = (SelfRentalViewModal)OpenFromMenu<SelfRental>().BindingContext;
             Wait(() => groups.ZoneGroupView != null && groups.ZoneGroupView.Count == 1);
             onRentSpaces?.Invoke(Host.Describe());
             var sentrum = groups.ZoneGroupView.Single();

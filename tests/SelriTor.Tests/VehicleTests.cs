@@ -1,8 +1,5 @@
 using System.Linq;
-using System.Windows.Input;
-using SelriTor.Headless;
 using SelriTor.Resources;
-using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;
