@@ -77,9 +77,9 @@ namespace SelriTor.Tests
             Run(add.RemovePopupCmd);
             var view = Shown<ViewCard>();
             var card = (ViewCardViewModel)view.BindingContext;
-            Wait(() => card.ShowCard && card.DMVInfo == "Toyota Corolla, grey, 2018");
+            // The card and its car details come from two calls, in either order.
+            Wait(() => card.ShowCard && card.DMVInfo == "Toyota Corolla, grey, 2018" && Host.Describe(view).Contains("HC-2026-0007"));
             var shown = Host.Describe(view);
-            Assert.Contains("HC-2026-0007", shown);
             Assert.Contains(SelriTorResource.HandicapCardStatusAwaitingApproval, shown);
 
             Run(card.EditLicensePlate);
