@@ -92,6 +92,8 @@ namespace SelriTor.Tests
         protected static void Wait(Func<bool> condition)
         {
             Assert.True(Host.RunUntil(condition, TimeSpan.FromSeconds(10)), "timed out");
+            // Bindings changed from other threads reach the views through the main thread.
+            Host.RunPending();
         }
 
         /// <summary>Executes a bound command and drains the main thread.</summary>

@@ -120,8 +120,8 @@ namespace SelriTor.APIServices
                     loginResponse.accessTokenExpirationTime = response.AccessTokenExpirationTime;
                     loginResponse.expirationTime = response.ExpirationTime;
                     loginResponse.data.APICallTime = (response.ExpirationTime ?? DateTime.UtcNow).ToUniversalTime();
-                    Helper.AddPreferencesData("UserData", JsonConvert.SerializeObject(loginResponse));
                     BearerToken = response.AccessToken;
+                    Helper.AddPreferencesData("UserData", JsonConvert.SerializeObject(loginResponse));
                 }
             }
             catch (Exception ex)

@@ -198,6 +198,8 @@ namespace SelriTor.ViewModels.Handicap
                     {
                         CardModel.ValidToColor = "#24CEA3";
                     }
+                    // The card's own fields raise no change, so the page rereads them once they are set.
+                    OnPropertyChanged("CardModel");
                     // The server uses "error" and "notfound" as marker values instead of vehicle
                     // details. "notfound" shows a localized message. "error" is never copied, so
                     // DMVInfo keeps its earlier value, which is empty on first load.
