@@ -158,7 +158,8 @@ namespace SelriTor.Tests
             info.GoToChargingTags.Execute(null);
             var page = Shown<ChargerTags>();
             var tags = (ChargerTagsViewModel)page.BindingContext;
-            Wait(() => Host.Describe().Contains(SelriTorResource.NoData));
+            // Saving is ignored while the list is still loading.
+            Wait(() => Host.Describe().Contains(SelriTorResource.NoData) && !tags.LocalIsBusy);
 
             tags.ExpandCollapseSerial.Execute(null);
             tags.SerialDescription.Text = "Car";

@@ -1,3 +1,4 @@
+using System;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;
@@ -16,6 +17,8 @@ namespace SelriTor.Tests
             var vm = (NotificationSettingsViewModal)page.BindingContext;
             Wait(() => vm.AllowNotification && vm.HasMobileNotification);
             Assert.False(page.FindByName<CheckBox>("EmailNotify").IsChecked);
+            // The loaded values tick a checkbox, which sends them back once; that lands before the user's change.
+            Headless.Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
 
             page.FindByName<CheckBox>("EmailNotify").IsChecked = true;
             Wait(() => ola.AllowEmail);
