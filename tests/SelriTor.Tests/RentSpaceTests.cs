@@ -23,7 +23,8 @@ namespace SelriTor.Tests
         RentSpaceProductViewModel OpenSentrumProducts(Action<string> onRentSpaces = null)
         {
             var groups = (SelfRentalViewModal)OpenFromMenu<SelfRental>().BindingContext;
-            Wait(() => groups.ZoneGroupView != null && groups.ZoneGroupView.Count == 1);
+            // A tap is ignored while the groups are still loading.
+            Wait(() => groups.ZoneGroupView != null && groups.ZoneGroupView.Count == 1 && !groups.IsBusy);
             onRentSpaces?.Invoke(Host.Describe());
             var sentrum = groups.ZoneGroupView.Single();
             sentrum.GoToProductListPage.Execute(sentrum);
