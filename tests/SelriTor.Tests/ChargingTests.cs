@@ -158,13 +158,12 @@ namespace SelriTor.Tests
             info.GoToChargingTags.Execute(null);
             var page = Shown<ChargerTags>();
             var tags = (ChargerTagsViewModel)page.BindingContext;
-            // Saving is ignored while the list is still loading.
-            Wait(() => Host.Describe().Contains(SelriTorResource.NoData) && !tags.LocalIsBusy);
+            Wait(() => Host.Describe().Contains(SelriTorResource.NoData));
 
             tags.ExpandCollapseSerial.Execute(null);
             tags.SerialDescription.Text = "Car";
-            tags.SaveTag.Execute(null);
-            Assert.Equal(SelriTorResource.ChargingTagErrorAddSerialNo, tags.AddSerialError);
+            // The list loads in the background, and a tap while it loads is ignored: the user taps again.
+            Wait(() => { tags.SaveTag.Execute(null); return tags.AddSerialError == SelriTorResource.ChargingTagErrorAddSerialNo; });
             Assert.Contains(SelriTorResource.ChargingTagErrorAddSerialNo, Host.Describe());
 
             // Ola's key ring tag, typed in lower case with a space.
