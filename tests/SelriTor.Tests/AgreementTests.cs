@@ -30,6 +30,13 @@ namespace SelriTor.Tests
             Wait(() => vm.IsSuccessPopupView);
             Assert.False(vm.IsVisableAgreeMent);
             Assert.Equal(2, Store.Agreements.First(a => a.Id == 102).StatusId);
+            // Coming back to My agreements, the accepted agreement is not offered again.
+            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = ((SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext).MenuItems.First(i => i.TargetType == typeof(MyAgreements));
+            page = Shown<MyAgreements>();
+            vm = (MyAgreementsViewModal)page.BindingContext;
+            // The pending agreements are looked up once the agreements and then the cards have loaded.
+            Wait(() => vm.Cards != null);
+            Assert.False(vm.IsVisableAgreeMent);
 
             // Sharing more cars than the agreement holds is refused before anything is sent.
             var resident = vm.MyAggrement.First(a => a.AgreementDetailId == 101);

@@ -131,6 +131,8 @@ namespace SelriTor.Tests
         public void ChargerNotReady_ShowsTheCodesMessage_AndTakesNoPayment(string state, int chargerId, string message)
         {
             var pay = ChooseCharger(OpenCharging(), chargerId);
+            // The price per kWh and the start fee, added up.
+            Assert.Contains("Total price: 8.5 NOK", Host.Describe());
             var session = Store.ChargingSessions.Single();
             lock (Store)
             {

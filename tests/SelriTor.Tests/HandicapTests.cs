@@ -42,7 +42,12 @@ namespace SelriTor.Tests
         [Fact]
         public void AddViewChangePlateAndDeleteAHandicapCard()
         {
-            var info = (HandicapInfoViewModel)OpenFromMenu<HandicapInfo>().BindingContext;
+            // "My disability card" shows that Ola has none, and offers to add one through the info page.
+            var none = (ViewCardViewModel)OpenFromMenu<ViewCard>().BindingContext;
+            Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
+            Assert.False(none.ShowCard);
+            Run(none.AddCard);
+            var info = (HandicapInfoViewModel)Shown<HandicapInfo>().BindingContext;
             Run(info.GoToAddCard);
             var page = Shown<AddCard>();
             var add = (AddCardViewModel)page.BindingContext;

@@ -13,12 +13,17 @@ namespace SelriTor.Tests
     public class LanguageTests : AppTest
     {
         [Fact]
-        public void FirstStart_ChoosingBokmal_OpensLoginInNorwegian()
+        public void FirstStart_EachLanguageShowsTicked_ChoosingBokmal_OpensLoginInNorwegian()
         {
             Start();
             var page = Shown<Language>();
+            // Bokmål is preselected; each language ticks on its own.
+            Assert.Equal(new[] { false, true, false }, All(page).OfType<RadioButton>().Select(r => r.IsChecked));
+            Radio(page, "Norwegian Nynorsk").IsChecked = true;
+            Assert.Equal(new[] { false, false, true }, All(page).OfType<RadioButton>().Select(r => r.IsChecked));
 
             Choose(page, "Norwegian Bokmål");
+            Assert.True(Radio(page, "Norwegian Bokmål").IsChecked);
             var login = Shown<LoginPage>();
             Assert.Contains("LOGG INN", Host.Describe(login));
             Assert.Equal("nb-NO", Helper.GetUserData("LangSelection"));
@@ -46,8 +51,13 @@ namespace SelriTor.Tests
         /// <summary>Ticks the language whose label is shown, and taps Save.</summary>
         static void Choose(Page page, string language)
         {
-            All(page).OfType<RadioButton>().Single(r => All((Element)r.Content).OfType<Label>().Any(l => l.Text == language)).IsChecked = true;
+            Radio(page, language).IsChecked = true;
             All(page).OfType<Button>().Single(b => b.Command != null).Command.Execute(null);
+        }
+
+        static RadioButton Radio(Page page, string language)
+        {
+            return All(page).OfType<RadioButton>().Single(r => All((Element)r.Content).OfType<Label>().Any(l => l.Text == language));
         }
 
         static IEnumerable<Element> All(Element element)

@@ -79,7 +79,10 @@ namespace SelriTor.Tests
             Assert.True(guest.Paid);
 
             vm.RemovePaymentPopupCmd.Execute(null);
-            Shown<TotalReceipt>();
+            var receipt = Shown<TotalReceipt>();
+            // Back in the app (after printing the receipt in the browser): the same page.
+            Application.Current.SendResume();
+            Assert.Same(receipt, Shown<TotalReceipt>());
         }
 
         [Fact]

@@ -46,6 +46,7 @@ namespace SelriTor.Tests
             string popup = Host.Describe();
             Assert.Contains("Price incl. VAT: 1,250.00 NOK (25.0 %)", popup);
             Assert.Contains("Available: 5", popup);
+            Assert.Contains("Binding period: 1 month", popup);
             // The product renews by default; the user turns that off.
             Assert.True(products.AllowAutomaticRenewal);
             products.ToggleAllowAutomatic.Execute(null);

@@ -55,6 +55,8 @@ namespace SelriTor.APIServices
 
         public static async Task<TResp> DoPostAsync<TReq, TResp>(string url, TReq body)
         {
+            // A network call never completes inside the call: the caller always goes on before the answer.
+            await Task.CompletedTask.ConfigureAwait(ConfigureAwaitOptions.ForceYielding);
             using (var request = new HttpRequestMessage(HttpMethod.Post, BaseAddress + url))
             {
                 string token = BearerToken;

@@ -180,6 +180,17 @@ namespace SelriTor.Models
             }
         }
 
+        /// <summary>The product's own period, named for the length of BindingPeriod.</summary>
+        private string bindingPeriodName;
+        public string BindingPeriodName
+        {
+            get => bindingPeriodName;
+            set
+            {
+                bindingPeriodName = value; OnPropertyChanged("BindingPeriodName");
+            }
+        }
+
         private bool allowAutomaticRenewal;
         public bool AllowAutomaticRenewal
         {

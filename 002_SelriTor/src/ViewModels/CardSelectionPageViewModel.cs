@@ -408,7 +408,7 @@ namespace SelriTor.ViewModels
             // Otherwise it is the fixed price per kWh.
             TotalAmountString = chargingSessionModel.UseMarketPrice ? chargingSessionModel.Surcharge.ToString() : chargingSessionModel.PricePerKWH.ToString();
             TotalTransactionFeeString = chargingSessionModel.StartFee.ToString();
-            TotalAmountWithTransactionFeeString = SelriTorResource.TotalPrice + ": " + (TotalAmountString + chargingSessionModel.StartFee.ToString()).ToString() + " NOK";
+            TotalAmountWithTransactionFeeString = SelriTorResource.TotalPrice + ": " + ((chargingSessionModel.UseMarketPrice ? chargingSessionModel.Surcharge : chargingSessionModel.PricePerKWH).GetValueOrDefault() + chargingSessionModel.StartFee.GetValueOrDefault()).ToString() + " NOK";
             if (chargingSessionModel.UseMarketPrice)
             {
                 // The chart is built only for market pricing. A missing surcharge becomes 0.
@@ -1509,7 +1509,7 @@ namespace SelriTor.ViewModels
             PaymentSuccess = false;
             // The detail page is replaced first, then every modal is popped, so the booking
             // history shows with no leftover payment modal.
-            App.MasterDetailPage.Detail = new ParkingSessionHistory(_payBookParkingInfo.ParkingId);
+            App.MasterDetailPage.Detail = new NavigationPage(new ParkingSessionHistory(_payBookParkingInfo.ParkingId));
 
             // Loops until the modal stack is empty, because this page may sit under more than one
             // modal.
@@ -1524,7 +1524,7 @@ namespace SelriTor.ViewModels
             IsRemovePopup = false;
             PaymentSuccess = false;
             // The guest parking receipt becomes the detail page, then all modals are closed.
-            App.MasterDetailPage.Detail = new TotalReceipt(_payGuestParkingInfo);
+            App.MasterDetailPage.Detail = new NavigationPage(new TotalReceipt(_payGuestParkingInfo));
             while (Application.Current.MainPage.Navigation.ModalStack.Count != 0)
             {
                 await Application.Current.MainPage.Navigation.PopModalAsync();

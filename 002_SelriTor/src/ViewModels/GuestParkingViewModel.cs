@@ -270,6 +270,7 @@ namespace SelriTor.ViewModels
                                 {
                                     IsVisiableDecisionBox = false;
                                     AgreementList.Remove(inputParameter);
+                                    ForgetAnsweredAgreement(inputParameter);
                                     IsSuccessPopupView = true;
                                     AlertMessage = SelriTorResource.AgreementRejectSuccMsg;
                                     if (AgreementList.Count <= 0)
@@ -403,6 +404,7 @@ namespace SelriTor.ViewModels
                                 // The row is removed only when the service reports success. When
                                 // the last one goes, the agreement popup closes.
                                 AgreementList.Remove(inputParameter);
+                                ForgetAnsweredAgreement(inputParameter);
                                 IsSuccessPopupView = true;
                                 AlertMessage = SelriTorResource.AgreementAcceptMsg;
                                 if (AgreementList.Count <= 0)
@@ -953,6 +955,17 @@ namespace SelriTor.ViewModels
             }
         }
 
+        /// <summary>
+        /// Drops an agreement the backend has accepted or rejected from the stored IndexData, so
+        /// GetAgreeMentt does not offer it again.
+        /// </summary>
+        void ForgetAnsweredAgreement(AcceptAgreementModal answered)
+        {
+            IndexReponseModal indexReponseModal = JsonConvert.DeserializeObject<IndexReponseModal>(Helper.GetUserData("IndexData"));
+            indexReponseModal.NonAcceptedAgreementDeatils.RemoveAll(x => Convert.ToString(x.AgreementDetailId) == answered.AgreementDetailId);
+            Helper.AddPreferencesData("IndexData", JsonConvert.SerializeObject(indexReponseModal));
+        }
+
         private Command agreementremoveDecionBox;
         public Command AgreementRemoveDecionBox
         {
@@ -1004,6 +1017,7 @@ namespace SelriTor.ViewModels
                                 {
                                     IsVisiableDecisionBoxAgreement = false;
                                     AgreementList.Remove(inputParameter);
+                                    ForgetAnsweredAgreement(inputParameter);
                                     IsSuccessPopupView = true;
                                     AlertMessage = SelriTorResource.AgreementRejectSuccMsg;
                                     if (AgreementList.Count <= 0)

@@ -276,7 +276,7 @@ namespace SelriTor.ViewModels
                 items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.Charger, Icon = "chargingNew.png", TargetType = typeof(ChargerGroupList) });
                 items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.ChargingSessions, Icon = "charging.png", TargetType = typeof(ChargingSessions) });
             }
-            items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.MyHandicapCard, Icon = "HandicapCard", TargetType = typeof(HandicapInfo) });
+            items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.MyHandicapCard, Icon = "HandicapCard", TargetType = typeof(ViewCard) });
             items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.RentSpaces, Icon = "ic_location_48", TargetType = typeof(SelfRental) });
             items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.ManualParkingAreaDesc, Icon = "ic_location_48", TargetType = typeof(ManualParkingAreaList) });
             items.Add(new SelriTorMasterDetailPageMenuItem { Title = SelriTorResource.Instruction, Icon = "ic_info_48", TargetType = typeof(InstructionCategory) });

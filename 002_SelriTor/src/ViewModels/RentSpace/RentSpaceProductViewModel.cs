@@ -216,6 +216,7 @@ namespace SelriTor.ViewModels.RentSpace
                                 RentingPeriodValue = product.RentingPeriodValue,
                                 RentingPeriodName = SelriTorService.GetPeriodName(product.RentingPeriodName, product.RentingPeriodValue > 1),
                                 BindingPeriod = (product.BindingPeriodValue * product.RentingPeriodValue),
+                                BindingPeriodName = SelriTorService.GetPeriodName(product.RentingPeriodName, product.BindingPeriodValue * product.RentingPeriodValue > 1),
                                 AllowAutomaticRenewal = product.AllowAutomaticRenewal,
                                 HasTimeRestriction = product.HasTimeRestriction,
                                 AvailableSpaces = product.AvailableSpaces,
