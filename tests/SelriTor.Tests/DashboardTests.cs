@@ -12,6 +12,27 @@ namespace SelriTor.Tests
     public class DashboardTests : AppTest
     {
         [Fact]
+        public void Dashboard_ShowsTheUsersCountsAndTheNewAgreement_AndNoTermsOnceAccepted()
+        {
+            var ola = Store.UserOfEmail("ola.nordmann@example.com");
+            ola.TermsAccepted = false;
+            var menu = LogIn(ola.Email, ola.Password);
+            // The first page asks for the terms, and Ola accepts them there.
+            var history = (ParkingSessionHistoryViewModel)Shown<ParkingSessionHistory>().BindingContext;
+            Wait(() => history.IsVisableTermsCondition);
+            history.ChktermsCondition = history.ChkPrivacyState = true;
+            Run(history.CommandAccept);
+            Wait(() => !history.IsVisableTermsCondition);
+
+            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(SelriTorMasterDetailPageDetail));
+            var vm = (GuestParkingViewModel)Shown<SelriTorMasterDetailPageDetail>().BindingContext;
+            Assert.Equal(("2", "1"), (vm.ParkingSession, vm.VehicleCount));
+            Assert.False(vm.IsVisableTermsCondition);
+            Assert.True(vm.IsVisableAgreeMent);
+            Assert.Equal("Household parking", Assert.Single(vm.AgreementList).AgreementName);
+        }
+
+        [Fact]
         public void InstructionsShowTheUsersGuides_TermsLinksOpen_AndTheTermsAreAccepted()
         {
             var ola = Store.UserOfEmail("ola.nordmann@example.com");

@@ -56,8 +56,8 @@ namespace SelriTor.Tests
             var vm = OpenLogin();
             LogIn(vm, "lise.terms@example.com", "Terms123!");
             var history = (ParkingSessionHistoryViewModel)Shown<ParkingSessionHistory>().BindingContext;
-            Wait(() => history.IsVisableTermsCondition);
-            Assert.Contains(Text(nameof(SelriTorResource.AgreeMentBtnText)), Host.Describe());
+            // The popup shows once the view model's change has reached it through the main thread.
+            Wait(() => history.IsVisableTermsCondition && Host.Describe().Contains(Text(nameof(SelriTorResource.AgreeMentBtnText))));
 
             history.ChktermsCondition = true;
             Run(history.CommandAccept);

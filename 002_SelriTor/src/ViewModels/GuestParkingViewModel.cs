@@ -21,7 +21,7 @@ namespace SelriTor.ViewModels
     /// its validation messages, pending agreements with accept/reject flows, and the busy, success,
     /// error and delete popups inherited from BaseViewModel.
     /// </summary>
-    public class GuestParkingViewModel : BaseViewModel
+    public class GuestParkingViewModel : TermsViewModel
     {
         #region ShowHidePopUpActions
         private bool isVisiableDecisionBox;

@@ -239,6 +239,7 @@ namespace SelriTor.ViewModels
                             if (responseModal != null)
                             {
                                 IsVisableTermsCondition = false;
+                                TermsViewModel.StoreTermsAccepted();
 
                             }
                         }

@@ -14,15 +14,10 @@ using Xamarin.Forms;
 
 namespace SelriTor.ViewModels
 {
-    public class ParkingSessionHistoryViewModel : BaseViewModel
+    public class ParkingSessionHistoryViewModel : TermsViewModel
     {
         #region Fields
         private bool _isRefreshing;
-        private bool _isBusy2;
-        private bool isVisableTermsCondition;
-        private bool chktermsCondition;
-        private bool chkPrivacyState;
-        private bool chkAlloyMypermission;
         public static ParkingSessionHistoryViewModel ParkingSession;
         private bool _isVisibleLayout;
         private List<ParkingSessionViewModel> _parkingHistory;
@@ -38,170 +33,6 @@ namespace SelriTor.ViewModels
         #endregion
 
         #region Properties
-        public bool IsVisableTermsCondition
-        {
-            get { return isVisableTermsCondition; }
-            set
-            {
-                isVisableTermsCondition = value;
-                OnPropertyChanged(nameof(IsVisableTermsCondition));
-            }
-        }
-
-        public bool ChktermsCondition
-        {
-            get { return chktermsCondition; }
-            set
-            {
-                chktermsCondition = value;
-                OnPropertyChanged(nameof(ChktermsCondition));
-            }
-        }
-
-        public bool ChkPrivacyState
-        {
-            get { return chkPrivacyState; }
-            set
-            {
-                chkPrivacyState = value;
-                OnPropertyChanged(nameof(ChkPrivacyState));
-            }
-        }
-        public bool ChkAlloyMypermission
-        {
-            get { return chkAlloyMypermission; }
-            set
-            {
-                chkAlloyMypermission = value;
-                OnPropertyChanged(nameof(ChkAlloyMypermission));
-            }
-        }
-
-        private Command commandURL1;
-        private Command commandURL2;
-        public Command CommandURL1
-        {
-            get
-            {
-                return commandURL1 ?? (commandURL1 = new Command(async () => {
-                    try
-                    {
-                        var uri = "https://www.company.example/terms-of-service";
-                        await Browser.OpenAsync(uri, new BrowserLaunchOptions
-                        {
-                            LaunchMode = BrowserLaunchMode.SystemPreferred,
-                            TitleMode = BrowserTitleMode.Show,
-                            PreferredToolbarColor = System.Drawing.Color.AliceBlue,
-                            PreferredControlColor = System.Drawing.Color.Violet
-                        });
-                    }
-                    catch (Exception e)
-                    {
-                        Helper.GlobalErrorTrashing(e);
-                    }
-                }));
-            }
-        }
-        public Command CommandURL2
-        {
-            get
-            {
-                return commandURL2 ?? (commandURL2 = new Command(async () => {
-                    try
-                    {
-                        var uri = "https://www.company.example/personvernerklaering";
-                        await Browser.OpenAsync(uri, new BrowserLaunchOptions
-                        {
-                            LaunchMode = BrowserLaunchMode.SystemPreferred,
-                            TitleMode = BrowserTitleMode.Show,
-                            PreferredToolbarColor = System.Drawing.Color.AliceBlue,
-                            PreferredControlColor = System.Drawing.Color.Violet
-                        });
-                    }
-                    catch (Exception e)
-                    {
-                        Helper.GlobalErrorTrashing(e);
-                    }
-                }));
-            }
-        }
-
-        private Command commandAccept;
-        public Command CommandAccept
-        {
-            get
-            {
-                if (commandAccept == null)
-                {
-                    commandAccept = new Command(async (req) =>
-                    {
-                        try
-                        {
-                            if (Helper.IsNetworkAvailablity())
-                            {
-                                //validation 
-                                if(!ChktermsCondition)
-                                {
-                                    IsErrorPopupView = true;
-                                    AlertMessage = SelriTorResource.AccpetTermConditionValidationMsg;
-                                    return;
-                                }
-                                if(!ChkPrivacyState)
-                                {
-                                    IsErrorPopupView = true;
-                                    AlertMessage = SelriTorResource.AcceptPrivacyValidationMsg;
-                                    return;
-                                }
-                                
-                                // User ids come from the stored login JSON, so this requires a
-                                // completed login; missing data throws and is reported by the
-                                // catch.
-                                LoginResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<SelriTor.APIServices.APIModels.LoginResponse>(Helper.GetUserData("UserData"));
-                                TermsConditionRequest termsCondition = new TermsConditionRequest();
-                                termsCondition.TermsAndConditions = ChktermsCondition;
-                                termsCondition.PrivacyStatement = ChkPrivacyState;
-                                termsCondition.AllowMyPersonalInformation = chkAlloyMypermission;
-                                termsCondition.RoleId = new UserAndRoleId { LoginUserId = LoginResponse.data.id, LoginUserRoleId = LoginResponse.loginUserRoleId };
-                                IsBusy2 = true;
-                                var confirm = await SelriTorService.AcceptTermsConditions(termsCondition);
-                                IsBusy2 = false;
-                                // A null reply keeps the terms overlay open so the user can try
-                                // again.
-                                if (confirm != null)
-                                {
-                                    IsVisableTermsCondition = false;
-                                    App.MasterDetailPage.IsPresented = true;
-                                }
-
-
-                            }
-                            else
-                            {
-                                AlertMessage = SelriTorResource.NoInternetAvailable;
-                                IsErrorPopupView = true;
-                            }
-
-
-                        }
-                        catch (Exception ex)
-                        {
-                            IsBusy2 = false;
-                            Helper.GlobalErrorTrashing(ex);
-                        }
-                        finally
-                        {
-                            IsBusy2 = false;
-                        }
-                    });
-                    return commandAccept;
-
-                }
-                return commandAccept;
-            }
-        }
-
-        public static LoginResponse LoginResponse { get; set; }
-
         public async Task UpdateDashboardAsync()
         {
 
@@ -222,7 +53,8 @@ namespace SelriTor.ViewModels
                     // terms overlay shown, blocking the page until CommandAccept succeeds.
                     if (updatedData.IsAcceptTermsConditionsPrivacyPolicy)
                     {
-                        App.MasterDetailPage.IsPresented = false;
+                        // This runs off the main thread, so the menu is closed on it, as it is opened below.
+                        Device.BeginInvokeOnMainThread(() => App.MasterDetailPage.IsPresented = false);
                         IsVisableTermsCondition = true;
                     }
                     else
@@ -265,15 +97,6 @@ namespace SelriTor.ViewModels
             set {
                 _checkMultipleVehicle = value;
                 OnPropertyChanged(nameof(CheckMultipleVehicle));
-            }
-        }
-        public bool IsBusy2
-        {
-            get => _isBusy2;
-            set
-            {
-                _isBusy2 = value;
-                OnPropertyChanged("IsBusy2");
             }
         }
 
