@@ -3,6 +3,7 @@ using Plugin.LocalNotification;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using Plugin.FirebasePushNotification;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SelriTor.Resources;
@@ -23,6 +24,25 @@ namespace SelriTor
         public static INotificationService LocalNotification = LocalNotificationCenter.Current;
         public static bool IsAppLaunchedFromVipps { get; set; }
         public static bool StopCheckingCharging { get; set; }
+        // Told by OnSleep and OnResume: a push message that arrives meanwhile becomes a local notification.
+        bool isAsleep;
+
+        static App()
+        {
+            // A received push message: an alert while the app is in front, else a local notification.
+            CrossFirebasePushNotification.Current.OnNotificationReceived += (s, p) =>
+            {
+                var data = p.Data.ToDictionary(x => x.Key, x => Convert.ToString(x.Value));
+                if (((App)Current).isAsleep)
+                {
+                    SendLocalNotification(data);
+                }
+                else
+                {
+                    ShowAlert(data);
+                }
+            };
+        }
 
 
 
@@ -145,6 +165,7 @@ namespace SelriTor
         protected override void OnSleep()
         {
             base.OnSleep();
+            isAsleep = true;
 
             StopCheckingCharging = true; //Will stop checking charging status when app is in background.
         }
@@ -152,6 +173,7 @@ namespace SelriTor
         protected override void OnResume()
         {
             base.OnResume();
+            isAsleep = false;
             string userSession = Helper.GetUserData("UserData");
             NavigationPage navigationPage = null;
             // MasterDetailPage stays null until it is assigned. Its Detail must be a

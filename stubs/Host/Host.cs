@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
+using Plugin.FirebasePushNotification;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -36,6 +37,12 @@ namespace SelriTor.Headless
 
         // The card form (the Android head's IPayment), registered with DependencyService.
         public static HostPayment Payment { get; } = new HostPayment();
+
+        // A push message arrives, as the phone's platform hands a received one to the push plugin.
+        public static void ReceivePush(IDictionary<string, object> data)
+        {
+            ((PushNotificationReceiver)CrossFirebasePushNotification.Current).Receive(data);
+        }
 
         // Sets the platform up before any Forms object is made (call it before new App()). Calling it again keeps the
         // platform and starts over: empty main-thread queue, no timers, clock at zero, no alerts or answers.

@@ -4,6 +4,7 @@ using SelriTor.Headless;
 using SelriTor.Utility;
 using SelriTor.Views;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xunit;
 
 namespace SelriTor.Tests
@@ -11,7 +12,7 @@ namespace SelriTor.Tests
     public class NoticeTests : AppTest
     {
         [Fact]
-        public void PushMessageShownAsAlertOrLocalNotification_TappingItShowsItAgain()
+        public void PushMessageShownAsAlertInFront_OrAsLocalNotificationAsleep_TappingItShowsItAgain()
         {
             var tray = new NotificationService();
             LocalNotificationCenter.Current = tray;
@@ -19,13 +20,16 @@ namespace SelriTor.Tests
             Start();
             Shown<LoginPage>();
 
+            // A push message while the app is in front: an alert.
             var vibrations = Vibration.Count;
-            App.ShowAlert(new Dictionary<string, string> { ["title_loc_args"] = "Parking", ["body_loc_args"] = "Your parking ends in 10 minutes" });
+            Host.ReceivePush(new Dictionary<string, object> { ["title_loc_args"] = "Parking", ["body_loc_args"] = "Your parking ends in 10 minutes" });
             Wait(() => Host.Alerts.Count == 1);
             Assert.Equal(("Parking", "Your parking ends in 10 minutes"), (Host.Alerts[0].Title, Host.Alerts[0].Message));
             Assert.Equal(vibrations + 1, Vibration.Count);
 
-            App.SendLocalNotification(new Dictionary<string, string> { ["title_loc_args"] = "Charging", ["body_loc_args"] = "Your car is charged" });
+            // One while it sleeps: a local notification.
+            Application.Current.SendSleep();
+            Host.ReceivePush(new Dictionary<string, object> { ["title_loc_args"] = "Charging", ["body_loc_args"] = "Your car is charged" });
             Host.RunPending();
             var notice = Assert.Single(tray.Shown);
             Assert.Equal(("Charging", "Your car is charged"), (notice.Title, notice.Description));

@@ -4,6 +4,7 @@ using SelriTor.Resources;
 using SelriTor.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Plugin.FirebasePushNotification;
 namespace SelriTor.Views
 {
     public partial class MyAgreements : ContentPage

@@ -9,6 +9,7 @@ using EU.Nets.Pia;
 using EU.Nets.Pia.Card;
 using EU.Nets.Pia.Wallets;
 using Newtonsoft.Json;
+using Plugin.FirebasePushNotification;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Dependency;
@@ -58,12 +59,14 @@ namespace SelriTor.Droid
             new XCTInitCaller().CallInit();
             SetLaunchedFromVipps(Intent);
             LoadApplication(new App());
+            FirebasePushNotificationManager.ProcessIntent(this, Intent);
         }
 
         protected override void OnNewIntent(Intent intent)
         {
             base.OnNewIntent(intent);
             SetLaunchedFromVipps(intent);
+            FirebasePushNotificationManager.ProcessIntent(this, intent);
         }
 
         /// <summary>

@@ -80,6 +80,13 @@ namespace Android.Content
 {
     public abstract class Context : Java.Lang.Object
     {
+        protected Context()
+        {
+        }
+
+        protected Context(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
+        {
+        }
     }
 
     public class Intent : Java.Lang.Object
@@ -116,6 +123,20 @@ namespace Android.App
         protected virtual void OnCreate(Android.OS.Bundle savedInstanceState) => throw JniPeerMembers.NoJava();
 
         protected virtual void OnNewIntent(Android.Content.Intent intent) => throw JniPeerMembers.NoJava();
+    }
+
+    public class Application : Android.Content.Context
+    {
+        public Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
+        {
+        }
+
+        public virtual void OnCreate() => throw JniPeerMembers.NoJava();
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ApplicationAttribute : Attribute
+    {
     }
 
     [AttributeUsage(AttributeTargets.Class)]
