@@ -2,6 +2,7 @@
 using System;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text;
 using Microsoft.AspNetCore.Builder;
 using SelriTor.APIServices.APIModels;
 
@@ -13,8 +14,10 @@ namespace SelriTor.Server
         {
             app.Post<LoginRequest>("api/HomeAPI/Login", (c, r) =>
             {
+                // With the password, or (a role switch) with the hash the last log-in gave and the type of one of the user's roles.
                 var user = c.S.UserOfEmail(r.UserEmail);
-                if (user == null || user.Password != r.UserPassword)
+                var role = r.UserRoleId == null ? user?.Roles[0] : user?.Roles.FirstOrDefault(x => x.RoleId == r.UserRoleId);
+                if (user == null || role == null || (user.Password != r.UserPassword && (r.UserPasswordHash == null || r.UserPasswordHash != PasswordHash(user))))
                 {
                     return new LoginResponse { success = false, message = "InvalidLogin" };
                 }
@@ -23,7 +26,6 @@ namespace SelriTor.Server
                     return new LoginResponse { success = false, errorStatus = 1, message = "NotActivated" };
                 }
                 var (access, refresh) = c.S.IssueTokens(user);
-                var role = user.Roles[0];
                 return new LoginResponse
                 {
                     success = true,
@@ -186,13 +188,18 @@ namespace SelriTor.Server
             });
 
             app.Post<UserDashboardApiRequest>("api/HomeAPI/GetUserRoles", (c, r) =>
-                c.User.Roles.Select(role => new UserRoles { RoleId = role.UserRoleId, RoleName = role.RoleName }).ToList());
+                c.User.Roles.Select(role => new UserRoles { RoleId = role.RoleId, RoleName = role.RoleName }).ToList());
 
             app.Post<UserDashboardApiRequest>("api/HomeAPI/GetMenuOptions", (c, r) =>
             {
                 var menu = c.Role(r.LoginUserRoleId).Menu;
                 return new MenuOptionsModel { Gates = menu.Gates, MyAgreements = menu.MyAgreements, Booking = menu.Booking, Guestparking = menu.Guestparking, Charging = menu.Charging, Language = c.User.Language };
             });
+        }
+
+        static string PasswordHash(User user)
+        {
+            return Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(user.Id + user.Password)));
         }
 
         static UserData DataOf(User user, Role role)
@@ -214,6 +221,7 @@ namespace SelriTor.Server
                 gender = user.Gender,
                 roleId = role.RoleId,
                 roleName = role.RoleName,
+                passwordHash = PasswordHash(user),
                 isActive = true,
                 hasUser = true,
                 accessTokenExpirationTime = (int)Store.TokenLife.TotalSeconds

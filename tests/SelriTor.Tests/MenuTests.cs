@@ -50,7 +50,7 @@ namespace SelriTor.Tests
         }
 
         [Fact]
-        public void SwitchingRole_ActsAsTheOtherRole_AndKeepsItAfterRestart()
+        public void SwitchingRole_ActsAsTheOtherRole_KeepsItAfterRestart_AndSwitchesBack()
         {
             LogIn("kari.admin@company.example", "Company123!");
             var menu = MenuLoaded();
@@ -59,22 +59,32 @@ namespace SelriTor.Tests
 
             menu.OpenSuggestions(null, EventArgs.Empty);
             Assert.True(menu.IsDropDownVisible);
-            var userRole = menu.Roles.Single(x => x.RoleName == "User");
-            menu.OnItemTapped.Execute(userRole);
-
+            Switch(menu, "User", "2d8b5c74-ae3f-4a9c-b142-5f6e7d8c9a03");
             Assert.False(menu.IsDropDownVisible);
-            Assert.Equal("2d8b5c74-ae3f-4a9c-b142-5f6e7d8c9a03", Helper.LoginUserRoleId);
             var stored = JsonConvert.DeserializeObject<LoginResponse>(Helper.GetUserData("UserData"));
-            Assert.Equal(Helper.LoginUserRoleId, stored.loginUserRoleId);
-            Assert.Equal("User", stored.data.roleName);
-            Shown<ParkingSessionHistory>();
-            Wait(() => Entry(menu, SelriTorResource.GuestParking) != null);
+            Assert.Equal(("2d8b5c74-ae3f-4a9c-b142-5f6e7d8c9a03", "9e6f1a2b-3c4d-4e5f-8a6b-7c8d9e0f1a2b", "User"), (stored.loginUserRoleId, stored.data.roleId, stored.data.roleName));
             Assert.NotNull(Entry(menu, SelriTorResource.BookParking));
+            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = Entry(menu, SelriTorResource.MyAgreements);
+            Shown<MyAgreements>();
 
             Start();
             menu = MenuLoaded();
             Assert.Equal("User", menu.SelectedRoles.RoleName);
             Assert.NotNull(Entry(menu, SelriTorResource.GuestParking));
+
+            Wait(() => menu.MultipleRolesExist);
+            Switch(menu, "Company", "1c7a4b63-9d2e-4f8b-a031-4e5d6c7b8f92");
+            Assert.Equal(typeof(AgreementList), Entry(menu, SelriTorResource.MyAgreements).TargetType);
+            Assert.Null(Entry(menu, SelriTorResource.GuestParking));
+        }
+
+        /// <summary>Taps the role in the drop-down and waits for its menu, built once its session is in.</summary>
+        void Switch(SelriTorMasterDetailPageMasterViewModel menu, string role, string userRoleId)
+        {
+            menu.OnItemTapped.Execute(menu.Roles.Single(x => x.RoleName == role));
+            Wait(() => menu.SelectedRoles.RoleName == role && Entry(menu, SelriTorResource.MyAgreements) != null);
+            Assert.Equal(userRoleId, Helper.LoginUserRoleId);
+            Shown<ParkingSessionHistory>();
         }
     }
 }

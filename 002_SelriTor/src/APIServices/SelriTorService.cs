@@ -87,10 +87,11 @@ namespace SelriTor.APIServices
         /// <summary>
         /// On success the whole reply is stored as "UserData" and the user ids and token are set.
         /// APICallTime is the time (UTC) the token expires, after which it is renewed at start.
+        /// A role switch logs in again with the stored password hash and the chosen role's type.
         /// </summary>
-        public static async Task<LoginResponse> DoLoginIn(string email, string password)
+        public static async Task<LoginResponse> DoLoginIn(string email, string password, string passwordHash = null, string roleId = null)
         {
-            var loginResponse = await DoPostAsync<LoginRequest, LoginResponse>("api/HomeAPI/Login", new LoginRequest { UserEmail = email, UserPassword = password }).ConfigureAwait(false);
+            var loginResponse = await DoPostAsync<LoginRequest, LoginResponse>("api/HomeAPI/Login", new LoginRequest { UserEmail = email, UserPassword = password, UserPasswordHash = passwordHash, UserRoleId = roleId }).ConfigureAwait(false);
             if (loginResponse != null && loginResponse.success)
             {
                 loginResponse.data.APICallTime = (loginResponse.expirationTime ?? DateTime.UtcNow).ToUniversalTime();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Newtonsoft.Json;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Resources;
@@ -47,7 +46,7 @@ namespace SelriTor.ViewModels
         public SelriTorMasterDetailPageMasterViewModel(UserData data) : this()
         {
             userData = data;
-            SelectedRoles = new UserRoles { RoleId = Helper.LoginUserRoleId, RoleName = data.roleName };
+            SelectedRoles = new UserRoles { RoleId = data.roleId, RoleName = data.roleName };
             Roles = new ObservableCollection<UserRoles> { SelectedRoles };
             // The entries every role has are shown at once; the optional ones and the other roles
             // follow when the server answers.
@@ -166,34 +165,38 @@ namespace SelriTor.ViewModels
         }
 
         /// <summary>
-        /// The chosen role's id is sent with every later call, so it is set in Helper and the
-        /// service and written to the stored login; then the menu of that role is loaded and the
-        /// landing page opened again for it.
+        /// A switch is a new log-in as the chosen role (its type is the role's RoleId), with the
+        /// stored password hash: DoLoginIn stores that role's session and sets the ids sent with
+        /// every later call. Then the menu of that role is loaded and the landing page opened again
+        /// for it.
         /// </summary>
-        void ChangeRole(UserRoles role)
+        async void ChangeRole(UserRoles role)
         {
-            IsDropDownVisible = false;
-            if (role.RoleId == Helper.LoginUserRoleId)
+            try
             {
-                return;
+                IsDropDownVisible = false;
+                if (role.RoleId == userData.roleId)
+                {
+                    return;
+                }
+                var loginResponse = await SelriTorService.DoLoginIn(userData.email, null, userData.passwordHash, role.RoleId);
+                if (loginResponse == null || !loginResponse.success)
+                {
+                    return;
+                }
+                userData = loginResponse.data;
+                SelectedRoles = role;
+                MenuItems = BuildMenu(null);
+                LoadMenuOptions();
+                if (App.MasterDetailPage != null)
+                {
+                    App.MasterDetailPage.Detail = new NavigationPage(new ParkingSessionHistory());
+                    App.MasterDetailPage.IsPresented = false;
+                }
             }
-            Helper.LoginUserRoleId = role.RoleId;
-            SelriTorService.loginUserRoleId = role.RoleId;
-            string userObj = Helper.GetUserData("UserData");
-            if (!string.IsNullOrWhiteSpace(userObj))
+            catch (Exception ex)
             {
-                var loginResponse = JsonConvert.DeserializeObject<LoginResponse>(userObj);
-                loginResponse.loginUserRoleId = role.RoleId;
-                loginResponse.data.roleName = role.RoleName;
-                Helper.AddPreferencesData("UserData", JsonConvert.SerializeObject(loginResponse));
-            }
-            SelectedRoles = role;
-            MenuItems = BuildMenu(null);
-            LoadMenuOptions();
-            if (App.MasterDetailPage != null)
-            {
-                App.MasterDetailPage.Detail = new NavigationPage(new ParkingSessionHistory());
-                App.MasterDetailPage.IsPresented = false;
+                Helper.GlobalErrorTrashing(ex);
             }
         }
 
@@ -209,7 +212,7 @@ namespace SelriTor.ViewModels
                         Device.BeginInvokeOnMainThread(() =>
                         {
                             Roles = new ObservableCollection<UserRoles>(result);
-                            SelectedRoles = result.FirstOrDefault(x => x.RoleId == Helper.LoginUserRoleId) ?? SelectedRoles;
+                            SelectedRoles = result.FirstOrDefault(x => x.RoleId == userData.roleId) ?? SelectedRoles;
                             MultipleRolesExist = result.Count > 1;
                         });
                     }
