@@ -230,7 +230,8 @@ namespace SelriTor.Server
                 CompletedCharging = session.Finished != null,
                 SessionStart = session.Started,
                 SessionEnd = session.Finished,
-                ChargerCode = charger.Code,
+                // As the app shows a charger: its group's code, then its own.
+                ChargerCode = group.Code + charger.Code,
                 PlugTypeIcon = group.PlugTypeIcon,
                 PlugTypeName = group.PlugTypeName,
                 KWCapacity = group.KWCapacity.ToString(System.Globalization.CultureInfo.InvariantCulture),

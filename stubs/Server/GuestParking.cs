@@ -75,13 +75,15 @@ namespace SelriTor.Server
                         AgreementName = a.Name,
                         AgreementDetailId = a.Id,
                         AgreementTimebankMinutes = a.GuestTimebankHours * 60,
+                        // The time bank renews at the start of each month.
+                        AgreementTimebankPeriodMinutes = DateTime.DaysInMonth(now.Year, now.Month) * 24 * 60,
                         ZoneId = a.ZoneId.ToString(),
                         ZoneName = c.S.Zone(a.ZoneId).Name,
                         Status = OngoingParking(v, now) != null ? 1 : 2,
                         RemainingInHours = a.GuestTimebankHours == null ? 0 : RemainingMinutes(c.S, a, now) / 60,
                         RemainingMsg = RemainingMsg(c.S, a, now),
                         IsActive = true,
-                        AllowPlannedGuestParking = true,
+                        AllowPlannedGuestParking = a.AllowPlannedGuestParking,
                         PlannedGuestParkings = v.Parkings.Where(p => p.Start > now || (p.End != null && p.End > now)).OrderBy(p => p.Start).Select(p => new PlannedGuestParking { Id = p.Id, StartTime = p.Start, EndTime = p.End }).ToList(),
                         PaidGuestParkingAllowed = a.PaidGuestParkingAllowed,
                         DMVInfo = c.S.DmvOf(v.PlateNumber)

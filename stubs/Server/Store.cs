@@ -249,6 +249,13 @@ namespace SelriTor.Server
         public int MaxGuestVehicles;
         /// <summary>Guest parking hours per month; null is unlimited.</summary>
         public int? GuestTimebankHours;
+        /// <summary>Whether guest parking is started and stopped through the planning popups, or at once.</summary>
+        public bool AllowPlannedGuestParking;
+        /// <summary>Valid at all times; else on Days, from FromTime to ToTime.</summary>
+        public bool Is24hr7d = true;
+        public List<DayOfWeek> Days = new List<DayOfWeek>();
+        public string FromTime;
+        public string ToTime;
         public int? DefaultCardId;
         public bool AutomaticRenewal;
         public int PaymentStatusId;

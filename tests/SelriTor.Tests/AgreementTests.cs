@@ -18,6 +18,8 @@ namespace SelriTor.Tests
             var vm = (MyAgreementsViewModal)page.BindingContext;
             Wait(() => vm.MyAggrement != null && vm.IsVisableAgreeMent);
             Assert.Contains("Resident parking", Host.Describe());
+            // The agreement that holds only on weekdays shows its days and hours.
+            Assert.Contains("Monday, Tuesday, Wednesday, Thursday, Friday", Host.Describe());
 
             // The agreement waiting for accept is offered with its car limit.
             var pending = Descendants(page).OfType<AgreementPopView>().Single();

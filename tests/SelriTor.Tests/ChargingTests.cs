@@ -55,7 +55,7 @@ namespace SelriTor.Tests
             var groups = OpenCharging();
             Assert.Contains("Ladeparken", Host.Describe());
             var pay = ChooseCharger(groups, 603);
-            Assert.Equal("LP-BLP-B1", pay.Title);
+            Assert.Equal("LP-B1", pay.Title);
             var session = Store.ChargingSessions.Single();
             Assert.Equal(603, session.ChargerId);
 

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Input;
+using SelriTor.APIServices;
 using SelriTor.Headless;
+using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xunit;
@@ -35,7 +37,7 @@ namespace SelriTor.Tests
             Add(form, " ", "Uncle");
             Wait(() => form.IsErrorPopupView);
             Assert.Equal("Please enter a plate number.", form.AlertMessage);
-            Assert.Single(Store.GuestVehicles);
+            Assert.Single(Store.GuestVehicles, v => v.AgreementDetailId == 101);
 
             form.CloseErrorPopupCmd.Execute(null);
             Add(form, "EL12345", "Uncle");
@@ -44,6 +46,9 @@ namespace SelriTor.Tests
             var stored = Store.GuestVehicles.Single(v => v.PlateNumber == "EL12345");
             Assert.Equal(101, stored.AgreementDetailId);
             Assert.Equal("Uncle", stored.Comment);
+            // The time bank's info names its period: it renews with each month.
+            Run(car.ShowTimebankInfo, car);
+            Assert.Contains($"10 hours per {DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month)} days", vm.InfoMessage);
 
             // Start now, from the start popup.
             ((ICommand)car.StartCommand).Execute(car);
@@ -101,6 +106,35 @@ namespace SelriTor.Tests
         }
 
         [Fact]
+        public void OnAnAgreementWithoutPlanning_StartAndStopHappenAtOnce()
+        {
+            // Kari's last session was her User role, whose agreement has no planned guest parking.
+            Helper.AddPreferencesData("LangSelection", "en-US");
+            Assert.True(SelriTorService.DoLoginIn("kari.admin@company.example", "Company123!", null, "9e6f1a2b-3c4d-4e5f-8a6b-7c8d9e0f1a2b").Result.success);
+            Start();
+            var menu = (SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext;
+            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(GuestVehivleListPage)));
+            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(GuestVehivleListPage));
+            var vm = (GuestVehicleViewModal)Shown<GuestVehivleListPage>().BindingContext;
+            var stored = Store.GuestVehicles.Single(v => v.PlateNumber == "GU22222");
+
+            var car = Card(vm, "GU22222");
+            ((ICommand)car.StartCommand).Execute(car);
+            Assert.False(vm.IsVisableStartGuestParkingPopUp);
+            Wait(() => vm.IsSuccessPopupView);
+            Assert.Null(stored.Parkings.Single().End);
+            vm.RemovePopupCmd.Execute(null);
+
+            Wait(() => Card(vm, "GU22222").IsVisiableStopParking);
+            car = Card(vm, "GU22222");
+            ((ICommand)car.StopCommand).Execute(car);
+            Assert.False(vm.IsVisableStopGuestParkingPopUp);
+            Wait(() => vm.IsSuccessPopupView);
+            Assert.Equal("The guest parking has been stopped.", vm.AlertMessage);
+            Assert.NotNull(stored.Parkings.Single().End);
+        }
+
+        [Fact]
         public void AddingPastTheAgreementsGuestVehicles_ShowsTheMaximumMessage_AndStoresNothing()
         {
             var form = NewVehicleForm();
@@ -110,13 +144,13 @@ namespace SelriTor.Tests
             Add(form, "EL33333", "");
             Shown<GuestVehivleListPage>();
             App.MasterDetailPage.Detail.Navigation.PopAsync();
-            Assert.Equal(3, Store.GuestVehicles.Count);
+            Assert.Equal(3, Store.GuestVehicles.Count(v => v.AgreementDetailId == 101));
 
             Add(form, "EL44444", "");
             Wait(() => form.IsSuccessPopupView);
             Assert.Equal("The maximum number of vehicles has been reached.", form.AlertMessage);
             Assert.IsType<GuestParkingPage>(Host.CurrentPage);
-            Assert.Equal(3, Store.GuestVehicles.Count);
+            Assert.Equal(3, Store.GuestVehicles.Count(v => v.AgreementDetailId == 101));
         }
     }
 }
