@@ -17,7 +17,7 @@ namespace SelriTor.Server
                 // With the password, or (a role switch) with the hash the last log-in gave and the type of one of the user's roles.
                 var user = c.S.UserOfEmail(r.UserEmail);
                 var role = r.UserRoleId == null ? user?.Roles[0] : user?.Roles.FirstOrDefault(x => x.RoleId == r.UserRoleId);
-                if (user == null || role == null || (user.Password != r.UserPassword && (r.UserPasswordHash == null || r.UserPasswordHash != PasswordHash(user))))
+                if (user == null || role == null || (user.Password != r.UserPassword && r.UserPasswordHash != PasswordHash(user)))
                 {
                     return new LoginResponse { success = false, message = "InvalidLogin" };
                 }

@@ -33,8 +33,7 @@ namespace SelriTor.Tests
             Assert.False(vm.IsVisableAgreeMent);
             Assert.Equal(2, Store.Agreements.First(a => a.Id == 102).StatusId);
             // Coming back to My agreements, the accepted agreement is not offered again.
-            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = ((SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext).MenuItems.First(i => i.TargetType == typeof(MyAgreements));
-            page = Shown<MyAgreements>();
+            page = TapMenu<MyAgreements>();
             vm = (MyAgreementsViewModal)page.BindingContext;
             // The pending agreements are looked up once the agreements and then the cards have loaded.
             Wait(() => vm.Cards != null);

@@ -76,7 +76,14 @@ namespace SelriTor.Tests
         /// <summary>Logs in through the login page (in English unless told) and taps the menu entry that shows a T.</summary>
         protected T OpenFromMenu<T>(string email = "ola.nordmann@example.com", string password = "Parking123!", string language = "en-US") where T : Page
         {
-            var menu = LogIn(email, password, language);
+            LogIn(email, password, language);
+            return TapMenu<T>();
+        }
+
+        /// <summary>Taps the side menu's entry that shows a T, once the menu holds it.</summary>
+        protected T TapMenu<T>() where T : Page
+        {
+            var menu = (SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext;
             Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(T)));
             ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(T));
             return Shown<T>();

@@ -16,7 +16,7 @@ namespace SelriTor.Tests
         {
             var ola = Store.UserOfEmail("ola.nordmann@example.com");
             ola.TermsAccepted = false;
-            var menu = LogIn(ola.Email, ola.Password);
+            LogIn(ola.Email, ola.Password);
             // The first page asks for the terms, and Ola accepts them there.
             var history = (ParkingSessionHistoryViewModel)Shown<ParkingSessionHistory>().BindingContext;
             Wait(() => history.IsVisableTermsCondition);
@@ -24,8 +24,7 @@ namespace SelriTor.Tests
             Run(history.CommandAccept);
             Wait(() => !history.IsVisableTermsCondition);
 
-            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(SelriTorMasterDetailPageDetail));
-            var vm = (GuestParkingViewModel)Shown<SelriTorMasterDetailPageDetail>().BindingContext;
+            var vm = (GuestParkingViewModel)TapMenu<SelriTorMasterDetailPageDetail>().BindingContext;
             Assert.Equal(("2", "1"), (vm.ParkingSession, vm.VehicleCount));
             Assert.False(vm.IsVisableTermsCondition);
             Assert.True(vm.IsVisableAgreeMent);

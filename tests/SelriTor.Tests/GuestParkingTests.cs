@@ -112,10 +112,7 @@ namespace SelriTor.Tests
             Helper.AddPreferencesData("LangSelection", "en-US");
             Assert.True(SelriTorService.DoLoginIn("kari.admin@company.example", "Company123!", null, "9e6f1a2b-3c4d-4e5f-8a6b-7c8d9e0f1a2b").Result.success);
             Start();
-            var menu = (SelriTorMasterDetailPageMasterViewModel)App.MasterDetailPage.Flyout.BindingContext;
-            Wait(() => menu.MenuItems.Any(i => i.TargetType == typeof(GuestVehivleListPage)));
-            ((SelriTorMasterDetailPageMaster)App.MasterDetailPage.Flyout).ListView.SelectedItem = menu.MenuItems.First(i => i.TargetType == typeof(GuestVehivleListPage));
-            var vm = (GuestVehicleViewModal)Shown<GuestVehivleListPage>().BindingContext;
+            var vm = (GuestVehicleViewModal)TapMenu<GuestVehivleListPage>().BindingContext;
             var stored = Store.GuestVehicles.Single(v => v.PlateNumber == "GU22222");
 
             var car = Card(vm, "GU22222");

@@ -961,9 +961,7 @@ namespace SelriTor.ViewModels
         /// </summary>
         void ForgetAnsweredAgreement(AcceptAgreementModal answered)
         {
-            IndexReponseModal indexReponseModal = JsonConvert.DeserializeObject<IndexReponseModal>(Helper.GetUserData("IndexData"));
-            indexReponseModal.NonAcceptedAgreementDeatils.RemoveAll(x => Convert.ToString(x.AgreementDetailId) == answered.AgreementDetailId);
-            Helper.AddPreferencesData("IndexData", JsonConvert.SerializeObject(indexReponseModal));
+            ChangeIndexData(indexData => indexData.NonAcceptedAgreementDeatils.RemoveAll(x => Convert.ToString(x.AgreementDetailId) == answered.AgreementDetailId));
         }
 
         private Command agreementremoveDecionBox;

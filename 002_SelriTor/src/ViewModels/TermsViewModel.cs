@@ -189,8 +189,14 @@ namespace SelriTor.ViewModels
         /// <summary>Once the terms are accepted, the stored IndexData, which the Dashboard reads, no longer asks for them.</summary>
         public static void StoreTermsAccepted()
         {
+            ChangeIndexData(indexData => indexData.IsAcceptTermsConditionsPrivacyPolicy = false);
+        }
+
+        /// <summary>Changes the IndexData stored at the start of the main page, as the backend has confirmed.</summary>
+        protected static void ChangeIndexData(Action<IndexReponseModal> change)
+        {
             IndexReponseModal indexData = JsonConvert.DeserializeObject<IndexReponseModal>(Helper.GetUserData("IndexData"));
-            indexData.IsAcceptTermsConditionsPrivacyPolicy = false;
+            change(indexData);
             Helper.AddPreferencesData("IndexData", JsonConvert.SerializeObject(indexData));
         }
 
