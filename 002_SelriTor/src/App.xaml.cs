@@ -260,6 +260,10 @@ namespace SelriTor
                 });
 
             }
+            catch (InvalidOperationException ex)
+            {
+                Debug.Write(ex.Message);
+            }
             catch (System.Reflection.TargetInvocationException ex)
             {
                 Console.WriteLine(ex.Message + ex.StackTrace);
@@ -288,6 +292,10 @@ namespace SelriTor
             };
 
             LocalNotification.Show(requestAndroid);
+            }
+            catch (InvalidOperationException ex)
+            {
+                Debug.Write(ex.Message);
             }
             catch (System.Reflection.TargetInvocationException ex)
             {
