@@ -29,13 +29,12 @@ namespace SelriTor.Controls
                 declaringType: typeof(NullableBorderLessDatePicker),
                 defaultValue: null,
                 defaultBindingMode: BindingMode.TwoWay,
-                propertyChanged: null);
+                propertyChanged: (bindable, oldValue, newValue) => ((NullableBorderLessDatePicker)bindable).UpdateDate());
 
         private string _format;
 
         /// <summary>
-        /// Only assignments through this property wrapper call UpdateDate. Values set by a binding
-        /// go through SetValue and skip it.
+        /// Every change of the bindable property calls UpdateDate, including values set by a binding.
         /// </summary>
         public DateTime? NullableDate
         {
@@ -66,7 +65,10 @@ namespace SelriTor.Controls
 
                 // The real format is saved before the placeholder takes its place, so it can be
                 // restored once a date is set.
-                _format = Format;
+                if (Format != SelriTorResource.Select)
+                {
+                    _format = Format;
+                }
                 Format = SelriTorResource.Select;
                 TextColor = Color.SlateGray;
             }
