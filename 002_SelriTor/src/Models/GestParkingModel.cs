@@ -652,29 +652,29 @@ namespace SelriTor.Models
             }
         }
         /// <summary>
-        /// These four call OnPropertyChanging, not OnPropertyChanged, so bound views are told of
-        /// the change before the value is read and do not reliably show the new text.
+        /// These four call OnPropertyChanged, so bound views refresh and show the new text when a
+        /// value is reassigned.
         /// </summary>
         public string RemainingTime
         {
             get { return remainingTime; }
-            set { remainingTime = value; OnPropertyChanging(); }
+            set { remainingTime = value; OnPropertyChanged(); }
         }
 
         public string FocusedRemainingTimebank
         {
             get { return focusedRemainingTimebank; }
-            set { focusedRemainingTimebank = value; OnPropertyChanging(); }
+            set { focusedRemainingTimebank = value; OnPropertyChanged(); }
         }
         public string UnfocusedRemainingTimebank
         {
             get { return unfocusedRemainingTimebank; }
-            set { unfocusedRemainingTimebank = value; OnPropertyChanging(); }
+            set { unfocusedRemainingTimebank = value; OnPropertyChanged(); }
         }
         public bool ShowUnfocusedRemainingTimebank
         {
             get { return showUnfocusedRemainingTimebank; }
-            set { showUnfocusedRemainingTimebank = value; OnPropertyChanging(); }
+            set { showUnfocusedRemainingTimebank = value; OnPropertyChanged(); }
         }
         /// <summary>
         /// The parameterless OnPropertyChanged uses the caller member name, so the property name is
