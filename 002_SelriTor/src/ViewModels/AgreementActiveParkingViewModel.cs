@@ -87,6 +87,8 @@ namespace SelriTor.ViewModels
 			if (string.IsNullOrEmpty(SearchText))
 			{
 				AgreementActiveParkingList = new List<AgreementActiveParkingModel>(TempAgreementActiveParkingList);
+				ActiveParkingCount = String.Format(SelriTorResource.ActiveParkingCount, AgreementActiveParkingList.Count(), CompanyAgreement.CarLimit);
+				return;
 			}
 			// Case-insensitive substring match on either plate or name.
 			var temp = TempAgreementActiveParkingList.Where(x => x.LicensePlate.ToLower().Contains(SearchText.ToLower()) || x.Name.ToLower().Contains(SearchText.ToLower())).ToList();
