@@ -324,11 +324,12 @@ namespace SelriTor.ViewModels
         }
         public void SearchAgreementList(string SearchText)
         {
-            // Empty text restores a copy of the full list. The filter below then keeps every row
-            // as well, because any string contains "".
+            // Empty text restores a copy of the full list and its count.
             if (string.IsNullOrEmpty(SearchText))
             {
                 this.AgreementVehicleList = new List<AgreementVehicleModel>(TempAgreementVehicleList);
+                AgreementCountVehicles = string.Format(SelriTorResource.AgreementCountVehicles, AgreementVehicleList.Count);
+                return;
             }
             // Matching is case-insensitive and finds the text anywhere in the plate. For example,
             // "ab1" matches "XAB123".
