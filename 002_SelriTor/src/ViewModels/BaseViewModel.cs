@@ -304,9 +304,9 @@ namespace SelriTor.ViewModels
 
                     if (location != null && lat != null)
                     {
-                        // Coordinates are parsed with the invariant culture and AllowDecimalPoint
-                        // only. A sign or any other character throws, and the catch returns -1.
-                        var distanceInMeters = GetDistance(location.Longitude, location.Latitude, Double.Parse(lng, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo), Double.Parse(lat, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo));
+                        // Coordinates are parsed with the invariant culture, allowing a decimal point
+                        // and a leading sign. Any other character throws, and the catch returns -1.
+                        var distanceInMeters = GetDistance(location.Longitude, location.Latitude, Double.Parse(lng, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, NumberFormatInfo.InvariantInfo), Double.Parse(lat, NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingSign, NumberFormatInfo.InvariantInfo));
 
                         // Metres become kilometres with one decimal. For example, 1,234 m gives
                         // 1.2.
