@@ -218,23 +218,27 @@ namespace SelriTor.ViewModels.Booking
         }
 
         /// <summary>
-        /// IsBusy is set back to false only when the whole loop ends, so a failed fetch leaves it
-        /// true.
+        /// IsBusy is set back to false when the load ends, whether it completes or fails.
         /// </summary>
         private async Task InitializeAsync()
         {
             IsBusy = true;
 
-            var items = await SelriTorService.Booking.GetAvailableAreas();
-
-            foreach (var item in items)
+            try
             {
-                // Every row gets the same page-level command, so all agreement picks end up in
-                // OnAgreementClickAsync.
-                ParkingList.Add(new BookParkingItemViewModel(item, OnAgreementClickCommand));
-            }
+                var items = await SelriTorService.Booking.GetAvailableAreas();
 
-            IsBusy = false;
+                foreach (var item in items)
+                {
+                    // Every row gets the same page-level command, so all agreement picks end up in
+                    // OnAgreementClickAsync.
+                    ParkingList.Add(new BookParkingItemViewModel(item, OnAgreementClickCommand));
+                }
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         private ObservableCollection<BookParkingItemViewModel> _parkingList;
