@@ -939,7 +939,7 @@ namespace SelriTor.ViewModels.Booking
                 {
                     bannedDates.Add(iterator.Date);
                     index++;
-                    int tempText = index;
+                    int tempText = index - 1;
                     for (; index < _bannedDateTimes.Count; index++)
                     {
                         if (_bannedDateTimes[tempText].Date != _bannedDateTimes[index].Date)
