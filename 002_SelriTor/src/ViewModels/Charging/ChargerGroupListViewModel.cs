@@ -314,10 +314,11 @@ namespace SelriTor.ViewModels.Charging
 
         public void SearchChargerZoneList(string SearchText)
         {
-            // An empty query shows a copy of the full list and does not clear SearchQueryText, so
-            // the next refresh applies the old query again.
+            // An empty query shows a copy of the full list and clears SearchQueryText, so the
+            // next refresh shows every zone.
             if (string.IsNullOrEmpty(SearchText))
             {
+                SearchQueryText = "";
                 ChargerView = new List<ChargerViewModel>(TempChargerZoneList);
                 return;
             }
