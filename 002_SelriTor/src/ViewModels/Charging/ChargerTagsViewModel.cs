@@ -271,6 +271,10 @@ namespace SelriTor.ViewModels.Charging
         public void SearchTags(string search)
         {
             search = search.ToLower();
+            if (AllChargerTags == null)
+            {
+                return;
+            }
             if (!String.IsNullOrEmpty(search))
             {
                 ChargerTags = AllChargerTags.Where(x =>
@@ -556,6 +560,7 @@ namespace SelriTor.ViewModels.Charging
                             ScanSerial.Text = String.Empty;
                             ScanDescription.Text = String.Empty;
                             AddSerialError = String.Empty;
+                            ScannedTag = false;
 
                             this.ExpandedSerial = !
                             ExpandedSerial;
