@@ -165,7 +165,7 @@ namespace SelriTor.ViewModels
             { guestParkingId = value; OnPropertyChanged("GuestParkingId"); }
         }
 
-        private ObservableCollection<GuestParkingModel> guestParkingModels;
+        private ObservableCollection<GuestParkingModel> guestParkingModels = new ObservableCollection<GuestParkingModel>();
         public ObservableCollection<GuestParkingModel> GuestParkingModels
         {
             get { return guestParkingModels; }
@@ -174,7 +174,7 @@ namespace SelriTor.ViewModels
 
         /// <summary>
         /// Loading runs on a thread-pool task and is not awaited, so the constructor returns before
-        /// GuestParkingModels is filled. Until then the collection is null.
+        /// GuestParkingModels is filled. Until then the collection is empty.
         /// </summary>
         public GuestParkingViewModel()
         {
@@ -561,8 +561,7 @@ namespace SelriTor.ViewModels
                     {
                         IsVisibleAddGuestParkingCmd = true;
                         IsAddGuestParkingPopupView = false;
-                        // GoBackCmd expects GuestParkingModels to be loaded already. If it runs
-                        // before the first load completes, the list is null and this throws.
+                        // Before the first load completes, the list is empty.
                         if (GuestParkingModels.Count == 0)
                         {
                             IsNotEmptyData = false;
@@ -584,14 +583,15 @@ namespace SelriTor.ViewModels
         public Command EditGuestParkingCmd
         {
             get {
-                // This try guards only the creation of the command object. Exceptions thrown later
-                // inside the async handler are not caught here.
+                // This try guards the creation of the command object; the handler has its own.
                 try 
                 {
                     if (editGuestParkingCmd == null)
                     {
                         editGuestParkingCmd= new Command(async args =>
                         {
+                            try
+                            {
                             if (Helper.IsNetworkAvailablity())
                             {                             
                                 GuestParkingModel modal = args as GuestParkingModel;                                
@@ -664,6 +664,12 @@ namespace SelriTor.ViewModels
                                 IsErrorPopupView = true;
                             }
 
+                            }
+                            catch (Exception ex)
+                            {
+                                IsBusy = false;
+                                Helper.GlobalErrorTrashing(ex);
+                            }
                         });
                     }
                 }
