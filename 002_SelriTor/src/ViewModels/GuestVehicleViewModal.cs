@@ -326,8 +326,8 @@ namespace SelriTor.ViewModels
         }
 
         /// <summary>
-        /// Loads the list, rebinds it, then reapplies the current search text. Without the last
-        /// step, each timer tick would show unfiltered results while a search is active. Nothing is
+        /// Loads the list and rebinds the rows that match the current search text. Without the
+        /// filter, each timer tick would show unfiltered results while a search is active. Nothing is
         /// requested while no user id is stored.
         /// </summary>
         public async Task FillGuestVehicleAsync()
@@ -344,11 +344,9 @@ namespace SelriTor.ViewModels
                         loginModal.LoginUserRoleId = Helper.LoginUserRoleId;
                         var data1 = await SelriTorService.GuestVehicleList(loginModal);
                         LocalParkingDetails = data1;
-                        // BindData has to run before SearchData. SearchData does nothing while
-                        // LocalParkingDetails is null or empty, so an empty response leaves the
-                        // previously bound zones on screen.
-                        BindData(data1);
-                        SearchData(SearchText);
+                        // The current search text is applied to the new rows before they are
+                        // merged, so rows that are already bound keep their expand state.
+                        BindData(string.IsNullOrWhiteSpace(SearchText) ? data1 : data1.Where(x => (x.PlateNumber.ToLower().Contains(SearchText.ToLower())) || (x.Comment != null && x.Comment.ToLower().Contains(SearchText.ToLower()))).ToList());
                     }
                 }
                 else
@@ -411,7 +409,7 @@ namespace SelriTor.ViewModels
             else
             {
                 isVisibleTimeBank = true;
-                var tempdata = RemainingTime.Split(',');
+                var tempdata = BreakRemainingTimeMsg(RemainingTime);
                 this.RemainingTime = tempdata.Length > 0 ? Convert.ToString(tempdata[0]) : string.Empty;
                 // The exact format starts with a space, because the text after the comma keeps the
                 // space that follows the comma. Without a second part, the renewal date is
@@ -456,7 +454,7 @@ namespace SelriTor.ViewModels
                     park.TimeBank = TimeBankRenew;
                     // The max-parking message is passed only when a renewal date exists. Otherwise
                     // "" is passed, which never equals ZeroHour and so never blocks starting.
-                    park.Status = ReturnStatus(item.Status, BreakRemainingTimeMsg(item.RemainingMsg)[0].ToString(), item.MaxParkingRenewalDate.HasValue ? item.MaxParkingRemainingMsg : "", item.PaidGuestParkingAllowed ?? false);
+                    park.Status = ReturnStatus(item.Status, BreakRemainingTimeMsg(item.RemainingMsg).FirstOrDefault(), item.MaxParkingRenewalDate.HasValue ? item.MaxParkingRemainingMsg : "", item.PaidGuestParkingAllowed ?? false);
                     park.StatusLableColor = StatusLableColor = StatusLableColor;
                     park.Comment = item.Comment;
                     park.CarLimit = Convert.ToString(item.CarLimit);
@@ -540,7 +538,7 @@ namespace SelriTor.ViewModels
                         IsVisibleTimeBank = ReturnBoolTimeBank(item.RemainingMsg),
                         TimeBank = TimeBankRenew,
                         RemainingTime = remainingTime,
-                        Status = ReturnStatus(item.Status, BreakRemainingTimeMsg(item.RemainingMsg)[0].ToString(), item.MaxParkingRenewalDate.HasValue?item.MaxParkingRemainingMsg : "", item.PaidGuestParkingAllowed ?? false),
+                        Status = ReturnStatus(item.Status, BreakRemainingTimeMsg(item.RemainingMsg).FirstOrDefault(), item.MaxParkingRenewalDate.HasValue?item.MaxParkingRemainingMsg : "", item.PaidGuestParkingAllowed ?? false),
                         StatusLableColor = StatusLableColor,
                         Comment = item.Comment,
                         CarLimit = Convert.ToString(item.CarLimit),
@@ -644,7 +642,7 @@ namespace SelriTor.ViewModels
             {
                 foreach (var item1 in item.Parkings)
                 {
-                    if (item.Parkings.Count(x => x.Status == "Ongoing") >= int.Parse(item1.CarLimit) && ((item1.Status != "Ongoing")))
+                    if (item.Parkings.Count(x => x.Status == AppResources.Ongoing) >= int.Parse(item1.CarLimit) && ((item1.Status != AppResources.Ongoing)))
                     {
                         item1.IsVisiableStartParking = false;
                         item1.IsVisiableStopParking = false;
@@ -1208,16 +1206,24 @@ namespace SelriTor.ViewModels
             };
 
             IsBusy2 = true;
-            var resp = await SelriTorService.DoPostAsync<DeletePlannedGuestParkingRequest, SuccessResponse>("api/GuestParkingAPI/DeletePlannedParking", parkReq);
+            SuccessResponse resp = null;
+            try
+            {
+                resp = await SelriTorService.DoPostAsync<DeletePlannedGuestParkingRequest, SuccessResponse>("api/GuestParkingAPI/DeletePlannedParking", parkReq);
+            }
+            catch (Exception ec)
+            {
+                Helper.GlobalErrorTrashing(ec);
+            }
             IsBusy2 = false;
 
-            if (resp.Success)
+            if (resp != null && resp.Success)
             {
                 FillGuestVehicleAsync();
             }
             else
             {
-                if (resp.StatusCode == "2")
+                if (resp != null && resp.StatusCode == "2")
                 {
                     AlertMessage = AppResources.AuthorizationError;
                 }
