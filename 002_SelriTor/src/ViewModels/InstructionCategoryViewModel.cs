@@ -360,10 +360,10 @@ namespace SelriTor.ViewModels
                         }
                     }
 
-                    // Each label joins two resource strings with a line feed character entity.
-                    GuestText = SelriTorResource.InstructionCategoryFirst + "&#x0a;" + SelriTorResource.GuestParkingInstructionButtonText;
-                    CameraText = SelriTorResource.InstructionCategorySecond + "&#x0a;"+ SelriTorResource.CameraInstructionButtonText;
-                    AgreementText = SelriTorResource.InstructionCategoryThird + "&#x0a;"+SelriTorResource.AgreementInstructionButtonText;
+                    // Each label joins two resource strings with a line feed.
+                    GuestText = SelriTorResource.InstructionCategoryFirst + "\n" + SelriTorResource.GuestParkingInstructionButtonText;
+                    CameraText = SelriTorResource.InstructionCategorySecond + "\n"+ SelriTorResource.CameraInstructionButtonText;
+                    AgreementText = SelriTorResource.InstructionCategoryThird + "\n"+SelriTorResource.AgreementInstructionButtonText;
                 }
             }
             catch (Exception ex)
