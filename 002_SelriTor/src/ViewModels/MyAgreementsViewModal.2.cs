@@ -894,6 +894,7 @@ namespace SelriTor.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            IsBusy2 = false;
                             Helper.GlobalErrorTrashing(ex);
                         }
                     });
@@ -1449,10 +1450,10 @@ namespace SelriTor.ViewModels
                         } else if (!string.IsNullOrEmpty(selectedItem.BindingPeriod) && DateTime.ParseExact(selectedItem.BindingPeriod, "dd/MM/yyyy", CultureInfo.InvariantCulture) > currantDate && !string.IsNullOrEmpty(selectedItem.EndDate) && DateTime.ParseExact(selectedItem.BindingPeriod, "dd/MM/yyyy", CultureInfo.InvariantCulture) > DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture)) {
 
                             SelectedDate = DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
-                        } else if (selectedItem != null && DateTime.ParseExact(selectedItem.BindingPeriod, "dd/MM/yyyy", CultureInfo.InvariantCulture) < currantDate && (string.IsNullOrEmpty(selectedItem.EndDate) || selectedItem.RentalCurrentPeriod < DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture))) {
+                        } else if (selectedItem != null && (string.IsNullOrEmpty(selectedItem.BindingPeriod) || DateTime.ParseExact(selectedItem.BindingPeriod, "dd/MM/yyyy", CultureInfo.InvariantCulture) < currantDate) && (string.IsNullOrEmpty(selectedItem.EndDate) || selectedItem.RentalCurrentPeriod < DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture))) {
                             SelectedDate = selectedItem.RentalCurrentPeriod ?? new DateTime();
 
-                        } else if (selectedItem != null && DateTime.ParseExact(selectedItem.BindingPeriod, "dd/MM/yyyy", CultureInfo.InvariantCulture) < currantDate && !string.IsNullOrEmpty(selectedItem.EndDate) && selectedItem.RentalCurrentPeriod > DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture)) {
+                        } else if (selectedItem != null && (string.IsNullOrEmpty(selectedItem.BindingPeriod) || DateTime.ParseExact(selectedItem.BindingPeriod, "dd/MM/yyyy", CultureInfo.InvariantCulture) < currantDate) && !string.IsNullOrEmpty(selectedItem.EndDate) && selectedItem.RentalCurrentPeriod > DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture)) {
                             SelectedDate = DateTime.ParseExact(selectedItem.EndDate, "dd/MM/yyyy", CultureInfo.InvariantCulture);
                         }
 
@@ -1721,7 +1722,7 @@ namespace SelriTor.ViewModels
                             IsShared = !string.IsNullOrEmpty(res.SharedBy),
                             BorderColor = res.PaymentStatusId == 8 ? "#FF0000" : "transparent",
                             SharedAgreements = res.SharedAgreements != null ? res.SharedAgreements.Select(x => new ShareAgreement { agreementDetailId = x.agreementDetailId, carsLimit = x.carsLimit, createdDate = x.createdDate, email = x.email, id = x.id, isActive = x.isActive, modifiedDate = x.modifiedDate, status = x.status, userRoleId = x.userRoleId, DeleteSharedAgreement = DeleteSharedAgreement, FinalDeleteSharedAgreement = FinalDeleteSharedAgreement, EditSharedAgreement = EditSharedAgreement, SendEditAgreement = SendEditAgreement }).ToList() : null,
-                            ShowSharedAgreements = res.SharedAgreements.Count > 0,
+                            ShowSharedAgreements = res.SharedAgreements != null && res.SharedAgreements.Count > 0,
                             BindingPeriod = res.BindingPeriod ?? string.Empty,
                             EndDate = string.Empty,
                             StartDate = string.Empty,
@@ -1771,9 +1772,8 @@ namespace SelriTor.ViewModels
                             obj.IsAgreementFinalPrice1 = true;
                         }
 
-                        // Tests AgreementDetailId against 14, while the other rental checks use
-                        // AgreementId.
-                        if (res.AgreementStatusId == 6 || (res.AgreementDetailId == 14 && res.TerminationDate != null))
+                        // Tests AgreementId against 14, like the other rental checks.
+                        if (res.AgreementStatusId == 6 || (res.AgreementId == 14 && res.TerminationDate != null))
                         {
                             obj.IsHideTerminateButton = false;
                         }
