@@ -55,14 +55,17 @@ namespace SelriTor.ViewModels
             remove { onDestinueFinishEvent -= value; }
         }
         public static Action<ReservationMyAgreementModel> UpdatePayment;
+        private static Action<ReservationMyAgreementModel> currentPaymentHandler;
 
         #endregion
         public MyAgreementsViewModal()
         {
             this.IsLoading = false;
-            // UpdatePayment is static, so every instance adds its own handler and stays reachable
-            // from it.
-            UpdatePayment += this.SendForPayment;
+            // UpdatePayment is static, so the handler of the previous instance is removed before
+            // this instance adds its own.
+            UpdatePayment -= currentPaymentHandler;
+            currentPaymentHandler = this.SendForPayment;
+            UpdatePayment += currentPaymentHandler;
           
         }
 
@@ -73,7 +76,7 @@ namespace SelriTor.ViewModels
         /// </summary>
         public void SearchAgreementList(object sender, TextChangedEventArgs args)
         {
-            if (this.SeacrhFleet.Length > 0)
+            if (!string.IsNullOrEmpty(this.SeacrhFleet))
             {
                 this.MyAggrement = new ObservableRangeCollection<ReservationMyAgreementModel>();
                 this.myAggrement.AddRange(this.fullAggrement.Where(s => Globals.ReturnSubStringPlate(s.Plate.ToLower()).Contains(Globals.ReturnSubStringPlate(this.SeacrhFleet.ToLower()))).Distinct().ToList());
