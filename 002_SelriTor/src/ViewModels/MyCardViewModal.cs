@@ -400,7 +400,7 @@ namespace SelriTor.ViewModels
                             catch (Exception ex)
                             {
                                 IsVisibleDecisionPopUp = false;
-                                IsBusy = false;
+                                IsBusy2 = false;
                                 Helper.GlobalErrorTrashing(ex);
                             }
                         }));
@@ -506,6 +506,8 @@ namespace SelriTor.ViewModels
                     catch (Exception ex)
                     {
                         IsBusy = false;
+                        IsBusy2 = false;
+                        IsDafaultCardPopUp = false;
                         Helper.GlobalErrorTrashing(ex);
                     }
                 }));
@@ -519,6 +521,8 @@ namespace SelriTor.ViewModels
         /// </summary>
         public async void OpenNetsSdk()
         {
+            try
+            {
             if (Device.RuntimePlatform == "iOS")
             {
                 var data = Helper.GetUserData("UserData");
@@ -526,8 +530,8 @@ namespace SelriTor.ViewModels
 
                 LoginRequestModal LoginRequestModal = new LoginRequestModal() { LoginUserRoleId = userData.loginUserRoleId ,LoginUserId = userData.data.id };
                 var trans = await SelriTorService.AsyncGetTransactionId(LoginRequestModal);
-                // A null or unsuccessful reply never opens the provider flow and never clears
-                // IsBusy2, so the busy indicator set by AddCard stays on.
+                // A null or unsuccessful reply never opens the provider flow; it clears IsBusy2
+                // and shows the card verification error instead.
                 if (trans != null)
                 {
                     if (trans.Success)
@@ -536,10 +540,22 @@ namespace SelriTor.ViewModels
                          DependencyService.Get<IPayment>().OpenSaveActivity(trans.TransactionId, "MyCardViewModal");
                     }
                 }
+                if (trans == null || !trans.Success)
+                {
+                    AlertMessage = SelriTorResource.UnabletoVerifyCard;
+                    IsErrorPopupView = true;
+                    IsBusy2 = false;
+                }
             }
             else
             {
                 DependencyService.Get<IPayment>().OpenSaveActivity("", "MyCardViewModal");
+            }
+            }
+            catch (Exception ex)
+            {
+                IsBusy2 = false;
+                Helper.GlobalErrorTrashing(ex);
             }
         }
 
