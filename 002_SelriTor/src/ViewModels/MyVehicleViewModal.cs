@@ -101,8 +101,8 @@ namespace SelriTor.ViewModels
                     requestModal.LoginUserRoleId = Helper.LoginUserRoleId;
                     IsBusy = true;
                     var myVehicleList = await SelriTorService.DoPostAsync<LoginRequestModal, List<GetVehicleResponseModal>>("api/HomeAPI/Vehicle", requestModal);
-                    // IsBusy is only reset here on the success path; the catch below clears
-                    // IsBusy2 instead, so an exception from the request leaves IsBusy set.
+                    // IsBusy is reset here on the success path; the catch below clears it
+                    // when the request throws.
                     IsBusy = false;
                     if (myVehicleList != null)
                     {
@@ -155,6 +155,7 @@ namespace SelriTor.ViewModels
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 IsBusy2 = false;
                 Helper.GlobalErrorTrashing(ex);
             }
