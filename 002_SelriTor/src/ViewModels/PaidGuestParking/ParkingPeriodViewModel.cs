@@ -108,7 +108,7 @@ namespace SelriTor.ViewModels.PaidGuestParking
 
             // The first duration and price are calculated on the UI thread after construction,
             // because the bound properties are updated from there.
-            Device.BeginInvokeOnMainThread(() =>
+            Device.BeginInvokeOnMainThread(async () =>
             {
                 try
                 {
@@ -118,13 +118,14 @@ namespace SelriTor.ViewModels.PaidGuestParking
                     // fallback above, that depends on FromDate being set.
                     if ((PaidGuestParking.ToDate != default) && (PaidGuestParking.ToDate != DateTime.MinValue))
                     {
-                        CalculatePrice();
+                        await CalculatePrice();
                     }
                     IsBusy = false;
                 }
                 catch (Exception ex)
                 {
                     IsBusy = false;
+                    IsPaymentBeingCalaculated = false;
                     ex.GlobalErrorTrashing();
                 }
             });
@@ -487,7 +488,16 @@ namespace SelriTor.ViewModels.PaidGuestParking
         /// </summary>
         public async void OnFinishRotateHandle(object sender, PanEventArgs e)
         {
-            CalculatePrice();
+            try
+            {
+                await CalculatePrice();
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                IsPaymentBeingCalaculated = false;
+                ex.GlobalErrorTrashing();
+            }
         }
 
         /// <summary>
