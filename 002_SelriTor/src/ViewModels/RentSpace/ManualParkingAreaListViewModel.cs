@@ -414,6 +414,7 @@ namespace SelriTor.ViewModels.RentSpace
             if (string.IsNullOrEmpty(SearchText))
             {
                 ZoneGroupView = new List<ZoneDetailModel>(TempZoneGroupView);
+                SearchQueryText = "";
                 return;
             }
 
