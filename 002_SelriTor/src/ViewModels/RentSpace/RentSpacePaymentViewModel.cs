@@ -296,7 +296,7 @@ namespace SelriTor.ViewModels.RentSpace
                         }
                         catch (Exception ex)
                         {
-                            IsBusy = false;
+                            LocalIsBusy = false;
                             Helper.GlobalErrorTrashing(ex);
                         }
                     });
