@@ -466,13 +466,14 @@ namespace SelriTor.ViewModels.RentSpace
 
         /// <summary>
         /// The match is case-insensitive on Name only. An empty query shows a copy of the full
-        /// master list, and the stored query is left unchanged. A non-empty query is stored trimmed
+        /// master list and clears the stored query. A non-empty query is stored trimmed
         /// and lower-cased, which is the form re-applied after each reload.
         /// </summary>
         public void SearchProductList(string SearchText)
         {
             if (string.IsNullOrEmpty(SearchText))
             {
+                SearchQueryText = "";
                 RentSpaceProdcuts = new List<RentingSpaceProdcutModel>(TempRentSpaceProdcuts);
                 return;
             }
