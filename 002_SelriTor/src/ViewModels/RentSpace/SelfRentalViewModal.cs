@@ -453,6 +453,7 @@ namespace SelriTor.ViewModels.RentSpace
             if (string.IsNullOrEmpty(SearchText))
             {
                 // A fresh list is assigned so the bound view receives a new reference and redraws.
+                SearchQueryText = "";
                 ZoneGroupView = new List<ZoneGroupModel>(TempZoneGroupView);
                 return;
             }
