@@ -62,7 +62,8 @@ namespace SelriTor.Views.Booking.Controls
             returnType: typeof(DateTime?),
             declaringType: typeof(CalendarView),
             defaultValue: default(DateTime?),
-            defaultBindingMode: BindingMode.TwoWay);
+            defaultBindingMode: BindingMode.TwoWay,
+            propertyChanged: SelectedDatePropertyChanged);
 
         public static readonly BindableProperty ActiveCellBackgroundColorProperty = BindableProperty.Create(
             propertyName: nameof(ActiveCellBackgroundColor),
@@ -235,6 +236,12 @@ namespace SelriTor.Views.Booking.Controls
         {
             if (newvalue == null) return;
             ((CalendarView)bindable).BannedDates = (List<DateTime>)newvalue;
+        }
+        private static void SelectedDatePropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
+        {
+            var view = (CalendarView)bindable;
+            view.SetUpCalendar();
+            view._showingMonth = ((DateTime?)newvalue)?.Date;
         }
 
         public Command<CalendarCellViewModel> OnCellTappedCommand { get; }
