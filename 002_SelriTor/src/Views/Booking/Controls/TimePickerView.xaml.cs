@@ -240,6 +240,11 @@ namespace SelriTor.Views.Booking.Controls
         /// </summary>
         private void PopulateItemsCollection()
         {
+            if (!_isHourSelecting && !HoursMinutesDict.ContainsKey(SelectedHour))
+            {
+                _isHourSelecting = true;
+                SelectedHour = 0;
+            }
             if (_isHourSelecting)
             {
                 var allHours = DateTimeHelper.GetAllHoursInDay().ToList();
