@@ -232,9 +232,10 @@ namespace SelriTor.Views
                                 Grid.SetColumnSpan(viewSplit, 2);
                                 viewSplit.Orientation = WrapOrientation.Vertical;
                                 viewSplit.VerticalOptions = LayoutOptions.End;
-                                // d is two thirds of headerGrid.WidthRequest as it stands here,
-                                // before the block below assigns a width. For example, 300 gives d
+                                // d is two thirds of headerGrid.WidthRequest, which is set here to
+                                // two thirds of the page width. For example, 300 gives d
                                 // = 200, a maximum width of 190 and a width of 140.
+                                headerGrid.WidthRequest = Xamarin.Forms.Application.Current.MainPage.Width - (Xamarin.Forms.Application.Current.MainPage.Width / 3);
                                 var d = headerGrid.WidthRequest - (headerGrid.WidthRequest / 3);
                                 // The height is capped at 40 so the two stacked labels stay within
                                 // the rows they span.
@@ -296,8 +297,6 @@ namespace SelriTor.Views
 
                     var tempLayout = new Grid();
                     tempLayout = headerGrid;
-                    viewSplit.Children.Clear();
-                    headerGrid.Children.Clear();
 
                     MasterGrid.Children.Add(tempLayout, 0, 0);
                 }
@@ -478,8 +477,9 @@ namespace SelriTor.Views
                                 Grid.SetColumnSpan(viewSplit, 2);
                                 viewSplit.Orientation = WrapOrientation.Vertical;
                                 viewSplit.VerticalOptions = LayoutOptions.End;
-                                // d is two thirds of the grid's width request as read here, before
-                                // it is set below.
+                                // d is two thirds of the grid's width request, which is set here to
+                                // two thirds of the page width.
+                                headerGrid.WidthRequest = Xamarin.Forms.Application.Current.MainPage.Width - (Xamarin.Forms.Application.Current.MainPage.Width / 3);
                                 var d = headerGrid.WidthRequest - (headerGrid.WidthRequest / 3);
                                 viewSplit.MaximumHeightRequest = 40;
                                 viewSplit.HeightRequest = 40;
@@ -534,8 +534,6 @@ namespace SelriTor.Views
 
                     var tempLayout = new Grid();
                     tempLayout = headerGrid;
-                    viewSplit.Children.Clear();
-                    headerGrid.Children.Clear();
 
                     MasterGrid.Children.Add(tempLayout, 0, 0);
 
