@@ -317,7 +317,7 @@ namespace SelriTor.Views
             if (Comment.StyleId == null)
                 Comment.StyleId = "Comment";
             Comment.SetBinding(Entry.TextProperty, "GuestParkingModel.Comment");
-            Comment.MaxLength = 3;
+            Comment.MaxLength = 100;
             Comment.Keyboard = Keyboard.Text;
             Comment.Placeholder = SelriTorResource.Comment;
             Comment.FontFamily = "OpenSansRegular";
