@@ -92,7 +92,11 @@ namespace SelriTor.Views
 
             if (!_isWithScrollTo) return;
 
-            if (BindingContext is ParkingSessionHistoryViewModel vm) vm.PropertyChanged += VmOnPropertyChanged;
+            if (BindingContext is ParkingSessionHistoryViewModel vm)
+            {
+                vm.PropertyChanged -= VmOnPropertyChanged;
+                vm.PropertyChanged += VmOnPropertyChanged;
+            }
         }
 
 
