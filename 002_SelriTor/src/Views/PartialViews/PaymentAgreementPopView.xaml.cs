@@ -34,9 +34,9 @@ namespace SelriTor.Views.PartialViews
                 // so only the checked state starts the payment flow.
                 if (chk_accept.IsChecked)
                 {
-                    // StartNetsSdk is async void, so Wait only blocks until its first await; the
+                    // StartNetsSdk is async void and runs on the UI thread until its first await; the
                     // transaction id request finishes later.
-                    Task.Run(() => StartNetsSdk()).Wait();
+                    StartNetsSdk();
                 }
             }
             else
@@ -74,6 +74,7 @@ namespace SelriTor.Views.PartialViews
 
                 // Getting Transaction Id from server 
                 GetTransactionIdResponse getTransactionIdResponse = await SelriTorService.AsyncGetTransactionId(loginRequestModal);
+                MyCardViewModal.myCardViewModal.IsBusy2 = false;
 
                 // A null or unsuccessful response leaves the pop-up closed and does not open the
                 // save screen.
