@@ -1261,7 +1261,7 @@ namespace SelriTor.ViewModels
                         }
                         catch (Exception ex)
                         {
-                            IsBusy = false;
+                            LocalIsBusy = false;
                             Helper.GlobalErrorTrashing(ex);
                         }
                     });

@@ -287,6 +287,7 @@ namespace SelriTor.ViewModels
                         }
                         catch (Exception ex)
                         {
+                            IsBusy = false;
                             Helper.GlobalErrorTrashing(ex);
                         }
 
