@@ -152,6 +152,21 @@ namespace SelriTor.Tests
         }
 
         [Fact]
+        public void ASearchClearedAgain_StaysClearedWhenTheListRefreshes()
+        {
+            var groups = OpenCharging();
+            var search = ((Page)Host.CurrentPage).FindByName<Entry>("SearchList");
+            search.Text = "nowhere";
+            Wait(() => groups.ChargerView.Count == 0);
+            search.Text = "";
+            Wait(() => groups.ChargerView.Count == 1);
+
+            Run(groups.RefreshItemCommand);
+            Wait(() => !groups.IsBusy);
+            Assert.Single(groups.ChargerView);
+        }
+
+        [Fact]
         public void Tags_InfoFirst_ThenAddWithTheCheckedMistakes_AndRemove()
         {
             // Kari has no charging tag: the tags entry shows the tag info, which leads on to add one.

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Input;
 using SelriTor.APIServices;
 using SelriTor.Headless;
+using SelriTor.Server;
 using SelriTor.Utility;
 using SelriTor.ViewModels;
 using SelriTor.Views;
@@ -148,6 +149,38 @@ namespace SelriTor.Tests
             Assert.Equal("The maximum number of vehicles has been reached.", form.AlertMessage);
             Assert.IsType<GuestParkingPage>(Host.CurrentPage);
             Assert.Equal(3, Store.GuestVehicles.Count(v => v.AgreementDetailId == 101));
+        }
+        [Fact]
+        public void TheListsRefresh_KeepsAnOpenedCardOpen()
+        {
+            var vm = (GuestVehicleViewModal)OpenFromMenu<GuestVehivleListPage>().BindingContext;
+            var car = Card(vm, "GU11111");
+            Run(car.ViewMoreCommand, car);
+            Assert.True(car.ViewMoreVisiable);
+
+            // The backend's comment changes; the next refresh shows it on the card, which stays open.
+            lock (Store)
+                Store.GuestVehicles.Single(v => v.PlateNumber == "GU11111").Comment = "Grandpa";
+            Wait(() => Host.Advance(TimeSpan.FromMilliseconds(Utility.Constants.Constants.RefreshTimeInMilisecond)) >= 0 && Card(vm, "GU11111").Comment == "Grandpa");
+            Assert.True(Card(vm, "GU11111").ViewMoreVisiable);
+        }
+
+        [Fact]
+        public void InNorwegian_TheAgreementsGuestCarLimit_StillKeepsASecondGuestFromStarting()
+        {
+            // Agreement 101 lets one guest park at a time: GU11111 parks, GU33333 waits.
+            lock (Store)
+            {
+                var parked = Store.GuestVehicles.Single(v => v.PlateNumber == "GU11111");
+                parked.Parkings.Add(new GuestParking { Id = Store.NextId(), Start = DateTime.Now.AddHours(-1) });
+                Store.GuestVehicles.Add(new GuestVehicle { Id = Store.NextId(), AgreementDetailId = 101, UserRoleId = parked.UserRoleId, PlateNumber = "GU33333" });
+            }
+            var vm = (GuestVehicleViewModal)OpenFromMenu<GuestVehivleListPage>(language: "nb-NO").BindingContext;
+            Assert.True(Card(vm, "GU11111").IsVisiableStopParking);
+            var waiting = Card(vm, "GU33333");
+            Assert.False(waiting.IsVisiableStartParking);
+            // The agreement allows paid guest parking, which is offered instead.
+            Assert.True(waiting.IsNotAvailableTimeBankOrCarLimit);
         }
     }
 }
