@@ -3,8 +3,8 @@ using Xamarin.Forms;
 namespace SelriTor.Views
 {
     /// <summary>
-    /// The template loaders that InitializeComponent (AgreementUserList.2) names, bridged to the empty view of
-    /// AgreementUserList.3 and the user card of AgreementUserList.4.
+    /// The template loaders that InitializeComponent (AgreementUserList.Layout) names, bridged to the empty view of
+    /// AgreementUserList.SizeAndNoData and the user card of AgreementUserList.UserItem.
     /// </summary>
     public partial class AgreementUserList : ContentPage
     {

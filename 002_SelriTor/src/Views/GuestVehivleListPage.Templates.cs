@@ -6,7 +6,8 @@ namespace SelriTor.Views
 {
     /// <summary>
     /// The named elements and template loaders that InitializeComponent (GuestVehicleListPage.xaml.cs) and the
-    /// item templates of the other pieces refer to, bridged to the template builders of pieces .2, .3 and .4.
+    /// item templates of the other pieces refer to, bridged to the template builders of the SearchAndZones,
+    /// VehicleCard and GuestVehicleTemplate pieces.
     /// </summary>
     public partial class GuestVehivleListPage : ContentPage
     {

@@ -5,8 +5,8 @@ using Xamarin.Forms.PancakeView;
 namespace SelriTor.Views
 {
     /// <summary>
-    /// The agreement card that InitializeComponent (MyAgreements.2) names as LoadAgreementTemplate. It nests
-    /// the active parking template of MyAgreements.5 and the shared agreement card of MyAgreements.7.
+    /// The agreement card that InitializeComponent (MyAgreements.Layout) names as LoadAgreementTemplate. It nests
+    /// the active parking template of MyAgreements.AgreementItem and the shared agreement card of MyAgreements.SharedAgreementCard.
     /// </summary>
     public partial class MyAgreements : ContentPage
     {

@@ -5,8 +5,8 @@ using Xamarin.Forms.PancakeView;
 namespace SelriTor.Views
 {
     /// <summary>
-    /// The template loaders that InitializeComponent (ParkingSessionHistory.2) names: the empty view of
-    /// ParkingSessionHistory.3 and the session card, ListItemTemplate.LoadDataTemplate.
+    /// The template loaders that InitializeComponent (ParkingSessionHistory.Layout) names: the empty view of
+    /// ParkingSessionHistory.XamlRuntime and the session card, ListItemTemplate.LoadDataTemplate.
     /// </summary>
     public partial class ParkingSessionHistory : ContentPage
     {

@@ -5,8 +5,8 @@ using Xamarin.Forms.PancakeView;
 namespace SelriTor.Views.Charging
 {
     /// <summary>
-    /// The template loaders that InitializeComponent (ChargingSessions.2) uses: the tag filter tile (.3), the
-    /// empty view (.4) and the session card, built from the item template of ChargingSessions.xaml.
+    /// The template loaders that InitializeComponent (ChargingSessions.Layout) uses: the tag filter tile (.CommentTemplate), the
+    /// empty view (.NoDataTemplate) and the session card, built from the item template of ChargingSessions.xaml.
     /// </summary>
     public partial class ChargingSessions : ContentPage
     {

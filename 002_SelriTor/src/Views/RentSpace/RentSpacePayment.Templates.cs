@@ -4,8 +4,8 @@ using Xamarin.Forms;
 namespace SelriTor.Views.RentSpace
 {
     /// <summary>
-    /// The named elements and the card template loader that InitializeComponent (RentSpacePayment.2) uses;
-    /// the card row itself is LoadDataTemplate of RentSpacePayment.4.
+    /// The named elements and the card template loader that InitializeComponent (RentSpacePayment.Layout) uses;
+    /// the card row itself is LoadDataTemplate of RentSpacePayment.CardItem.
     /// </summary>
     public partial class RentSpacePayment : ContentPage
     {

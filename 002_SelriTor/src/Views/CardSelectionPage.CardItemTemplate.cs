@@ -5,7 +5,7 @@ namespace SelriTor.Views
 
     public partial class CardSelectionPage : ContentPage
     {
-        private sealed partial class ad
+        private sealed partial class CardItemTemplate
         {
             internal object[] parentValues;
 
