@@ -1,6 +1,6 @@
-// Compile-only stand-in for the generated binding types of the Nets PiA SDK card package that 001_EUNetsPia
-// lacks (compiled into 001's assembly): the card processes, the registration interfaces and the activity
-// result contract that starts a card process, with only the members 001 and the Android head use.
+// Compile-only stand-in for the generated binding types of the Nets PiA SDK card package that EU.Nets.Pia
+// lacks (compiled into the binding's assembly): the card processes, the registration interfaces and the activity
+// result contract that starts a card process, with only the members the binding and the Android head use.
 // Nothing here runs Java.
 using System;
 using Android.Runtime;

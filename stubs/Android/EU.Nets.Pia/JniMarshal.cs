@@ -1,5 +1,5 @@
 // Compile-only stand-in for the _JniMarshal_* delegate types that the binding generator emits alongside the
-// Nets PiA binding (compiled into 001's assembly). Letters after "PP" (jnienv, class/this): L = object
+// Nets PiA binding (compiled into the binding's assembly). Letters after "PP" (jnienv, class/this): L = object
 // handle, I = int, Z = bool; after the last '_' the result (V = void).
 using System;
 

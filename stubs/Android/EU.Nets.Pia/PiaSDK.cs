@@ -1,6 +1,6 @@
-// Compile-only stand-in for the generated binding types of the Nets PiA SDK that 001_EUNetsPia lacks
-// (compiled into 001's assembly): the SDK object, its process result and its error types, with only the
-// members 001 and the Android head use. Nothing here runs Java: reading a constant throws.
+// Compile-only stand-in for the generated binding types of the Nets PiA SDK that EU.Nets.Pia lacks
+// (compiled into the binding's assembly): the SDK object, its process result and its error types, with only the
+// members the binding and the Android head use. Nothing here runs Java: reading a constant throws.
 using System;
 using Android.Runtime;
 using Java.Interop;

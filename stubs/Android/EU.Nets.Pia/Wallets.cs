@@ -1,6 +1,6 @@
 // Compile-only stand-in for the generated binding types of the Nets PiA SDK wallets package that
-// 001_EUNetsPia lacks (compiled into 001's assembly): the generated halves of the four partial wallet
-// classes whose hand-written halves are in 001 (base class, public sealed modifiers and the JNI member
+// EU.Nets.Pia lacks (compiled into its assembly): the generated halves of the four partial wallet
+// classes whose hand-written halves are in the binding (base class, public sealed modifiers and the JNI member
 // table they read), and the presenter and card-display types. Nothing here runs Java.
 using System;
 using Android.Runtime;

@@ -1,5 +1,5 @@
-// Compile-only stand-in for the Android.Runtime types of Mono.Android that the Nets PiA binding (001) and the
-// Android head (003) use: binding attributes, JNI handles and the raw JNIEnv calls. Nothing here runs Java:
+// Compile-only stand-in for the Android.Runtime types of Mono.Android that the Nets PiA binding (EU.Nets.Pia) and the
+// Android head (SelriTor.Android) use: binding attributes, JNI handles and the raw JNIEnv calls. Nothing here runs Java:
 // the JNI calls throw.
 using System;
 using System.Collections.Generic;

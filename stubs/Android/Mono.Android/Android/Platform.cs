@@ -1,5 +1,5 @@
-// Compile-only stand-in for the Android.* (and Java.IO) platform types of Mono.Android used by the Nets PiA binding (001)
-// and the Android head (003), with the members they call only. Nothing here runs Java: calls that would
+// Compile-only stand-in for the Android.* (and Java.IO) platform types of Mono.Android used by the Nets PiA binding (EU.Nets.Pia)
+// and the Android head (SelriTor.Android), with the members they call only. Nothing here runs Java: calls that would
 // reach it throw.
 using System;
 using Android.Runtime;

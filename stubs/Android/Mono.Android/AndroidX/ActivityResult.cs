@@ -1,5 +1,5 @@
 // Compile-only stand-in for the AndroidX activity types (Xamarin.AndroidX.Activity and AppCompat bindings)
-// that the Android head (003) and the Nets PiA SDK binding use: the activity-result API and the activity
+// that the Android head (SelriTor.Android) and the Nets PiA SDK binding use: the activity-result API and the activity
 // classes FormsAppCompatActivity derives from. Nothing here runs Java: registering or launching throws.
 using Android.Runtime;
 using Java.Interop;

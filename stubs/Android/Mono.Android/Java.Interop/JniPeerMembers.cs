@@ -1,4 +1,4 @@
-// Compile-only stand-in for the Java.Interop types of Mono.Android that the Nets PiA binding (001) uses:
+// Compile-only stand-in for the Java.Interop types of Mono.Android that the Nets PiA binding (EU.Nets.Pia) uses:
 // the JNI member lookups of generated binding code. There is no JVM on this host, so every call throws.
 using System;
 

@@ -1,5 +1,5 @@
-// Compile-only stand-in for the Java.Lang types of Mono.Android used by the Nets PiA binding (001) and the
-// Android head (003): the managed peer base of every Java object. There is no JVM here, so nothing
+// Compile-only stand-in for the Java.Lang types of Mono.Android used by the Nets PiA binding (EU.Nets.Pia) and the
+// Android head (SelriTor.Android): the managed peer base of every Java object. There is no JVM here, so nothing
 // reaches Java: a peer made in C# has no handle, and the JNI lookups throw.
 using System;
 using Android.Runtime;

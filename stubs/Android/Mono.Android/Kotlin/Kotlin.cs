@@ -1,4 +1,4 @@
-// Compile-only stand-in for the Kotlin standard-library binding types that the Nets PiA binding (001) uses.
+// Compile-only stand-in for the Kotlin standard-library binding types that the Nets PiA binding (EU.Nets.Pia) uses.
 using Android.Runtime;
 
 namespace Kotlin.Jvm.Functions
