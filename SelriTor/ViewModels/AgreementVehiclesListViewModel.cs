@@ -182,7 +182,7 @@ namespace SelriTor.ViewModels
                                 // The priority bar is shown only for agreement ids 1, 2, 3, 4, 7
                                 // and 8, and only when the company agreement has a positive car
                                 // limit.
-                                agreementVehicleModel.ShowPriorityBar = (item.AgreementId == 1 || item.AgreementId == 2 || item.AgreementId == 3 || item.AgreementId == 4 || item.AgreementId == 7 || item.AgreementId == 8) && CompanyAgreement.CarLimit > 0;
+                                agreementVehicleModel.ShowPriorityBar = (item.AgreementId == (int)Message.Agreement.PREPAID || item.AgreementId == (int)Message.Agreement.PAYPERUSE || item.AgreementId == (int)Message.Agreement.FORWARDPAYMENT || item.AgreementId == (int)Message.Agreement.REALTIMEPAYMENT || item.AgreementId == (int)Message.Agreement.EVENTEXEMPTION || item.AgreementId == (int)Message.Agreement.EVENTTICKETLINK) && CompanyAgreement.CarLimit > 0;
                                 // Each row gets its own command that opens the edit page for that
                                 // row.
                                 agreementVehicleModel.EditVehicle = new MvvmHelpers.Commands.AsyncCommand<AgreementVehicleModel>(EditVehicleAgreement);

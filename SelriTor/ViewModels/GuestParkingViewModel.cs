@@ -388,7 +388,7 @@ namespace SelriTor.ViewModels
                             AcceptAgreementRequest request = new AcceptAgreementRequest()
                             {
                                 AgreementDetailId = (!string.IsNullOrEmpty(inputParameter.AgreementDetailId) ? Convert.ToInt32(inputParameter.AgreementDetailId) : 0),
-                                AgreementStatusId = 2,
+                                AgreementStatusId = (int)AgreementStatus.Accepted,
                                 UserRoleId = new UserAndRoleId()
                                 {
                                     LoginUserId = LoginResponse.data.id,
