@@ -12,16 +12,12 @@ namespace SelriTor.Dependency
     {
         public async Task<ReisterCardResponse> RegisterSaveCard(string transactionID)
         {
-            ReisterCardResponse registerCardResponse = new ReisterCardResponse();
-            registerCardResponse = await SelriTorService.AsyncRegisterSaveCard(new RegisterCardRequest() { TransactionId = transactionID, ResponseCode = "OK" });
-            return registerCardResponse;
+            return await SelriTorService.AsyncRegisterSaveCard(new RegisterCardRequest() { TransactionId = transactionID, ResponseCode = "OK" });
         }
 
         public async Task<SuccessResponse> ProcessNetsPayment(string transactionID)
         {
-            SuccessResponse processipResponse = new SuccessResponse();
-            processipResponse = await SelriTorService.AsyncProcessNetsPayment(new RegisterCardRequest() { TransactionId = transactionID, ResponseCode = "OK" });
-            return processipResponse;
+            return await SelriTorService.AsyncProcessNetsPayment(new RegisterCardRequest() { TransactionId = transactionID, ResponseCode = "OK" });
         }
 
 

@@ -828,8 +828,7 @@ namespace SelriTor.ViewModels
             {
                 if (Helper.IsNetworkAvailablity())
                 {
-                    LoginResponse loginResponse = new LoginResponse();
-                    loginResponse = JsonConvert.DeserializeObject<LoginResponse>(Helper.GetUserData("UserData"));
+                    LoginResponse loginResponse = JsonConvert.DeserializeObject<LoginResponse>(Helper.GetUserData("UserData"));
                     GuestParkingDetailsRequest guestParkingDetailsRequest = new GuestParkingDetailsRequest()
                     {
                         LoginUserId = loginResponse.data.id,

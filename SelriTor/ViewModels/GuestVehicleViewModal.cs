@@ -455,7 +455,7 @@ namespace SelriTor.ViewModels
                     // The max-parking message is passed only when a renewal date exists. Otherwise
                     // "" is passed, which never equals ZeroHour and so never blocks starting.
                     park.Status = ReturnStatus(item.Status, BreakRemainingTimeMsg(item.RemainingMsg).FirstOrDefault(), item.MaxParkingRenewalDate.HasValue ? item.MaxParkingRemainingMsg : "", item.PaidGuestParkingAllowed ?? false);
-                    park.StatusLableColor = StatusLableColor = StatusLableColor;
+                    park.StatusLableColor = StatusLableColor;
                     park.Comment = item.Comment;
                     park.CarLimit = Convert.ToString(item.CarLimit);
                     park.IsVisiableStartParking = isVisiablestartParking;
@@ -486,9 +486,8 @@ namespace SelriTor.ViewModels
                     // Removing and re-adding the vehicle raises Remove and Add notifications on
                     // the ObservableCollection, so the bound row redraws with the new values. The
                     // vehicle moves to the end of its zone.
-                    var tmp = park;
-                    zone.Parkings.Remove(tmp);
-                    zone.Parkings.Add(tmp);
+                    zone.Parkings.Remove(park);
+                    zone.Parkings.Add(park);
 
                     // Example: with RemainingTime "5", the label reads "5 <HoursLeft> <Until>
                     // dd/MM/yyyy, HH:mm" using the renewal date. For Unlimited, the localized word

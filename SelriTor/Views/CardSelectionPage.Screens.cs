@@ -295,10 +295,8 @@ namespace SelriTor.Views
                         headerGrid.WidthRequest = d;
                     }
 
-                    var tempLayout = new Grid();
-                    tempLayout = headerGrid;
 
-                    MasterGrid.Children.Add(tempLayout, 0, 0);
+                    MasterGrid.Children.Add(headerGrid, 0, 0);
                 }
                 else if ((BindingContext as CardSelectionPageViewModel).NewLayout && Xamarin.Forms.Application.Current.MainPage.Height > 850)
                 {
@@ -532,10 +530,8 @@ namespace SelriTor.Views
                     }
 
 
-                    var tempLayout = new Grid();
-                    tempLayout = headerGrid;
 
-                    MasterGrid.Children.Add(tempLayout, 0, 0);
+                    MasterGrid.Children.Add(headerGrid, 0, 0);
 
                 }
             }

@@ -25,8 +25,7 @@ namespace SelriTor.Views
 				// This needs BindingContext to be set already. If it is not, vm is null and the
 				// exception is passed to GlobalErrorTrashing.
 				var vm = BindingContext as SettingsViewModal;
-				ObservableCollection<GenderModel> observableCollection = new ObservableCollection<GenderModel>();
-				observableCollection = vm.GenderItemSource;
+				ObservableCollection<GenderModel> observableCollection = vm.GenderItemSource;
 				for (int i = 0; i < observableCollection.Count; i++)
 				{
 					_ = observableCollection[i].Gender == vm.Gender;
