@@ -346,7 +346,7 @@ namespace SelriTor.ViewModels
                         LocalParkingDetails = data1;
                         // The current search text is applied to the new rows before they are
                         // merged, so rows that are already bound keep their expand state.
-                        BindData(string.IsNullOrWhiteSpace(SearchText) ? data1 : data1.Where(x => (x.PlateNumber.ToLower().Contains(SearchText.ToLower())) || (x.Comment != null && x.Comment.ToLower().Contains(SearchText.ToLower()))).ToList());
+                        BindData(string.IsNullOrWhiteSpace(SearchText) ? data1 : MatchingSearch(data1, SearchText));
                     }
                 }
                 else
@@ -725,10 +725,7 @@ namespace SelriTor.ViewModels
                         {
                             ParkingDetails.Clear();
                         }
-                        string searchCase = searchtext.ToLower();
-                        // Comments can be null, so they are checked before lowering. PlateNumber
-                        // is assumed non-null.
-                        List<GuestParkingVehicleListResponse> data = LocalParkingDetails.Where(x => (x.PlateNumber.ToLower().Contains(searchCase)) || (x.Comment!=null && x.Comment.ToLower().Contains(searchCase))).ToList();
+                        List<GuestParkingVehicleListResponse> data = MatchingSearch(LocalParkingDetails, searchtext);
                         BindData(data);
                     }
                 }
@@ -737,6 +734,17 @@ namespace SelriTor.ViewModels
             {
                 Helper.GlobalErrorTrashing(ec);
             }
+        }
+
+        /// <summary>
+        /// The rows whose plate number or comment contains the search text, ignoring case.
+        /// </summary>
+        private static List<GuestParkingVehicleListResponse> MatchingSearch(List<GuestParkingVehicleListResponse> data, string searchtext)
+        {
+            string searchCase = searchtext.ToLower();
+            // Comments can be null, so they are checked before lowering. PlateNumber
+            // is assumed non-null.
+            return data.Where(x => (x.PlateNumber.ToLower().Contains(searchCase)) || (x.Comment!=null && x.Comment.ToLower().Contains(searchCase))).ToList();
         }
 
         Command loadItemCommand;

@@ -239,9 +239,7 @@ namespace SelriTor.Views.Booking.Controls
         }
         private static void SelectedDatePropertyChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
-            var view = (CalendarView)bindable;
-            view.SetUpCalendar();
-            view._showingMonth = ((DateTime?)newvalue)?.Date;
+            ((CalendarView)bindable).SelectedDate = (DateTime?)newvalue;
         }
 
         public Command<CalendarCellViewModel> OnCellTappedCommand { get; }
