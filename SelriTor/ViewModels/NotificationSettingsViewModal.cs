@@ -22,32 +22,40 @@ namespace SelriTor.ViewModels
         public NotificationSettingsViewModal()
         {
             // async void started from the constructor, so the object exists before the settings
-            // arrive, and exceptions are not caught here.
+            // arrive; its own catch logs a failure, and the choices stay unticked.
             GetNotificationInformation();
         }
         #endregion
 
         public async void GetNotificationInformation()
         {
-            // Throws when no stored "UserData" is present or it lacks data, because user and
-            // user.data are used without null checks.
-            var user = JsonConvert.DeserializeObject<LoginResponse>(Helper.GetUserData("UserData"));
-            LoginRequestModal requestModal = new LoginRequestModal();
-            requestModal.LoginUserId = user.data.id;
-            requestModal.LoginUserRoleId = user.loginUserRoleId;
-            // This one role id turns off the mobile notification option; every other role gets it.
-            if (user.data.roleId == "56578348-2c97-44b3-bb1b-831e7962b881")
+            try
             {
-                HasMobileNotification = false;
+                // Throws when no stored "UserData" is present or it lacks data, because user and
+                // user.data are used without null checks.
+                var user = JsonConvert.DeserializeObject<LoginResponse>(Helper.GetUserData("UserData"));
+                LoginRequestModal requestModal = new LoginRequestModal();
+                requestModal.LoginUserId = user.data.id;
+                requestModal.LoginUserRoleId = user.loginUserRoleId;
+                // This one role id turns off the mobile notification option; every other role gets it.
+                if (user.data.roleId == "56578348-2c97-44b3-bb1b-831e7962b881")
+                {
+                    HasMobileNotification = false;
+                }
+                else
+                {
+                    HasMobileNotification = true;
+                }
+                // There is no network check or null check; a failed call or a null result ends in
+                // the catch.
+                var result = await SelriTorService.GetNotificationInformation(requestModal);
+                AllowEmail = result.AllowEmail;
+                AllowNotification = result.AllowNotification;
             }
-            else
+            catch (Exception ex)
             {
-                HasMobileNotification = true;
+                Helper.GlobalErrorTrashing(ex);
             }
-            // There is no network check or null check; a null result throws on the next line.
-            var result = await SelriTorService.GetNotificationInformation(requestModal);
-            AllowEmail = result.AllowEmail;
-            AllowNotification = result.AllowNotification;
         }
 
         #region Properties

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;
@@ -26,6 +27,16 @@ namespace SelriTor.Tests
             Wait(() => !ola.AllowNotification);
             Assert.True(ola.AllowEmail);
             Assert.False(vm.IsErrorPopupView);
+        }
+
+        [Fact]
+        public void OpenedWhileTheServiceIsDown_ThePageStaysOpen()
+        {
+            LogIn("ola.nordmann@example.com", "Parking123!");
+            Task.Run(() => Server.StopAsync()).Wait();
+            var page = TapMenu<NotificationSettings>();
+            Headless.Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
+            Assert.Same(page, Headless.Host.CurrentPage);
         }
     }
 }
