@@ -1057,15 +1057,16 @@ namespace SelriTor.ViewModels
                 LocalIsBusy = false;
                 AlertMessage = SelriTorResource.TransactionFailed;
                 IsErrorPopupView = true;
-                throw ex;
+                Helper.GlobalErrorTrashing(ex);
             }
         }
 
         public void SuccessfulPayment(string transactionID)
         {
-            // Payment processing runs in the background. ReturnPaymentSuccessStatus handles the
-            // busy flag and popups itself.
-            Task.Run(() =>
+            // Payment processing runs on the main thread, since a paid charging reservation ends
+            // by opening the charging status page. ReturnPaymentSuccessStatus handles the busy
+            // flag and popups itself.
+            Device.BeginInvokeOnMainThread(() =>
             {
                 ReturnPaymentSuccessStatus(transactionID);
             });
@@ -1309,6 +1310,10 @@ namespace SelriTor.ViewModels
                         _transactionId = responseModel.TransactionId;
                         DependencyService.Get<IPayment>().PayNewCard(responseModel.TransactionId, PaymentRequest);
                     }
+                    else
+                    {
+                        PaymentFailedHandler();
+                    }
                 }
                 else
                 {
@@ -1392,6 +1397,12 @@ namespace SelriTor.ViewModels
                             }
                         }
                     }
+                }
+                else
+                {
+                    LocalIsBusy = false;
+                    IsErrorPopupView = true;
+                    AlertMessage = SelriTorResource.VippsError;
                 }
             }
             else

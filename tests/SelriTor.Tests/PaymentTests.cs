@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Headless;
@@ -112,6 +114,32 @@ namespace SelriTor.Tests
             Wait(() => vm.PaymentSuccess);
             Assert.Equal(SelriTorResource.PaymentSucessFull, vm.AlertMessage);
             Assert.True(guest.Paid);
+        }
+
+        [Fact]
+        public void PayWithVipps_WhenTheBackendFails_ShowsAnErrorAndLeavesThePageUsable()
+        {
+            var vm = OpenPayment();
+            var guest = Store.Sessions.Single(s => s.LicensePlate == "GU11111");
+            Choose(vm, "newvipps");
+
+            // The session was cancelled elsewhere, so no Vipps order is made.
+            guest.Cancelled = true;
+            PayNow(vm);
+            Wait(() => vm.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.VippsError, vm.AlertMessage);
+            Assert.False(vm.LocalIsBusy);
+            Assert.Empty(Launcher.Opened);
+
+            // Vipps opens, and the backend can't be reached when the app returns.
+            guest.Cancelled = false;
+            PayNow(vm);
+            Wait(() => Launcher.Opened.Count == 1);
+            Task.Run(() => Server.StopAsync()).Wait();
+            Application.Current.SendResume();
+            Wait(() => vm.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.TransactionFailed, vm.AlertMessage);
+            Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
         }
 
         [Fact]
