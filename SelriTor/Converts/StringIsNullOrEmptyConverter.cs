@@ -12,14 +12,13 @@ namespace SelriTor.Converts
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
 
-            // A value that is not a string, including null, gives false. So null counts as "not
-            // empty" here, unlike a plain null check.
+            // Null counts as empty; any other value that is not a string gives false.
             if (value is string v)
             {
                 return string.IsNullOrEmpty(v);
             }
 
-            return false;
+            return value == null;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

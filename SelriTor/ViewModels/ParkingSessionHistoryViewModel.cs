@@ -312,10 +312,8 @@ namespace SelriTor.ViewModels
                         }
 
                         // Sorting parses the EntryTime string back with the current culture; a
-                        // session with no entry time yields an empty string, which
-                        // Convert.ToDateTime cannot parse, and the catch then leaves the previous
-                        // list in place.
-                        ParkingHistory = parkingSessionCollection.OrderByDescending(x => Convert.ToDateTime(x.EntryTime)).ToList();
+                        // session with no entry time has an empty string and sorts last.
+                        ParkingHistory = parkingSessionCollection.OrderByDescending(x => string.IsNullOrEmpty(x.EntryTime) ? DateTime.MinValue : Convert.ToDateTime(x.EntryTime)).ToList();
 
 
 

@@ -36,7 +36,7 @@ namespace SelriTor.Views
                 checkTap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(SavedCardModel.CheckCommand));
                 checkTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
 
-                var checkMark = new Image();
+                var checkMark = new Image { Source = ImageSource.FromFile("CheckNew.png") };
                 // Visibility of the two marks follows two separate properties, so the card model
                 // decides which one shows.
                 checkMark.SetBinding(VisualElement.IsVisibleProperty, nameof(SavedCardModel.IsVisibleCheck));
@@ -46,7 +46,7 @@ namespace SelriTor.Views
                 unCheckTap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(SavedCardModel.CheckCommand));
                 unCheckTap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
 
-                var unCheckMark = new Image();
+                var unCheckMark = new Image { Source = ImageSource.FromFile("UncheckNew.png") };
                 unCheckMark.SetBinding(VisualElement.IsVisibleProperty, nameof(SavedCardModel.IsVisibleUnCheck));
                 unCheckMark.GestureRecognizers.Add(unCheckTap);
 

@@ -68,11 +68,11 @@ namespace SelriTor.Tests
             Assert.Equal(!shown, new InvertedStringToBoolConverter().Convert(value, typeof(bool), null, CultureInfo.InvariantCulture));
         }
 
-        // Rent a space, self rental: a missing address or distance is not "empty".
+        // Rent a space, self rental: an empty or missing address or distance hides its label.
         [Theory]
         [InlineData("", true)]
         [InlineData("Storgata 1", false)]
-        [InlineData(null, false)]
+        [InlineData(null, true)]
         public void StringIsNullOrEmpty(string value, bool empty) =>
             Assert.Equal(empty, new StringIsNullOrEmptyConverter().Convert(value, typeof(bool), null, CultureInfo.InvariantCulture));
 
