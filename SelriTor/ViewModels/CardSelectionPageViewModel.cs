@@ -1304,7 +1304,16 @@ namespace SelriTor.ViewModels
                 // _transactionId. Android passes an empty id and lets the platform side create it.
                 if (Device.RuntimePlatform == Device.iOS)
                 {
-                    GetTransactionIdResponse responseModel = await SelriTorService.AsyncGetPaymentTransactionId(PaymentRequest);
+                    GetTransactionIdResponse responseModel = null;
+                    try
+                    {
+                        responseModel = await SelriTorService.AsyncGetPaymentTransactionId(PaymentRequest);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A request that fails is handled as an unsuccessful one below.
+                        Helper.GlobalErrorTrashing(ex);
+                    }
                     if (responseModel != null && responseModel.Success)
                     {
                         _transactionId = responseModel.TransactionId;
@@ -1355,7 +1364,16 @@ namespace SelriTor.ViewModels
                     FallBack = fallback
                 };
                 LocalIsBusy = true;
-                GetVippsTransactionResponse responseModel = await SelriTorService.AsyncGetVippsTransactionURL(PaymentRequest);
+                GetVippsTransactionResponse responseModel = null;
+                try
+                {
+                    responseModel = await SelriTorService.AsyncGetVippsTransactionURL(PaymentRequest);
+                }
+                catch (Exception ex)
+                {
+                    // A request that fails is shown as an unsuccessful one below.
+                    Helper.GlobalErrorTrashing(ex);
+                }
                 if (responseModel != null && responseModel.Success)
                 {
                     // Sets the relaunch flag and saves every session field in the singleton. When

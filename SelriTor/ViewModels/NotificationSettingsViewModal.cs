@@ -116,7 +116,16 @@ namespace SelriTor.ViewModels
 
             if (Utility.Helper.IsNetworkAvailablity())
             {
-                var response = await SelriTorService.UpdateNotificationInformation(updateParams);              
+                SuccessResponse response = null;
+                try
+                {
+                    response = await SelriTorService.UpdateNotificationInformation(updateParams);
+                }
+                catch (Exception ex)
+                {
+                    // A request that fails shows the same popup as an unsuccessful one.
+                    Helper.GlobalErrorTrashing(ex);
+                }
                 if (response == null || response.Success == false)
                 {                  
                     AlertMessage = SelriTorResource.SettingUpdateError;

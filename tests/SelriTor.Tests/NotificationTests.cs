@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using SelriTor.Resources;
 using SelriTor.ViewModels;
 using SelriTor.Views;
 using Xamarin.Forms;
@@ -30,13 +31,18 @@ namespace SelriTor.Tests
         }
 
         [Fact]
-        public void OpenedWhileTheServiceIsDown_ThePageStaysOpen()
+        public void WithTheServiceDown_ThePageStaysOpen_AndAChangeShowsItFailed()
         {
             LogIn("ola.nordmann@example.com", "Parking123!");
             Task.Run(() => Server.StopAsync()).Wait();
             var page = TapMenu<NotificationSettings>();
             Headless.Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
             Assert.Same(page, Headless.Host.CurrentPage);
+
+            var vm = (NotificationSettingsViewModal)page.BindingContext;
+            page.FindByName<CheckBox>("EmailNotify").IsChecked = true;
+            Wait(() => vm.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.SettingUpdateError, vm.AlertMessage);
         }
     }
 }

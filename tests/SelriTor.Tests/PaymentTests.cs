@@ -140,6 +140,12 @@ namespace SelriTor.Tests
             Wait(() => vm.IsErrorPopupView);
             Assert.Equal(SelriTorResource.TransactionFailed, vm.AlertMessage);
             Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
+
+            // Still unreachable when the user taps pay again.
+            PayNow(vm);
+            Wait(() => vm.IsErrorPopupView);
+            Assert.Equal(SelriTorResource.VippsError, vm.AlertMessage);
+            Assert.False(vm.LocalIsBusy);
         }
 
         [Fact]
