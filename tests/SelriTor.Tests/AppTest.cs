@@ -96,6 +96,9 @@ namespace SelriTor.Tests
             return Assert.IsType<T>(Host.CurrentPage);
         }
 
+        /// <summary>Stops the backend stand-in, as when the phone can't reach it; off the host's main-thread context, which only the host drains.</summary>
+        protected void StopBackend() => System.Threading.Tasks.Task.Run(() => Server.StopAsync()).Wait();
+
         protected static void Wait(Func<bool> condition)
         {
             Assert.True(Host.RunUntil(condition, TimeSpan.FromSeconds(10)), "timed out");

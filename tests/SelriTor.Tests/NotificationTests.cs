@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks;
 using SelriTor.Resources;
 using SelriTor.ViewModels;
 using SelriTor.Views;
@@ -34,7 +33,7 @@ namespace SelriTor.Tests
         public void WithTheServiceDown_ThePageStaysOpen_AndAChangeShowsItFailed()
         {
             LogIn("ola.nordmann@example.com", "Parking123!");
-            Task.Run(() => Server.StopAsync()).Wait();
+            StopBackend();
             var page = TapMenu<NotificationSettings>();
             Headless.Host.RunUntil(() => false, TimeSpan.FromSeconds(1));
             Assert.Same(page, Headless.Host.CurrentPage);

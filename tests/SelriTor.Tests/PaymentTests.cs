@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading.Tasks;
 using SelriTor.APIServices;
 using SelriTor.APIServices.APIModels;
 using SelriTor.Headless;
@@ -135,7 +134,7 @@ namespace SelriTor.Tests
             guest.Cancelled = false;
             PayNow(vm);
             Wait(() => Launcher.Opened.Count == 1);
-            Task.Run(() => Server.StopAsync()).Wait();
+            StopBackend();
             Application.Current.SendResume();
             Wait(() => vm.IsErrorPopupView);
             Assert.Equal(SelriTorResource.TransactionFailed, vm.AlertMessage);
